@@ -88,6 +88,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer
                     // books it has just set up.
                     businessDataField.VerifyColumnExist();
                     businessDataField.ValidExistProcedures();
+                    new CLS_gMaestraSAT_BAL().GetOrCreateReporteComprobantesConPagoLineal();
                     sqlConnection.CloseWithCommit();
                     return result;
                 }

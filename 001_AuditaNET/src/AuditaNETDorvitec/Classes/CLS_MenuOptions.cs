@@ -42,6 +42,8 @@ namespace AuditaNETDorvitec.Classes
               // The ProjectId entry is dropped so that handlers reading by position (ANBR uses
               // index 0) see only their own parameters.
               m_ParameterList.Remove(ProjParameter);
+              // With no parameter of its own left, the option runs as if none was given.
+              if (m_ParameterList.Count == 0) m_ParameterList = null;
             }
           }
 

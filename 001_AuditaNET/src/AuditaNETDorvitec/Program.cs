@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using AuditaNETDorvitec.Classes;
+using LORVAVEX.PROCNASA.GLOBAL;
+
+namespace AuditaNETDorvitec
+{
+  static class Program
+  {
+    /// <summary>
+    /// AuditaNET.exe &lt;login&gt; &lt;password&gt; &lt;OPTION&gt; [param ...]: runs one menu option.
+    /// </summary>
+    [STAThread]
+    static void Main(string[] args)
+    {
+      Application.EnableVisualStyles();
+      Application.SetCompatibleTextRenderingDefault(false);
+
+      if (args.Length < 3)
+      {
+        MessageBox.Show("Uso: AuditaNET.exe <login> <password> <opcion> [parametros]", "Información",
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+        return;
+      }
+
+      gUsuario.Login = args[0];
+      gUsuario.Password = args[1];
+
+      CLS_MenuOptions Option = new CLS_MenuOptions(args[2]);
+      Option.ParameterList = args.Skip(3).ToList();
+      Option.PerformOption();
+    }
+  }
+}

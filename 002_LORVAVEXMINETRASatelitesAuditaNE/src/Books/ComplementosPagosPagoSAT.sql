@@ -1,0 +1,23 @@
+CREATE TABLE ComplementosPagosPagoSAT (
+  NUM_DOC int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  FechaPagoSAT datetime NULL,
+  FormaDePagoPSAT nvarchar(5) NULL,
+  MonedaPSAT nvarchar(5) NULL,
+  TipoCambioPSAT decimal(18,6) NULL,
+  MontoSAT decimal(18,2) NULL,
+  NumOperacionSAT nvarchar(100) NULL,
+  RfcEmisorCtaOrdSAT nvarchar(13) NULL,
+  NomBancoOrdExtSAT nvarchar(300) NULL,
+  CtaOrdenanteSAT nvarchar(50) NULL,
+  RfcEmisorCtaBenSAT nvarchar(13) NULL,
+  CtaBeneficiarioSAT nvarchar(50) NULL,
+  TipoCadPagoSAT nvarchar(5) NULL,
+  CertPagoSAT nvarchar(max) NULL,
+  CadPagoSAT nvarchar(max) NULL,
+  SelloPagoSAT nvarchar(max) NULL,
+  OperacionIdSAT int NULL,
+  RFCSAT nvarchar(13) NULL,
+  IsGeneratedSAT bit NULL,
+  ComprobanteIdSAT int NULL,
+  ComprobanteBookIdSAT nvarchar(50) NULL
+)

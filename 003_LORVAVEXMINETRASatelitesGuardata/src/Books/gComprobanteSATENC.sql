@@ -1,0 +1,21 @@
+CREATE TABLE gComprobanteSATENC (
+  NUM_DOC int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  UUID nvarchar(50) NOT NULL,
+  Version nvarchar(10) NULL,
+  Serie nvarchar(25) NULL,
+  Folio nvarchar(40) NULL,
+  Fecha datetime NULL,
+  TipoDeComprobante nvarchar(5) NULL,
+  RfcEmisor nvarchar(13) NULL,
+  NombreEmisor nvarchar(300) NULL,
+  RfcReceptor nvarchar(13) NULL,
+  NombreReceptor nvarchar(300) NULL,
+  MetodoPago nvarchar(5) NULL,
+  FormaPago nvarchar(5) NULL,
+  Moneda nvarchar(5) NULL,
+  TipoCambio decimal(18,6) NULL,
+  SubTotal decimal(18,2) NULL,
+  Total decimal(18,2) NULL,
+  Origen nvarchar(20) NULL,
+  Cancelado bit NOT NULL DEFAULT 0
+)
