@@ -123,18 +123,18 @@ namespace AuditaNETDorvitec.Forms
             // 
             this.AniospinEdit.Location = new System.Drawing.Point(48, 12);
             this.AniospinEdit.Name = "AniospinEdit";
-            this.AniospinEdit.Size = new System.Drawing.Size(70, 20);
+            this.AniospinEdit.Size = new System.Drawing.Size(80, 20);
             // 
             // MeslabelControl
             // 
-            this.MeslabelControl.Location = new System.Drawing.Point(136, 15);
+            this.MeslabelControl.Location = new System.Drawing.Point(146, 15);
             this.MeslabelControl.Name = "MeslabelControl";
             this.MeslabelControl.Size = new System.Drawing.Size(30, 13);
             this.MeslabelControl.Text = "Mes:";
             // 
             // MescomboBoxEdit
             // 
-            this.MescomboBoxEdit.Location = new System.Drawing.Point(172, 12);
+            this.MescomboBoxEdit.Location = new System.Drawing.Point(182, 12);
             this.MescomboBoxEdit.Name = "MescomboBoxEdit";
             this.MescomboBoxEdit.Properties.Items.AddRange(new object[] {
             "Enero",
