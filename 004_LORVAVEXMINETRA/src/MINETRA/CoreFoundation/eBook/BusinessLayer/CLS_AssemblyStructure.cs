@@ -70,7 +70,7 @@ namespace LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer
       }
       catch (Exception ex)
       {
-        ReportProgress("Error", ex.Message, 0);
+        ProgressTable.Rows.Add("Error", ex.Message);
         throw new Exception(string.Format("CLS_AssemblyStructure.ExecuteAssemblyBookStructure: {0}", ex.Message));
       }
     }
