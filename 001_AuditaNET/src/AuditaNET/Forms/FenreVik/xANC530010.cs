@@ -6,10 +6,10 @@ using System.Windows.Forms;
 using LORVAVEX.MINETRA.Library.Misc.Security;
 using LORVAVEX.MINETRA.WinForms;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects;
-using LORVAVEX.EVRERA.GLOBAL;
-using LORVAVEX.EVRERA.Catalogs.WinForms;
+using LORVAVEX.PROCNASA.GLOBAL;
+using LORVAVEX.PROCNASA.Catalogs.WinForms;
 using LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects;
-using LORVAVEX.EVRERA.Catalogs.Core.EntityObjects;
+using LORVAVEX.PROCNASA.Catalogs.Core.EntityObjects;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.Guardata.Core.BusinessLayer;
 using System.Data.SqlClient;
@@ -122,7 +122,7 @@ namespace AuditaNET.Forms.FenreVik
                 }
                 else
                 {
-                    connection_string_book = LORVAVEX.EVRERA.GLOBAL.CONFIG.CONN_STRING_BOOK;
+                    connection_string_book = LORVAVEX.PROCNASA.GLOBAL.CONFIG.CONN_STRING_BOOK;
                 }
 
                 LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.DefaultBooks.CLS_CompaniaBAL obj_Compania = new LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.DefaultBooks.CLS_CompaniaBAL { ConnectionString = connection_string_book };
