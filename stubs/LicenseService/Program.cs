@@ -14,7 +14,7 @@ Console.WriteLine($"Licence service stand-in on http://127.0.0.1:{port}/ (refuse
 while (true)
 {
     HttpListenerContext context = listener.GetContext();
-    string request = new StreamReader(context.Request.InputStream).ReadToEnd();
+    context.Request.InputStream.CopyTo(Stream.Null);
     string action = (context.Request.Headers["SOAPAction"] ?? string.Empty).Trim('"');
     string method = Regex.Match(action, @"[^/]+$").Value;
     string body = "<?xml version=\"1.0\" encoding=\"utf-8\"?>"

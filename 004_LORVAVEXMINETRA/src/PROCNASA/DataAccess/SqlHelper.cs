@@ -60,7 +60,6 @@ namespace LORVAVEX.PROCNASA.DataAccess
           Connection.Open();
         using (SqlCommand Command = new SqlCommand(Query, Connection, Transaction))
         {
-          Command.CommandTimeout = 0;
           if (Parameters != null)
             Command.Parameters.AddRange(Parameters);
           return Run(Command);
