@@ -9,7 +9,7 @@ CREATE TABLE gMaestraSAT (
   FechaCertificacion datetime NULL,
   Monto decimal(18,2) NULL,
   EfectoComprobante nvarchar(10) NULL,
-  Estatus nvarchar(20) NULL,
+  Estatus nvarchar(50) NULL,
   FechaCancelacion datetime NULL,
   Origen nvarchar(20) NULL
 )

@@ -63,6 +63,18 @@ namespace AuditaNETDorvitec.Classes
         case "CHKAUTO":
           ChkAuto();
           break;
+        case "ANFV":
+          performConexionesFenreVik(m_ParameterList);
+          break;
+        case "ANDS":
+          performForm(new global::AuditaNET.Forms.SATProcess.xANC210015());
+          break;
+        case "ANDR":
+          performForm(new global::AuditaNET.Forms.SATProcess.xANC210016());
+          break;
+        case "ANVC":
+          performForm(new global::AuditaNET.Forms.SATProcess.xANC240010());
+          break;
           }
 
     }
@@ -269,6 +281,14 @@ namespace AuditaNETDorvitec.Classes
       {
         MessageBox.Show("No se recibieron todos los parámetros necesarios", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
       }
+    }
+
+    private void performConexionesFenreVik(List<string> m_ParameterList)
+    {
+      // "1" opens the list in multi-company mode; anything else, or no parameter, in single-company mode.
+      global::AuditaNET.Forms.FenreVik.xANC540010 frm = new global::AuditaNET.Forms.FenreVik.xANC540010();
+      if (m_ParameterList != null && m_ParameterList.Count > 0 && m_ParameterList[0] == "1") frm.m_MultiEmpresa = 1;
+      performForm(frm);
     }
 
     private void performForm(Form frm)

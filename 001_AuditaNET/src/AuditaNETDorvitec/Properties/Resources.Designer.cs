@@ -38,5 +38,15 @@ namespace AuditaNETDorvitec.Properties {
                 return ResourceManager.GetString("ProgramName", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap StartProcess {
+            get {
+                object obj = ResourceManager.GetObject("StartProcess", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }

@@ -307,8 +307,8 @@ namespace AuditaNET.Forms.FenreVik
                         FacturasgridControl.DataSource = dt_oracle_Concentrado;
                         FacturasgridView.BestFitColumns();
                         // FinalizoProceso turns on the highlight in the row and cell style
-                        // handlers. It is set on success, on error and in finally, so a failed run
-                        // still highlights.
+                        // handlers. It is set only on success, so the rows of a failed run are not
+                        // marked as already exported.
                         FinalizoProceso = true;
                         MessageBox.Show("Exportacion Finalizada", "Iniciar", MessageBoxButtons.OK);
 
@@ -318,7 +318,7 @@ namespace AuditaNET.Forms.FenreVik
                         if (splashScreenManager1.IsSplashFormVisible == true) splashScreenManager1.CloseWaitForm();
                         bEnableEvents = true;
                         this.Cursor = Cursors.Default;
-                        FinalizoProceso = true;
+                        FinalizoProceso = false;
                         MessageBox.Show(ex.Message + Environment.NewLine + ex.StackTrace, "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
 
@@ -327,7 +327,6 @@ namespace AuditaNET.Forms.FenreVik
                         if (splashScreenManager1.IsSplashFormVisible == true) splashScreenManager1.CloseWaitForm();
                         bEnableEvents = true;
                         this.Cursor = Cursors.Default;
-                        FinalizoProceso = true;
                     }
                 }
             }

@@ -626,7 +626,7 @@ namespace AuditaNET.Forms.SATProcess
         /// Quotes one value so that Windows command-line parsing hands it back as a single
         /// unchanged argument. This holds for values that contain spaces, quotes or backslashes.
         /// </summary>
-        private static string QuoteArgument(string value)
+        internal static string QuoteArgument(string value)
         {
             // An empty or null value still has to occupy its position, so it is passed as a pair
             // of quotes rather than dropped. Dropping it would shift every later argument.
@@ -711,7 +711,7 @@ namespace AuditaNET.Forms.SATProcess
                     lstEmail.Add(estuderConfig.SmtpLogin);
                     if (estuderConfig.AdministratorEmail.Split(separadores).Length > 0)
                     {
-                        foreach (string str in estuderConfig.AdministratorEmail.Split(separadores))
+                        foreach (string str in estuderConfig.AdministratorEmail.Split(separadores, StringSplitOptions.RemoveEmptyEntries))
                             lstEmail.Add(str);
                     }
 

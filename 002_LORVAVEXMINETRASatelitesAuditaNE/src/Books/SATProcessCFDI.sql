@@ -1,0 +1,21 @@
+CREATE TABLE SATProcessCFDI (
+  Id int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  SessionId int NOT NULL,
+  UUID nvarchar(50) NOT NULL,
+  URL nvarchar(1000) NULL,
+  CFDIType int NOT NULL,
+  RFCEmisor nvarchar(13) NULL,
+  NombreEmisor nvarchar(300) NULL,
+  RFCReceptor nvarchar(13) NULL,
+  NombreReceptor nvarchar(300) NULL,
+  FechaEmision datetime NULL,
+  FechaCertificacion datetime NULL,
+  Total decimal(18,2) NULL,
+  EfectoComprobante nvarchar(20) NULL,
+  Estatus nvarchar(20) NULL,
+  Cancelled bit NOT NULL,
+  DateCancellation datetime NULL,
+  Downloaded bit NOT NULL,
+  Imported bit NOT NULL,
+  ImportMessage nvarchar(400) NULL
+)
