@@ -711,7 +711,7 @@ namespace AuditaNET.Forms.SATProcess
                     lstEmail.Add(estuderConfig.SmtpLogin);
                     if (estuderConfig.AdministratorEmail.Split(separadores).Length > 0)
                     {
-                        foreach (string str in estuderConfig.AdministratorEmail.Split(separadores, StringSplitOptions.RemoveEmptyEntries))
+                        foreach (string str in estuderConfig.AdministratorEmail.Split(separadores))
                             lstEmail.Add(str);
                     }
 
