@@ -9,6 +9,8 @@ namespace AuditaNETDorvitec
 {
   static class Program
   {
+    const string ProjectVariable = "AUDITANET_PROJECT";
+
     /// <summary>
     /// AuditaNET.exe &lt;login&gt; &lt;password&gt; &lt;OPTION&gt; [param ...]: runs one menu option.
     /// </summary>
@@ -30,6 +32,13 @@ namespace AuditaNETDorvitec
 
       CLS_MenuOptions Option = new CLS_MenuOptions(args[2]);
       Option.ParameterList = args.Skip(3).ToList();
+      // A child process that the program starts itself (ANBN, ANBD, ANCP, ...) gets no [ProjectId=N]:
+      // it opens its parent's project, handed on through the environment.
+      string Project = Option.ParameterList.Find(x => x.Contains("[ProjectId="));
+      if (Project != null)
+        Environment.SetEnvironmentVariable(ProjectVariable, Project);
+      else if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable(ProjectVariable)))
+        Option.ParameterList.Add(Environment.GetEnvironmentVariable(ProjectVariable));
       Option.PerformOption();
     }
   }
