@@ -16,7 +16,14 @@ class Program
     using (NamedPipeServerStream Server = new NamedPipeServerStream("ConnectionServer", PipeDirection.InOut))
     {
       Process AuditaNET = Process.Start(new ProcessStartInfo("mono", $"\"{Exe}\" LORVAVEX x CHKAUTO {Project}") { UseShellExecute = false });
-      Server.WaitForConnection();
+      // AuditaNET may end before it connects (for instance when the project cannot be reached).
+      var Connected = Server.WaitForConnectionAsync();
+      while (!Connected.Wait(200))
+        if (AuditaNET.HasExited)
+        {
+          Console.WriteLine($"AuditaNET terminó con código {AuditaNET.ExitCode}");
+          return AuditaNET.ExitCode;
+        }
       byte[] Buffer = new byte[4096];
       int Read;
       while ((Read = Server.Read(Buffer, 0, Buffer.Length)) > 0)

@@ -14,7 +14,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
     public string ConnectionString { get; set; } = CONFIG.SystemConnectionString;
 
     /// <summary>
-    /// The saved configuration, or null when none is saved.
+    /// The saved configuration, or an empty one (Id 0) when none is saved.
     /// </summary>
     public CLS_GeneralConfig_Info GetGeneralConfigInfo()
     {
@@ -22,7 +22,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
       {
         DataTable Table = SqlHelper.ExecuteDatatable("SELECT TOP 1 * FROM GeneralConfig ORDER BY Id", ConnectionString);
         if (Table.Rows.Count == 0)
-          return null;
+          return new CLS_GeneralConfig_Info();
         DataRow Row = Table.Rows[0];
         return new CLS_GeneralConfig_Info
         {

@@ -885,6 +885,8 @@ namespace AuditaNET.Classes
 
             if (CLS_SATProcess_DAL.InsertCFDIs(CurrentSettings.Id, SATProcessCFDI) > 0)
             {
+                // The downloader reads the portal's session cookie from the job row before each batch.
+                CLS_SATProcess_DAL.SetCookieToProcces(CurrentSettings.Id, XMLSATHandler.getCookie(Browser.Document.Url.ToString()));
                 if (!DownloadRunning)
                     LaunchDownload();
                 if (T == CFDIType.Invoice && !ImportRunning)
