@@ -20,6 +20,7 @@ using LORVAVEX.MINETRA.Satelites.Guardata.Core.BusinessLayer;
 
 using LORVAVEX.PROCNASA;
 using LORVAVEX.PROCNASA.DataAccess;
+using GLOBAL = LORVAVEX.PROCNASA.GLOBAL;
 using LORVAVEX.PROCNASA.ProcLORVAVEX_Base;
 using LORVAVEX.PROCNASA.ProcLORVAVEX_Base.Interface;
 using LORVAVEX.PROCNASA.ProcLORVAVEX_Base.Presentation;
@@ -425,7 +426,7 @@ namespace AuditaNET.Classes
                     // A non-empty result means the file is missing or could not be opened within
                     // the timer interval, which counts as an invalid download.
                     string xmlFileLocked = WaitToReady(FileName);
-                    CLS_IoXMLBAL XMLBAL = new CLS_IoXMLBAL();
+                    CLS_IoXML_BAL XMLBAL = new CLS_IoXML_BAL();
                     string textFile = XMLBAL.ReadTextFile(FileName, null);
 
                     // 22 is the length of the opening tag <span id="lblMensaje">. The substring is

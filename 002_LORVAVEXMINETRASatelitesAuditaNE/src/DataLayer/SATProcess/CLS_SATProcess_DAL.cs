@@ -346,5 +346,20 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.SATProcess
         throw new Exception(string.Format("UpdateResultAmounts: {0}", ex.Message));
       }
     }
+
+    /// <summary>
+    /// True when gMaestraSAT already holds the CFDI of that UUID (the downloader then skips its XML).
+    /// </summary>
+    public static bool ExistXMLgMaestraSAT(string UUID)
+    {
+      try
+      {
+        return Convert.ToInt32(SqlHelper.ExecuteScalar("SELECT COUNT(*) FROM gMaestraSAT WHERE UUID = @UUID", ConnectionString, new SqlParameter("@UUID", UUID))) > 0;
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("ExistXMLgMaestraSAT: {0}", ex.Message));
+      }
+    }
   }
 }
