@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using LORVAVEX.MINETRA.CoreFoundation.CHK_NET.EntityObjects;
@@ -10,6 +11,8 @@ using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.PROCNASA.GLOBAL;
 
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer;
+using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.SATProcess;
+using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.SATProcess;
 using LORVAVEX.MINETRA.WinForms;
 
 namespace AuditaNETDorvitec.Classes
@@ -74,6 +77,15 @@ namespace AuditaNETDorvitec.Classes
           break;
         case "ANVC":
           performForm(new global::AuditaNET.Forms.SATProcess.xANC240010());
+          break;
+        case "ANBD":
+          performDownloadCFDIs(m_ParameterList);
+          break;
+        case "ANRS":
+          performResultSATProcess(m_ParameterList);
+          break;
+        case "ANRC":
+          performCancelledStatistics(m_ParameterList);
           break;
           }
 
@@ -289,6 +301,65 @@ namespace AuditaNETDorvitec.Classes
       global::AuditaNET.Forms.FenreVik.xANC540010 frm = new global::AuditaNET.Forms.FenreVik.xANC540010();
       if (m_ParameterList != null && m_ParameterList.Count > 0 && m_ParameterList[0] == "1") frm.m_MultiEmpresa = 1;
       performForm(frm);
+    }
+
+    private bool HasParameter(List<string> m_ParameterList)
+    {
+      if (m_ParameterList != null && m_ParameterList.Count > 0)
+        return true;
+      MessageBox.Show("No se recibieron todos los parámetros necesarios", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+      return false;
+    }
+
+    private void performDownloadCFDIs(List<string> m_ParameterList)
+    {
+      // ANBD <ProcessId>: the download runs without a screen, and the process ends with it.
+      if (HasParameter(m_ParameterList))
+        new global::AuditaNET.Classes.CLS_DownloadCFDIs(Convert.ToInt32(m_ParameterList[0]));
+    }
+
+    private void performResultSATProcess(List<string> m_ParameterList)
+    {
+      // ANRS <ProcessId>: the job's totals in the title, its CFDIs with their status in the table.
+      if (!HasParameter(m_ParameterList))
+        return;
+      try
+      {
+        int ProcessId = Convert.ToInt32(m_ParameterList[0]);
+        string Title = string.Format("Resultado del proceso {0}", ProcessId);
+        foreach (DataRow Row in CLS_ResultSATProcess_BAL.GetResult(ProcessId).Rows)
+          Title += string.Format(" del {0:dd/MM/yyyy} al {1:dd/MM/yyyy}: {2} emitidos, {3} recibidos, {4} cancelados, {5} descargados, {6} importados {7}",
+                                 Row["InitialDate"], Row["FinalDate"], Row["FoundInvoices"], Row["FoundReceived"], Row["FoundCancelled"], Row["Downloaded"], Row["Imported"], Row["Comments"]);
+        performTable(Title, CLS_SATProcess_DAL.GetProcessCFDIs(ProcessId));
+      }
+      catch (Exception ex)
+      {
+        MessageBox.Show(string.Format("performResultSATProcess: {0}", ex.Message), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+      }
+    }
+
+    private void performCancelledStatistics(List<string> m_ParameterList)
+    {
+      // ANRC <token of xANC240010.StadisticsString>: '*' separates the figures, '_' stands for a space.
+      if (!HasParameter(m_ParameterList))
+        return;
+      string[] Names = { "Fecha inicial", "Fecha final", "Inicio", "Fin", "Cancelados", "Emitidos cancelados", "Recibidos cancelados" };
+      string[] Values = m_ParameterList[0].Replace("_", " ").Split('*');
+      DataTable Table = new DataTable();
+      Table.Columns.Add("Concepto");
+      Table.Columns.Add("Valor");
+      for (int i = 0; i < Names.Length && i < Values.Length; i++)
+        Table.Rows.Add(Names[i], Values[i]);
+      performTable("Comprobantes Cancelados SAT", Table);
+    }
+
+    private void performTable(string Title, DataTable Table)
+    {
+      using (global::AuditaNET.Forms.xANR120010 frm = new global::AuditaNET.Forms.xANR120010 { Text = Title })
+      {
+        frm.setDatasource(Table);
+        performForm(frm);
+      }
     }
 
     private void performForm(Form frm)

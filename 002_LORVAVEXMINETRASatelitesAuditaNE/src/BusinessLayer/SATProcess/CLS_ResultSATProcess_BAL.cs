@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.SATProcess;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects.SATProcess;
 
@@ -36,6 +37,21 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.SATProcess
       catch (Exception ex)
       {
         throw new Exception(string.Format("UpdateAmounts: {0}", ex.Message));
+      }
+    }
+
+    /// <summary>
+    /// The job's period and totals (one row), with its comments.
+    /// </summary>
+    public static DataTable GetResult(int ProcessId)
+    {
+      try
+      {
+        return CLS_SATProcess_DAL.GetResult(ProcessId);
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("GetResult: {0}", ex.Message));
       }
     }
   }

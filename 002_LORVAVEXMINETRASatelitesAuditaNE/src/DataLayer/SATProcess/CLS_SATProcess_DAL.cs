@@ -361,5 +361,39 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.SATProcess
         throw new Exception(string.Format("ExistXMLgMaestraSAT: {0}", ex.Message));
       }
     }
+
+    /// <summary>
+    /// The result row of a job (period, totals) with its SATProcess end time and comments.
+    /// </summary>
+    public static DataTable GetResult(int ProcessId)
+    {
+      try
+      {
+        return SqlHelper.ExecuteDatatable("SELECT r.InitialDate, r.FinalDate, r.FoundInvoices, r.FoundReceived, r.FoundCancelled, r.Downloaded, r.Imported, p.Comments " +
+                                          "FROM ResultSATProcess r INNER JOIN SATProcess p ON p.ProcessId = r.ProcessId WHERE r.ProcessId = @ProcessId", ConnectionString,
+                                          new SqlParameter("@ProcessId", ProcessId));
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("GetResult: {0}", ex.Message));
+      }
+    }
+
+    /// <summary>
+    /// The CFDIs of a job with their download status (URL holds 'Descargado:status' once closed) and import.
+    /// </summary>
+    public static DataTable GetProcessCFDIs(int ProcessId)
+    {
+      try
+      {
+        return SqlHelper.ExecuteDatatable("SELECT UUID, CASE CFDIType WHEN 0 THEN 'Emitido' ELSE 'Recibido' END AS Tipo, RFCEmisor, RFCReceptor, Total, " +
+                                          "Cancelled AS Cancelado, Downloaded AS Descargado, URL AS Estado, Imported AS Importado, ImportMessage AS Mensaje " +
+                                          "FROM SATProcessCFDI WHERE SessionId = @ProcessId ORDER BY Id", ConnectionString, new SqlParameter("@ProcessId", ProcessId));
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("GetProcessCFDIs: {0}", ex.Message));
+      }
+    }
   }
 }
