@@ -12,10 +12,12 @@ namespace AuditaNET.Forms
   public class xANR120010 : Form
   {
     GridControl ResultGridControl = new GridControl { Dock = DockStyle.Fill };
+    GridView ResultGridView = new GridView();
 
     public xANR120010()
     {
-      ResultGridControl.MainView = new GridView();
+      ResultGridView.OptionsView.ColumnAutoWidth = false;
+      ResultGridControl.MainView = ResultGridView;
       Controls.Add(ResultGridControl);
       ClientSize = new System.Drawing.Size(800, 450);
       StartPosition = FormStartPosition.CenterScreen;
@@ -24,6 +26,12 @@ namespace AuditaNET.Forms
     public void setDatasource(DataTable Table)
     {
       ResultGridControl.DataSource = Table;
+    }
+
+    protected override void OnShown(System.EventArgs e)
+    {
+      base.OnShown(e);
+      ResultGridView.BestFitColumns();
     }
   }
 }
