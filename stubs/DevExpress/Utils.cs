@@ -26,7 +26,14 @@ namespace DevExpress.Utils.Menu
 // Namespaces that first-commit files import without using any of their types.
 namespace DevExpress.XtraLayout.Customization { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraPivotGrid.Data { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraPrinting.HtmlExport.Native { internal static class NamespaceMarker { } }
+
+namespace DevExpress.XtraPrinting.HtmlExport.Native
+{
+    public static class DXHttpUtility
+    {
+        public static string UrlDecode(string s) => System.Net.WebUtility.UrlDecode(s);
+    }
+}
 
 namespace DevExpress.Utils
 {

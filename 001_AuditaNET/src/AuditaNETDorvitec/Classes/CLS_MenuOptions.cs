@@ -75,6 +75,9 @@ namespace AuditaNETDorvitec.Classes
         case "ANVC":
           performForm(new global::AuditaNET.Forms.SATProcess.xANC240010());
           break;
+        case "ANCP":
+          performSolicitudDescargaMasiva(m_ParameterList);
+          break;
           }
 
     }
@@ -289,6 +292,21 @@ namespace AuditaNETDorvitec.Classes
       global::AuditaNET.Forms.FenreVik.xANC540010 frm = new global::AuditaNET.Forms.FenreVik.xANC540010();
       if (m_ParameterList != null && m_ParameterList.Count > 0 && m_ParameterList[0] == "1") frm.m_MultiEmpresa = 1;
       performForm(frm);
+    }
+
+    private void performSolicitudDescargaMasiva(List<string> m_ParameterList)
+    {
+      // Parameter 0 is the request's Id; a request already open in another window is brought to the front instead.
+      if (m_ParameterList != null && m_ParameterList.Count > 0)
+      {
+        string Title = new global::AuditaNET.Classes.CLS_SATWSProcess().CreateTagForm("Solicitud de descarga masiva SAT", m_ParameterList[0]);
+        if (Title != string.Empty)
+          performForm(new global::AuditaNET.Forms.SATProcess.xANC240020 { SolicitudId = Convert.ToInt32(m_ParameterList[0]), Text = Title });
+      }
+      else
+      {
+        MessageBox.Show("No se recibieron todos los parámetros necesarios", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+      }
     }
 
     private void performForm(Form frm)
