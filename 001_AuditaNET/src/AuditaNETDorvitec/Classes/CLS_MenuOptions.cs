@@ -87,6 +87,9 @@ namespace AuditaNETDorvitec.Classes
         case "ANRC":
           performCancelledStatistics(m_ParameterList);
           break;
+        case "ANCP":
+          performSolicitudDescargaMasiva(m_ParameterList);
+          break;
           }
 
     }
@@ -359,7 +362,16 @@ namespace AuditaNETDorvitec.Classes
       {
         frm.setDatasource(Table);
         performForm(frm);
-      }
+    }
+
+    private void performSolicitudDescargaMasiva(List<string> m_ParameterList)
+    {
+      // Parameter 0 is the request's Id; a request already open in another window is brought to the front instead.
+      if (!HasParameter(m_ParameterList))
+        return;
+      string Title = new global::AuditaNET.Classes.CLS_SATWSProcess().CreateTagForm("Solicitud de descarga masiva SAT", m_ParameterList[0]);
+      if (Title != string.Empty)
+        performForm(new global::AuditaNET.Forms.SATProcess.xANC240020 { SolicitudId = Convert.ToInt32(m_ParameterList[0]), Text = Title });
     }
 
     private void performForm(Form frm)
