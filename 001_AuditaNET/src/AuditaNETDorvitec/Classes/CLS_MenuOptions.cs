@@ -362,6 +362,7 @@ namespace AuditaNETDorvitec.Classes
       {
         frm.setDatasource(Table);
         performForm(frm);
+      }
     }
 
     private void performSolicitudDescargaMasiva(List<string> m_ParameterList)
