@@ -75,6 +75,9 @@ namespace AuditaNETDorvitec.Classes
         case "ANVC":
           performForm(new global::AuditaNET.Forms.SATProcess.xANC240010());
           break;
+        case "ANPE":
+          performPagosERP(m_ParameterList);
+          break;
           }
 
     }
@@ -287,6 +290,14 @@ namespace AuditaNETDorvitec.Classes
     {
       // "1" opens the list in multi-company mode; anything else, or no parameter, in single-company mode.
       global::AuditaNET.Forms.FenreVik.xANC540010 frm = new global::AuditaNET.Forms.FenreVik.xANC540010();
+      if (m_ParameterList != null && m_ParameterList.Count > 0 && m_ParameterList[0] == "1") frm.m_MultiEmpresa = 1;
+      performForm(frm);
+    }
+
+    private void performPagosERP(List<string> m_ParameterList)
+    {
+      // "1" loads the branches of EmpresasAuditaNETConfig.xml (multi-company); anything else, or no parameter, the company alone.
+      Forms.xANC260012 frm = new Forms.xANC260012();
       if (m_ParameterList != null && m_ParameterList.Count > 0 && m_ParameterList[0] == "1") frm.m_MultiEmpresa = 1;
       performForm(frm);
     }
