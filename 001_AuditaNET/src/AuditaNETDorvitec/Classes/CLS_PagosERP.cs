@@ -33,6 +33,7 @@ namespace AuditaNETDorvitec.Classes
         public CLS_CompaniaInfo CompanyInfo { get; set; }
         public CLS_BackgroundCallBack CallBack { get; set; }
         public Dictionary<string, string> FilesToMove = null;
+        private bool ArchivoEmpresa = false;
         public bool EsMultiempresa = false;
 
         /// <summary>
@@ -56,15 +57,15 @@ namespace AuditaNETDorvitec.Classes
         #region "Metodos Importacion Masiva de Pagos ERP TXT"
 
         /// <summary>
-        /// Queues the file for moving only when the last processed row belonged to the company. The
-        /// destination is the errors folder if that row had an error, and the success folder
+        /// Queues the file for moving only when some row of it belonged to the company. The
+        /// destination is the errors folder if any such row had an error, and the success folder
         /// otherwise. FilesToMove is a Dictionary, so queuing the same path twice throws.
         /// </summary>
         private void ProcesarArchivos(string FileName)
         {
             try
             {
-                if (resultInfo.IsItCompany)
+                if (ArchivoEmpresa)
                 {
                     if (resultInfo.HasError)
                         FilesToMove.Add(FileName, ConfigInfo.ErroresPath);
@@ -283,6 +284,7 @@ namespace AuditaNETDorvitec.Classes
             try
             {
                 int count = 1;
+                resultInfo.HasError = ArchivoEmpresa = false;
                 if (new FileInfo(path).Extension == ".txt")
                 {
                     // The reader is closed explicitly after the loop rather than through using. An
@@ -344,8 +346,7 @@ namespace AuditaNETDorvitec.Classes
                         }
                     }
                 }
-                // Runs once per file, after all of its rows. It uses resultInfo as left by the
-                // last row of this file that belonged to the company.
+                // Runs once per file, after all of its rows.
                 ProcesarArchivos(path);
             }
             catch (Exception ex)
@@ -633,7 +634,10 @@ namespace AuditaNETDorvitec.Classes
 
                     if (datos[23] != null)
                         if (!string.IsNullOrEmpty(datos[23].ToString().Trim()))
-                            dr[23] = datos[23].ToString().Trim();
+                        {
+                            if (double.TryParse(datos[23].ToString(), out num1)) dr[23] = num1;
+                            else { HasError = true; Observacion = "[Error de conversion de Tipo de Cambio DR] " + Observacion; }
+                        }
                         else
                         {
                             HasError = true;
@@ -706,9 +710,9 @@ namespace AuditaNETDorvitec.Classes
                     dr[32] = HasError ? "Campos requeridos faltantes: " + Observacion.Substring(0, Observacion.Length - 1) : "OK";
                     dr["NUM_DOC"] = 0;
 
-                    // MetodoPago and Comentarios exist only on lines with more than 32 elements. A
-                    // plain 31- or 32-element line leaves them DBNull.
-                    if (datos.Length > 32)
+                    // MetodoPago (field 30) and Comentarios (field 31) exist only on lines with more
+                    // than 31 elements. A plain 31-element line leaves them DBNull.
+                    if (datos.Length > 31)
                     {
                         dr["MetodoPago"] = datos[30];
                         if (datos[31] != null)
@@ -733,15 +737,13 @@ namespace AuditaNETDorvitec.Classes
                     dtLayoutPagos.Rows.Add(dr);
                     dtLayoutPagos.AcceptChanges();
                 }
-                // resultInfo.HasError is overwritten, not accumulated, so it reflects only the
-                // latest row that belonged to the company. ProcesarArchivos folds it into
-                // ErrorLoad once per file.
+                // resultInfo.HasError gathers the rows of the file that belonged to the company.
+                // ProcesarArchivos folds it into ErrorLoad once per file.
                 if (resultInfo.IsItCompany)
                 {
+                    ArchivoEmpresa = true;
                     if (Convert.ToBoolean(dr[31]))
                         resultInfo.HasError = true;
-                    else
-                        resultInfo.HasError = false;
                 }
             }
             catch (Exception ex)

@@ -129,6 +129,7 @@ namespace AuditaNETDorvitec.Forms
             // 
             this.PagosgridView.GridControl = this.PagosgridControl;
             this.PagosgridView.Name = "PagosgridView";
+            this.PagosgridView.OptionsView.ColumnAutoWidth = false;
             // 
             // xANC260012
             // 
