@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.PROCNASA.GLOBAL;
@@ -16,14 +15,15 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.ERP
     public string ConnectionString { get; set; } = CONFIG.SystemConnectionString;
 
     // One row per saved invoice line. A line is matched through the related document of a payment
-    // complement that names its invoice; NUM_DOC is the key of its ERP payment (first line).
+    // complement that names its invoice; NUM_DOC is the key of its ERP payment (first line). Dates
+    // and columns with no source here come as text, which the CSV export writes back.
     const string Detalle = @"SELECT (SELECT MIN(x.NUM_DOC) FROM PagosERP x WHERE x.RFCEmisor = e.RFCEmisor AND x.NoDocumentoPago = e.NoDocumentoPago) AS NUM_DOC,
  e.NoDocumentoPago, e.RFCEmisor AS RFCEmpresa, e.ClaveProveedor AS Clave, e.RFCProveedor AS RFC, e.RazonSocialProveedor AS RazonSocial, e.FechaPago, e.FormaPago,
  e.Moneda, e.TipoComprobante, e.OrigenComprobante, e.MetodoPago, e.TipoCambio, e.MontoPago, e.SeriePago, e.FolioPago, e.UUIDPago, e.SerieFactura, e.FolioFactura,
  e.UUIDFactura, e.MonedaDR, e.TipoCambioDR, e.Parcialidad, e.Departamento, e.ReferenciaERP, e.FechaRegistro, e.FechaFacturacion, e.ImporteFactura, e.ImportePagado,
  e.SaldoFactura, e.Comentarios, c.RfcReceptor AS RFCReceptorSAT, c.RfcEmisor AS RFCEmisorSAT, c.NombreEmisor AS NombreEmisorSAT, c.UUID AS UUIDPagoSAT,
- p.FechaPagoSAT, p.MonedaPSAT AS MonedaSAT, p.MontoSAT AS MontoPagoSAT, p.TipoCambioPSAT AS TipoCambioSAT, mp.FechaCertificacion AS FechaTimbradoSAT,
- mp.Estatus AS EstatusPagoSAT, d.IdDocumentoSAT AS UUIDFacturaSAT, f.Fecha AS FechaFacturacionSAT, f.MetodoPago AS MetodoPagoSAT, f.Total AS ImporteFacturaSAT,
+ CONVERT(nvarchar(30), p.FechaPagoSAT, 120) AS FechaPagoSAT, p.MonedaPSAT AS MonedaSAT, p.MontoSAT AS MontoPagoSAT, p.TipoCambioPSAT AS TipoCambioSAT, CONVERT(nvarchar(30), mp.FechaCertificacion, 120) AS FechaTimbradoSAT,
+ mp.Estatus AS EstatusPagoSAT, d.IdDocumentoSAT AS UUIDFacturaSAT, CONVERT(nvarchar(30), f.Fecha, 120) AS FechaFacturacionSAT, f.MetodoPago AS MetodoPagoSAT, f.Total AS ImporteFacturaSAT,
  d.MonedaDRSAT, d.TipoCambioDRSAT, d.ImpPagadoSAT AS ImportePagadoSAT, mf.Estatus AS EstatusFacturaSAT,
  e.ImporteFactura - f.Total AS DiferenciaFactura, e.ImportePagado - d.ImpPagadoSAT AS DiferenciaPago,
  CASE WHEN c.UUID IS NULL THEN 'NO' ELSE 'SI' END AS ExisteSAT, CASE WHEN c.UUID IS NULL THEN 'NO' ELSE 'SI' END AS ExistePagoSAT,
@@ -34,16 +34,15 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.ERP
  CASE WHEN c.UUID IS NULL THEN 'SI' ELSE 'NO' END AS Notificar,
  CASE WHEN c.UUID IS NULL THEN 'Pago no emitido en el SAT' WHEN c.RfcEmisor = e.RFCProveedor AND c.RfcReceptor = e.RFCEmisor AND d.ImpPagadoSAT = e.ImportePagado THEN ''
   ELSE 'Datos del complemento de pago distintos' END AS Mensajes,
- NULL AS Obligatorio, NULL AS CorreoProveedor, NULL AS Plantillas, NULL AS CambioEstatus, NULL AS FacturaObligatoria, NULL AS SustitucionFactura,
- NULL AS EstatusFacturaERPEnSAT, NULL AS Errores
+ CAST(NULL AS nvarchar(100)) AS Obligatorio, CAST(NULL AS nvarchar(100)) AS CorreoProveedor, CAST(NULL AS nvarchar(100)) AS Plantillas, CAST(NULL AS nvarchar(100)) AS CambioEstatus, CAST(NULL AS nvarchar(100)) AS FacturaObligatoria, CAST(NULL AS nvarchar(100)) AS SustitucionFactura,
+ CAST(NULL AS nvarchar(100)) AS EstatusFacturaERPEnSAT, CAST(NULL AS nvarchar(100)) AS Errores
 FROM PagosERP e
 LEFT JOIN ComplementosPagosDoctoRelacionadoSAT d ON d.IdDocumentoSAT = e.UUIDFactura
 LEFT JOIN ComplementosPagosPagoSAT p ON p.NUM_DOC = d.OperacionIdSAT
 LEFT JOIN gComprobanteSATENC c ON c.NUM_DOC = p.ComprobanteIdSAT
 LEFT JOIN gComprobanteSATENC f ON f.UUID = e.UUIDFactura
 LEFT JOIN gMaestraSAT mp ON mp.UUID = c.UUID
-LEFT JOIN gMaestraSAT mf ON mf.UUID = e.UUIDFactura
-WHERE (@Tipo = '' OR e.TipoComprobante = @Tipo)";
+LEFT JOIN gMaestraSAT mf ON mf.UUID = e.UUIDFactura";
 
     static readonly string[] Resumen = { "NoDocumentoPago", "RFCEmpresa", "Clave", "RFC", "RazonSocial", "FechaPago", "FormaPago", "Moneda", "TipoComprobante",
       "OrigenComprobante", "TipoCambio", "MontoPago", "SeriePago", "FolioPago", "UUIDPago", "RFCReceptorSAT", "RFCEmisorSAT", "NombreEmisorSAT", "UUIDPagoSAT",
@@ -51,20 +50,25 @@ WHERE (@Tipo = '' OR e.TipoComprobante = @Tipo)";
       "CorreoProveedor", "Mensajes", "EstatusPagoSAT", "Plantillas", "TipoCambioSAT", "CambioEstatus", "Obligatorio" };
 
     /// <summary>
-    /// Table 0: one row per ERP payment (its lines' SAT data; correct only when every line is);
+    /// Table 0: one row per ERP payment, as text (its lines' SAT data; correct only when every line is);
     /// table 1: its invoice lines; relation "Facturas" on NUM_DOC, without constraints. Tipo
     /// (TipoComprobante, empty for all) is the only filter; the caller passes the other
-    /// arguments empty and "NO".
+    /// arguments empty and "NO". The queries take no values (the filter runs on the tables), so
+    /// they go as plain batches, whatever their length.
     /// </summary>
     public DataSet GetConciliacionPagos(string FechaInicial, string FechaFinal, string Tipo, string RFC, string UUID, string Notificados)
     {
       try
       {
-        string Grupo = string.Format("SELECT NUM_DOC, {0}, NULL AS SustitucionPago FROM ({1}) t GROUP BY NUM_DOC ORDER BY NUM_DOC",
-                                     string.Join(", ", Resumen.Select(x => string.Format(x == "DatosCorrectos" ? "MIN({0}) AS {0}" : "MAX({0}) AS {0}", x))), Detalle);
+        string Grupo = string.Format("SELECT NUM_DOC, {0}, CAST(NULL AS nvarchar(100)) AS SustitucionPago FROM ({1}) t GROUP BY NUM_DOC ORDER BY NUM_DOC",
+                                     string.Join(", ", Resumen.Select(x => string.Format(x == "DatosCorrectos" ? "CAST(MIN({0}) AS nvarchar(300)) AS {0}" : "CAST(MAX({0}) AS nvarchar(300)) AS {0}", x))), Detalle);
         DataSet Conciliacion = new DataSet();
-        Conciliacion.Tables.Add(SqlHelper.ExecuteDatatable(Grupo, ConnectionString, new SqlParameter("@Tipo", Tipo)));
-        Conciliacion.Tables.Add(SqlHelper.ExecuteDatatable(Detalle + " ORDER BY e.NUM_DOC", ConnectionString, new SqlParameter("@Tipo", Tipo)));
+        Conciliacion.Tables.Add(SqlHelper.ExecuteDatatable(Grupo, ConnectionString));
+        Conciliacion.Tables.Add(SqlHelper.ExecuteDatatable(Detalle + " ORDER BY e.NUM_DOC", ConnectionString));
+        if (Tipo != "")
+          foreach (DataTable Tabla in Conciliacion.Tables)
+            foreach (DataRow Fila in Tabla.Select(string.Format("TipoComprobante <> '{0}'", Tipo.Replace("'", "''"))))
+              Tabla.Rows.Remove(Fila);
         Conciliacion.Relations.Add("Facturas", Conciliacion.Tables[0].Columns["NUM_DOC"], Conciliacion.Tables[1].Columns["NUM_DOC"], false);
         return Conciliacion;
       }
