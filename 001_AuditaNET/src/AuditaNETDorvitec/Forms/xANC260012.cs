@@ -68,20 +68,17 @@ namespace AuditaNETDorvitec.Forms
         /// Starts the load of a folder, or of a '|'-separated list of files, on a background thread;
         /// its steps come back through the callback.
         /// </summary>
-        internal Thread Cargar(string Ruta, bool EsArchivo)
+        private void Cargar(string Ruta, bool EsArchivo)
         {
             try
             {
                 PagosERP = new CLS_PagosERP { CallBack = new CLS_BackgroundCallBack(), ConfigInfo = ConfigInfo, CompanyInfo = CompanyInfo, EsMultiempresa = m_MultiEmpresa == 1 };
                 PagosERP.CallBack.OnEvent += (s, Paso) => { if (InvokeRequired) BeginInvoke(new Action(() => MostrarPaso(Paso))); else MostrarPaso(Paso); };
-                Thread Proceso = new Thread(() => PagosERP.LoadFiles(Ruta, EsArchivo)) { IsBackground = true };
-                Proceso.Start();
-                return Proceso;
+                new Thread(() => PagosERP.LoadFiles(Ruta, EsArchivo)) { IsBackground = true }.Start();
             }
             catch (Exception ex)
             {
                 MessageBox.Show(string.Format("Cargar: {0}", ex.Message), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return null;
             }
         }
 
@@ -142,7 +139,7 @@ namespace AuditaNETDorvitec.Forms
         {
             try
             {
-                new CLS_PagosERP { CallBack = new CLS_BackgroundCallBack(), ConfigInfo = ConfigInfo, CompanyInfo = CompanyInfo }.CreateFileCsv("");
+                new CLS_PagosERP().CreateFileCsv("");
                 MessageBox.Show(string.Format("Archivos ResumenGlobal.csv y DetalladoGlobal.csv generados en {0}", ConfigInfo.ExitososPath), "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
