@@ -50,9 +50,9 @@ LEFT JOIN gMaestraSAT mf ON mf.UUID = e.UUIDFactura";
       "CorreoProveedor", "Mensajes", "EstatusPagoSAT", "Plantillas", "TipoCambioSAT", "CambioEstatus", "Obligatorio" };
 
     /// <summary>
-    /// Table 0: one row per ERP payment, as text (its lines' SAT data; correct only when every line is);
-    /// table 1: its invoice lines; relation "Facturas" on NUM_DOC, without constraints. Tipo
-    /// (TipoComprobante, empty for all) is the only filter; the caller passes the other
+    /// Table 0: one row per ERP payment, as text (its lines' SAT data; correct only when every
+    /// line is); table 1: its invoice lines; relation "Facturas" on NUM_DOC, without constraints.
+    /// Tipo (TipoComprobante, empty for all) is the only filter; the caller passes the other
     /// arguments empty and "NO". The queries take no values (the filter runs on the tables), so
     /// they go as plain batches, whatever their length.
     /// </summary>
