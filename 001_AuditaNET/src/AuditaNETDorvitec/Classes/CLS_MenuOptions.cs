@@ -90,6 +90,9 @@ namespace AuditaNETDorvitec.Classes
         case "ANCP":
           performSolicitudDescargaMasiva(m_ParameterList);
           break;
+        case "ANPE":
+          performPagosERP(m_ParameterList);
+          break;
           }
 
     }
@@ -373,6 +376,14 @@ namespace AuditaNETDorvitec.Classes
       string Title = new global::AuditaNET.Classes.CLS_SATWSProcess().CreateTagForm("Solicitud de descarga masiva SAT", m_ParameterList[0]);
       if (Title != string.Empty)
         performForm(new global::AuditaNET.Forms.SATProcess.xANC240020 { SolicitudId = Convert.ToInt32(m_ParameterList[0]), Text = Title });
+    }
+
+    private void performPagosERP(List<string> m_ParameterList)
+    {
+      // "1" loads the branches of EmpresasAuditaNETConfig.xml (multi-company); anything else, or no parameter, the company alone.
+      Forms.xANC260012 frm = new Forms.xANC260012();
+      if (m_ParameterList != null && m_ParameterList.Count > 0 && m_ParameterList[0] == "1") frm.m_MultiEmpresa = 1;
+      performForm(frm);
     }
 
     private void performForm(Form frm)
