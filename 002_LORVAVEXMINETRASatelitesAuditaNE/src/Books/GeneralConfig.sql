@@ -12,5 +12,7 @@ CREATE TABLE GeneralConfig (
   PartDay1 int NOT NULL,
   PartDay2 int NOT NULL,
   FolderFacturasEmitidas nvarchar(500) NULL,
-  FolderFacturasRecibidas nvarchar(500) NULL
+  FolderFacturasRecibidas nvarchar(500) NULL,
+  FolderRetencionesEmitidas nvarchar(500) NULL,
+  FolderRetencionesRecibidas nvarchar(500) NULL
 )

@@ -39,7 +39,9 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
           PartDay1 = Convert.ToInt32(Row["PartDay1"]),
           PartDay2 = Convert.ToInt32(Row["PartDay2"]),
           FolderFacturasEmitidas = Row["FolderFacturasEmitidas"] == DBNull.Value ? string.Empty : Row["FolderFacturasEmitidas"].ToString(),
-          FolderFacturasRecibidas = Row["FolderFacturasRecibidas"] == DBNull.Value ? string.Empty : Row["FolderFacturasRecibidas"].ToString()
+          FolderFacturasRecibidas = Row["FolderFacturasRecibidas"] == DBNull.Value ? string.Empty : Row["FolderFacturasRecibidas"].ToString(),
+          FolderRetencionesEmitidas = Row["FolderRetencionesEmitidas"] == DBNull.Value ? string.Empty : Row["FolderRetencionesEmitidas"].ToString(),
+          FolderRetencionesRecibidas = Row["FolderRetencionesRecibidas"] == DBNull.Value ? string.Empty : Row["FolderRetencionesRecibidas"].ToString()
         };
       }
       catch (Exception ex)

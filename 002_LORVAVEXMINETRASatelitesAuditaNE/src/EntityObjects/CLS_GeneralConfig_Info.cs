@@ -20,5 +20,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects
     public int PartDay2 { get; set; }
     public string FolderFacturasEmitidas { get; set; }
     public string FolderFacturasRecibidas { get; set; }
+    public string FolderRetencionesEmitidas { get; set; }
+    public string FolderRetencionesRecibidas { get; set; }
   }
 }

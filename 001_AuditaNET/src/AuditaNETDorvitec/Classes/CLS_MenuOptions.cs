@@ -75,6 +75,9 @@ namespace AuditaNETDorvitec.Classes
         case "ANVC":
           performForm(new global::AuditaNET.Forms.SATProcess.xANC240010());
           break;
+        case "ANBN":
+          performImportarCFDISAT(m_ParameterList);
+          break;
           }
 
     }
@@ -289,6 +292,15 @@ namespace AuditaNETDorvitec.Classes
       global::AuditaNET.Forms.FenreVik.xANC540010 frm = new global::AuditaNET.Forms.FenreVik.xANC540010();
       if (m_ParameterList != null && m_ParameterList.Count > 0 && m_ParameterList[0] == "1") frm.m_MultiEmpresa = 1;
       performForm(frm);
+    }
+
+    private void performImportarCFDISAT(List<string> m_ParameterList)
+    {
+      // <ProcessId> <0|1> <batch> <last batch>: the job and the type to import (0 issued, 1 received).
+      if (m_ParameterList != null && m_ParameterList.Count > 1)
+        new global::AuditaNET.Classes.CLS_ImportarCFDISAT(Convert.ToInt32(m_ParameterList[0])).Import((global::AuditaNET.Classes.CLS_SATProcess.CFDIType)Convert.ToInt32(m_ParameterList[1]));
+      else
+        MessageBox.Show("No se recibieron todos los parámetros necesarios", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
     }
 
     private void performForm(Form frm)

@@ -19,6 +19,33 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
   {
     public const string MensajeExportado = "Exportado correctamente.";
 
+    public string ConnectionString { get; set; } = LORVAVEX.PROCNASA.GLOBAL.CONFIG.CONN_STRING_BOOK;
+
+    bool IsMisatix;
+
+    public void SetIsMisatix(bool Value)
+    {
+      IsMisatix = Value;
+    }
+
+    /// <summary>
+    /// The version of a CFDI's text: the Version (3.3) or version (3.2) attribute of its root.
+    /// </summary>
+    public string GetVersionComprobante(string XML)
+    {
+      try
+      {
+        System.Xml.XmlDocument Document = new System.Xml.XmlDocument();
+        Document.LoadXml(XML);
+        string Version = Document.DocumentElement.GetAttribute("Version");
+        return string.IsNullOrEmpty(Version) ? Document.DocumentElement.GetAttribute("version") : Version;
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("GetVersionComprobante: {0}", ex.Message));
+      }
+    }
+
     /// <summary>
     /// Empty table with the columns of the FenreVik export grid; IdConf is the connection each
     /// invoice belongs to.

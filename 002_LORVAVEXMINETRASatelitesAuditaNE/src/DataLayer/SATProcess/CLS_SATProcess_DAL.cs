@@ -346,5 +346,62 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.SATProcess
         throw new Exception(string.Format("UpdateResultAmounts: {0}", ex.Message));
       }
     }
+
+    #region Importación de los CFDI descargados
+
+    public bool IsMISATIX { get; set; }
+
+    /// <summary>
+    /// Up to Top CFDIs of a type that the job downloaded and has not imported yet (UUID, Cancelled, DateCancellation).
+    /// </summary>
+    public DataTable GetDownloadedCFDIs(int SessionId, int CFDIType, int Top)
+    {
+      try
+      {
+        return SqlHelper.ExecuteDatatable("SELECT TOP (@Top) UUID, Cancelled, DateCancellation FROM SATProcessCFDI WHERE SessionId = @SessionId AND CFDIType = @CFDIType AND Downloaded = 1 AND Imported = 0 ORDER BY Id",
+                                          ConnectionString, new SqlParameter("@Top", Top), new SqlParameter("@SessionId", SessionId), new SqlParameter("@CFDIType", CFDIType));
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("GetDownloadedCFDIs: {0}", ex.Message));
+      }
+    }
+
+    /// <summary>
+    /// The import settings and progress flags of the job (one row).
+    /// </summary>
+    public static DataTable GetImportStatus(int ProcessId)
+    {
+      try
+      {
+        return SqlHelper.ExecuteDatatable("SELECT ImportClients, ImportSuppliers, ImportEmployes, ImportProducts, ImportSuplierProduct, ImportEmployesProduct, DownloadFinished, SearchFinished, KeepFiles " +
+                                          "FROM SATProcess WHERE ProcessId = @ProcessId", ConnectionString, new SqlParameter("@ProcessId", ProcessId));
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("GetImportStatus: {0}", ex.Message));
+      }
+    }
+
+    /// <summary>
+    /// Records the import of one CFDI of the job: imported, or, when it failed, no longer downloaded
+    /// (its file was set aside), with the message either way.
+    /// </summary>
+    public static void SetCFDIImported(int SessionId, int CFDIType, string UUID, bool Imported, string Message)
+    {
+      try
+      {
+        SqlHelper.ExecuteNonQuery(string.Format("UPDATE SATProcessCFDI SET {0} = @Value, ImportMessage = @Message WHERE SessionId = @SessionId AND CFDIType = @CFDIType AND UPPER(UUID) = UPPER(@UUID)",
+                                                Imported ? "Imported" : "Downloaded"), ConnectionString,
+                                  new SqlParameter("@Value", Imported), new SqlParameter("@Message", Message ?? string.Empty), new SqlParameter("@SessionId", SessionId),
+                                  new SqlParameter("@CFDIType", CFDIType), new SqlParameter("@UUID", UUID ?? string.Empty));
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("SetCFDIImported: {0}", ex.Message));
+      }
+    }
+
+    #endregion
   }
 }

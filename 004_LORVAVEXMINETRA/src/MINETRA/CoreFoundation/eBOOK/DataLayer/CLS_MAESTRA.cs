@@ -22,5 +22,13 @@ namespace LORVAVEX.MINETRA.CoreFoundation.eBOOK.DataLayer
         throw new Exception(string.Format("GetHeaderTableName: No existe el book [{0}].", BookName));
       return TableName.ToString();
     }
+
+    /// <summary>
+    /// The table that holds the detail rows of the book: the one of its detail book "&lt;Book&gt;_D".
+    /// </summary>
+    public string GetDetailTableName(string BookName)
+    {
+      return GetHeaderTableName(BookName + "_D");
+    }
   }
 }

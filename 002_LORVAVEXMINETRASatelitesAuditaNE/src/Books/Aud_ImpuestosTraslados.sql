@@ -1,0 +1,9 @@
+CREATE TABLE Aud_ImpuestosTraslados (
+  NUM_DOC int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  UUID nvarchar(50) NOT NULL,
+  Impuesto nvarchar(20) NULL,
+  TipoFactor nvarchar(10) NULL,
+  TasaOCuota decimal(18,6) NULL,
+  Importe decimal(18,2) NULL,
+  ImpuestoLocal bit NOT NULL DEFAULT 0
+)
