@@ -149,11 +149,11 @@ namespace AuditaNET.Classes
 
                         try
                         {
-                            // Cuts out the text between the last backslash and the last dot. For
+                            // Takes the file name without its extension, whatever the separator. For
                             // "...\\ABC.xml" this gives "ABC", which lets the log name the file
                             // even when it fails to parse. It is replaced with the parsed UUID
                             // once the XML has been read.
-                            UUIDActivo = v.Substring(v.LastIndexOf("\\") + 1, v.LastIndexOf(".") - v.LastIndexOf("\\") - 1);
+                            UUIDActivo = Path.GetFileNameWithoutExtension(v);
 
                             // A missing file is not moved or deleted, because there is nothing on
                             // disk to move. It is still recorded as a failure with this message.
