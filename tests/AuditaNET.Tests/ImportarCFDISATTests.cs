@@ -1,9 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using AuditaNET.Classes;
+using AuditaNETDorvitec.Classes;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer;
 using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.PROCNASA.GLOBAL;
@@ -12,7 +13,7 @@ using Xunit;
 namespace AuditaNET.Tests
 {
   /// <summary>
-  /// The import of a job's downloaded CFDI XML (ANBN) through CLS_ImportarCFDISAT, on a new database
+  /// The import of a job's downloaded CFDI XML (option ANBN, CLS_ImportarCFDISAT), on a new database
   /// with the company AAA010101AAA and the files in a temporary folder.
   /// </summary>
   public class ImportarCFDISATTests
@@ -44,7 +45,7 @@ namespace AuditaNET.Tests
         File.WriteAllText(Path.Combine(Folder, Id.ToString(), UUID + ".xml"), Files[i]);
         Db.Insert("SATProcessCFDI", new { SessionId = Id, UUID, CFDIType = 0, Cancelled = 0, Downloaded = 1, Imported = 0 });
       }
-      new CLS_ImportarCFDISAT(Id).Import(CLS_SATProcess.CFDIType.Invoice);
+      new CLS_MenuOptions("ANBN") { ParameterList = new List<string> { Id.ToString(), "0", "1", "1" } }.PerformOption();
       return Id;
     }
 

@@ -56,7 +56,7 @@ namespace AuditaNET.Classes
       return CLS_SATProcess_DAL.GetImportStatus(SesionId);
     }
 
-    void InicializarBooksAdicionales(LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.CLS_gMaestraSAT_BAL gMaestraBAL)
+    void InicializarBooksAdicionales(CLS_gMaestraSAT_BAL gMaestraBAL)
     {
       gMaestraDAl = new CLS_MAESTRA { ConnectionString = gMaestraBAL.ConnectionString };
       UtilImport.ConnectionString = gMaestraBAL.ConnectionString;
