@@ -13,5 +13,7 @@ CREATE TABLE GeneralConfig (
   PartDay2 int NOT NULL,
   FolderFacturasEmitidas nvarchar(500) NULL,
   FolderFacturasRecibidas nvarchar(500) NULL,
-  DownloadZipPath nvarchar(500) NULL
+  DownloadZipPath nvarchar(500) NULL,
+  FolderRetencionesEmitidas nvarchar(500) NULL,
+  FolderRetencionesRecibidas nvarchar(500) NULL
 )

@@ -40,7 +40,9 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
           PartDay2 = Convert.ToInt32(Row["PartDay2"]),
           FolderFacturasEmitidas = Row["FolderFacturasEmitidas"] == DBNull.Value ? string.Empty : Row["FolderFacturasEmitidas"].ToString(),
           FolderFacturasRecibidas = Row["FolderFacturasRecibidas"] == DBNull.Value ? string.Empty : Row["FolderFacturasRecibidas"].ToString(),
-          DownloadZipPath = Row["DownloadZipPath"] == DBNull.Value ? string.Empty : Row["DownloadZipPath"].ToString()
+          DownloadZipPath = Row["DownloadZipPath"] == DBNull.Value ? string.Empty : Row["DownloadZipPath"].ToString(),
+          FolderRetencionesEmitidas = Row["FolderRetencionesEmitidas"] == DBNull.Value ? string.Empty : Row["FolderRetencionesEmitidas"].ToString(),
+          FolderRetencionesRecibidas = Row["FolderRetencionesRecibidas"] == DBNull.Value ? string.Empty : Row["FolderRetencionesRecibidas"].ToString()
         };
       }
       catch (Exception ex)

@@ -21,5 +21,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects
     public string FolderFacturasEmitidas { get; set; }
     public string FolderFacturasRecibidas { get; set; }
     public string DownloadZipPath { get; set; }
+    public string FolderRetencionesEmitidas { get; set; }
+    public string FolderRetencionesRecibidas { get; set; }
   }
 }

@@ -6,13 +6,20 @@ namespace LORVAVEX.PROCNASA
   public static class Funciones
   {
     /// <summary>
-    /// The text cut to MaxLength characters, the last ones replaced by Ellipsis when it is longer.
+    /// The text with each single quote doubled, as a T-SQL literal needs it.
     /// </summary>
-    public static string StringLimit(string Text, int MaxLength, string Ellipsis)
+    public static string sqlEscape(string Text)
     {
-      if (Text == null || Text.Length <= MaxLength)
-        return Text;
-      return Text.Substring(0, MaxLength - Ellipsis.Length) + Ellipsis;
+      return Text == null ? string.Empty : Text.Replace("'", "''");
+    }
+
+    /// <summary>
+    /// The first Max characters of the text followed by Suffix when it is longer than Max.
+    /// </summary>
+    public static string StringLimit(string Text, int Max, string Suffix)
+    {
+      if (Text == null) return string.Empty;
+      return Text.Length > Max ? Text.Substring(0, Max) + Suffix : Text;
     }
   }
 }

@@ -20,7 +20,6 @@ using LORVAVEX.MINETRA.Satelites.Guardata.Core.BusinessLayer;
 
 using LORVAVEX.PROCNASA;
 using LORVAVEX.PROCNASA.DataAccess;
-using GLOBAL = LORVAVEX.PROCNASA.GLOBAL;
 using LORVAVEX.PROCNASA.ProcLORVAVEX_Base;
 using LORVAVEX.PROCNASA.ProcLORVAVEX_Base.Interface;
 using LORVAVEX.PROCNASA.ProcLORVAVEX_Base.Presentation;
