@@ -12,5 +12,6 @@ CREATE TABLE GeneralConfig (
   PartDay1 int NOT NULL,
   PartDay2 int NOT NULL,
   FolderFacturasEmitidas nvarchar(500) NULL,
-  FolderFacturasRecibidas nvarchar(500) NULL
+  FolderFacturasRecibidas nvarchar(500) NULL,
+  DownloadZipPath nvarchar(500) NULL
 )

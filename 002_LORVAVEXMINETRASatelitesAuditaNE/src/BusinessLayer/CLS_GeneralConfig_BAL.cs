@@ -39,7 +39,8 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
           PartDay1 = Convert.ToInt32(Row["PartDay1"]),
           PartDay2 = Convert.ToInt32(Row["PartDay2"]),
           FolderFacturasEmitidas = Row["FolderFacturasEmitidas"] == DBNull.Value ? string.Empty : Row["FolderFacturasEmitidas"].ToString(),
-          FolderFacturasRecibidas = Row["FolderFacturasRecibidas"] == DBNull.Value ? string.Empty : Row["FolderFacturasRecibidas"].ToString()
+          FolderFacturasRecibidas = Row["FolderFacturasRecibidas"] == DBNull.Value ? string.Empty : Row["FolderFacturasRecibidas"].ToString(),
+          DownloadZipPath = Row["DownloadZipPath"] == DBNull.Value ? string.Empty : Row["DownloadZipPath"].ToString()
         };
       }
       catch (Exception ex)

@@ -20,5 +20,6 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects
     public int PartDay2 { get; set; }
     public string FolderFacturasEmitidas { get; set; }
     public string FolderFacturasRecibidas { get; set; }
+    public string DownloadZipPath { get; set; }
   }
 }

@@ -812,7 +812,7 @@ namespace AuditaNET.Classes
 						// download folder, for example a name containing "..", so the portal's
 						// file name cannot write anywhere else.
 						String pathFile = InsideFolder(pathDefault, Path.Combine(pathDefault, Convert.ToString(dtResult.Rows[i]["NombreArchivo"])));
-						client.DownloadFile(dtResult.Rows[i]["XML"].ToString(), pathFile);
+						client.DownloadFile(dtResult.Rows[i]["\u00ADXML"].ToString(), pathFile);
 					}
 					catch (Exception ex)
 					{
