@@ -75,6 +75,9 @@ namespace AuditaNETDorvitec.Classes
         case "ANVC":
           performForm(new global::AuditaNET.Forms.SATProcess.xANC240010());
           break;
+        case "ANCE":
+          performForm(new global::AuditaNET.Forms.ContabilidadElectronica.xANC270010());
+          break;
           }
 
     }
