@@ -96,6 +96,9 @@ namespace AuditaNETDorvitec.Classes
         case "ANBN":
           performImportarCFDISAT(m_ParameterList);
           break;
+        case "ANCE":
+          performForm(new global::AuditaNET.Forms.ContabilidadElectronica.xANC270010());
+          break;
           }
 
     }
