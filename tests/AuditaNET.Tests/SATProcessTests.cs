@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using AuditaNET.Classes;
 using AuditaNET.Forms.SATProcess;
 using DevExpress.XtraBars;
@@ -151,6 +152,32 @@ namespace AuditaNET.Tests
         Assert.True(CLS_SATProcess.CanFindCFDIType());
         Assert.Equal(CLS_SATProcess.CFDIType.Invoice, CLS_SATProcess.GetNextType());
         CLS_SATProcess.CurrentStep = CLS_SATProcess.SATStep.Quiet;
+      }
+    }
+
+    [Fact]
+    public void WithoutAGeneralConfigurationTheScreenSaysSoAndCloses()
+    {
+      TestProjects.SelectNew();
+      new CHKAuditaNET().ExecuteAssemblyBookStructure();
+      Db.Insert("Compania", new { Rfc = "AAA010101AAA", RazonSocial = "Empresa de prueba" });
+      string Shown = null;
+      // The screen's message is modal: a timer of the same thread reads it and closes it.
+      using (System.Windows.Forms.Timer Closer = new System.Windows.Forms.Timer { Interval = 200 })
+      using (xANC210016 Screen = new xANC210016())
+      {
+        Closer.Tick += (s, e) =>
+        {
+          foreach (Form Box in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList())
+          {
+            Shown = (string)Box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Box);
+            Box.Close();
+          }
+        };
+        Closer.Start();
+        Screen.Show();
+        Assert.Equal("Falta guardar la configuración general", Shown);
+        Assert.False(Screen.Visible);
       }
     }
 
