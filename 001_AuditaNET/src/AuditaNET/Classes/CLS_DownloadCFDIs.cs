@@ -425,7 +425,7 @@ namespace AuditaNET.Classes
                     // A non-empty result means the file is missing or could not be opened within
                     // the timer interval, which counts as an invalid download.
                     string xmlFileLocked = WaitToReady(FileName);
-                    CLS_IoXMLBAL XMLBAL = new CLS_IoXMLBAL();
+                    CLS_IoXML_BAL XMLBAL = new CLS_IoXML_BAL();
                     string textFile = XMLBAL.ReadTextFile(FileName, null);
 
                     // 22 is the length of the opening tag <span id="lblMensaje">. The substring is
