@@ -5,6 +5,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects
   /// </summary>
   public class CLS_AgrupacionesInfo
   {
+    public int Id { get; set; }
     public string TipoDeComprobante { get; set; }
     public string Origen { get; set; }
   }

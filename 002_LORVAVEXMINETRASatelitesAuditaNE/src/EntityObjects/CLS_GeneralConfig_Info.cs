@@ -22,5 +22,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects
     public string FolderFacturasRecibidas { get; set; }
     public string FolderRetencionesEmitidas { get; set; }
     public string FolderRetencionesRecibidas { get; set; }
+    //fecha contable de la importación: "Fecha de Timbrado" (o vacío) o la de emisión
+    public string TipoFecha { get; set; }
   }
 }

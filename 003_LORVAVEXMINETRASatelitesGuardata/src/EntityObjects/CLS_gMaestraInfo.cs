@@ -25,5 +25,19 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects
     public class FieldNames
     {
     }
+
+    //nombres de la lista del portal (CLS_ImportSAT) sobre las mismas columnas; Mes, Año y AgrupacionId no son columnas del book
+    public string RFCEmisor { get => RfcEmisor; set => RfcEmisor = value; }
+    public string RFCReceptor { get => RfcReceptor; set => RfcReceptor = value; }
+    public string RazonSocialEmisor { get => NombreEmisor; set => NombreEmisor = value; }
+    public string RazonSocialReceptor { get => NombreReceptor; set => NombreReceptor = value; }
+    public DateTime FechaFacturacion { get => FechaEmision; set => FechaEmision = value; }
+    public DateTime FechaTimbrado { get => FechaCertificacion; set => FechaCertificacion = value; }
+    public double Total { get => (double)Monto; set => Monto = (decimal)value; }
+    public string TipoComprobante { get => EfectoComprobante; set => EfectoComprobante = value; }
+    public bool Cancelado { get => Estatus == "Cancelado"; set => Estatus = value ? "Cancelado" : "Vigente"; }
+    public string Mes { get; set; }
+    public int Año { get; set; }
+    public int AgrupacionId { get; set; }
   }
 }

@@ -90,6 +90,9 @@ namespace AuditaNETDorvitec.Classes
         case "ANRC":
           performCancelledStatistics(m_ParameterList);
           break;
+        case "ANIF":
+          performImportSAT();
+          break;
           }
 
     }
@@ -313,6 +316,12 @@ namespace AuditaNETDorvitec.Classes
         new global::AuditaNET.Classes.CLS_ImportarCFDISAT(Convert.ToInt32(m_ParameterList[0])).Import((global::AuditaNET.Classes.CLS_SATProcess.CFDIType)Convert.ToInt32(m_ParameterList[1]));
       else
         MessageBox.Show("No se recibieron todos los parámetros necesarios", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+    }
+
+    private void performImportSAT()
+    {
+      // The SAT portal import screen that hosts CLS_ImportSAT.
+      performForm(new global::AuditaNET.Forms.SATProcess.xANC500010());
     }
 
     private bool HasParameter(List<string> m_ParameterList)

@@ -8,6 +8,14 @@ using DevExpress.XtraSplashScreen;
 using LORVAVEX.MINETRA.CoreFoundation.eBOOK.DataLayer;
 using LORVAVEX.PROCNASA.DataAccess;
 using Oracle.ManagedDataAccess.Client;
+using System.IO;
+using System.Reflection;
+using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.DefaultBooks;
+using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer;
+using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects;
+using LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects;
+using cfdv3_2 = LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects.cfdv3_2;
+using cfdv3_3 = LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects.cfdv3_3;
 
 namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
 {
@@ -184,5 +192,122 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
         throw new Exception(string.Format("GetCanceladosOracle: {0}", ex.Message));
       }
     }
+
+    #region Importación desde el portal (CLS_ImportSAT)
+
+    string MaestraTable()
+    {
+      return new CLS_MAESTRA { ConnectionString = ConnectionString }.GetHeaderTableName(new CLS_gMaestraSATFieldNames().Book);
+    }
+
+    public bool ExistComprobante(string UUID)
+    {
+      try
+      {
+        return Convert.ToInt32(SqlHelper.ExecuteScalar(string.Format("SELECT COUNT(*) FROM {0} WHERE UUID = @UUID", MaestraTable()), ConnectionString, new SqlParameter("@UUID", UUID))) > 0;
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("ExistComprobante: {0}", ex.Message));
+      }
+    }
+
+    //propiedad de la entidad para la columna (la primera declarada con ese nombre sin distinguir mayúsculas)
+    static PropertyInfo Property(string Column)
+    {
+      return typeof(CLS_gMaestraInfo).GetProperties().FirstOrDefault(x => x.CanWrite && string.Equals(x.Name, Column, StringComparison.OrdinalIgnoreCase));
+    }
+
+    /// <summary>
+    /// The master record of the UUID with the columns the entity has; null when there is none.
+    /// </summary>
+    public CLS_gMaestraInfo GetEntityObjectsByUUID(string UUID, CLS_gMaestraSATFieldNames Fields)
+    {
+      try
+      {
+        DataTable Table = SqlHelper.ExecuteDatatable(string.Format("SELECT * FROM {0} WHERE {1} = @UUID", MaestraTable(), Fields.UUID), ConnectionString, new SqlParameter("@UUID", UUID));
+        if (Table.Rows.Count == 0)
+          return null;
+        CLS_gMaestraInfo Info = new CLS_gMaestraInfo();
+        foreach (DataColumn Column in Table.Columns)
+        {
+          PropertyInfo Field = Property(Column.ColumnName);
+          if (Field != null && Table.Rows[0][Column] != DBNull.Value)
+            Field.SetValue(Info, Convert.ChangeType(Table.Rows[0][Column], Field.PropertyType, CultureInfo.InvariantCulture));
+        }
+        return Info;
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("GetEntityObjectsByUUID: {0}", ex.Message));
+      }
+    }
+
+    /// <summary>
+    /// Updates the master record of the UUID, or adds it, with the columns the entity has.
+    /// </summary>
+    public void Save(CLS_gMaestraInfo Info, SqlConnection Connection = null, SqlTransaction Transaction = null)
+    {
+      try
+      {
+        string Table = MaestraTable();
+        List<DataColumn> Columns = SqlHelper.ExecuteDatatable(string.Format("SELECT TOP 0 * FROM {0}", Table), ConnectionString).Columns.Cast<DataColumn>()
+                                            .Where(x => x.ColumnName != "NUM_DOC" && x.ColumnName != "UUID" && Property(x.ColumnName) != null).ToList();
+        List<SqlParameter> Parameters = Columns.Select(x => new SqlParameter("@p" + x.Ordinal, Property(x.ColumnName).GetValue(Info) ?? DBNull.Value)).ToList();
+        Parameters.Add(new SqlParameter("@UUID", Info.uuid));
+        string Query = ExistComprobante(Info.uuid)
+          ? string.Format("UPDATE {0} SET {1} WHERE UUID = @UUID", Table, string.Join(", ", Columns.Select(x => string.Format("{0} = @p{1}", x.ColumnName, x.Ordinal))))
+          : string.Format("INSERT INTO {0} (UUID, {1}) VALUES (@UUID, {2})", Table, string.Join(", ", Columns.Select(x => x.ColumnName)), string.Join(", ", Columns.Select(x => "@p" + x.Ordinal)));
+        SqlHelper.ExecuteNonQuery(Query, ConnectionString, Parameters.ToArray());
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("Save: {0}", ex.Message));
+      }
+    }
+
+    /// <summary>
+    /// Imports one downloaded CFDI (3.3, or 3.2) into the master and its books over any earlier import of
+    /// its UUID; the portal row gives its state (Estado).
+    /// </summary>
+    public void ImportComprobante(ref CLS_gMaestraInfo Maestra, ref CLS_BitacoraInfo Bitacora, CLS_CompaniaInfo Company, FileInfo File, DataRow PortalRow)
+    {
+      try
+      {
+        CLS_IoXML_BAL Reader = new CLS_IoXML_BAL { FacturakInfo = Company, AgrupacionesList = new CLS_AgrupacionesSAT_BAL().GetAgreupacionesDefault() };
+        Maestra.XML = Reader.ReadTextFile(File.FullName);
+        CLS_gComprobanteInfo Comprobante;
+        if (GetVersionComprobante(Maestra.XML) == "3.3")
+        {
+          cfdv3_3.Comprobante Cfdi = cfdv3_3.Comprobante.LoadFromFile(File.FullName);
+          Maestra = Reader.GetXMLInfo3_3(Maestra, Cfdi, Bitacora);
+          Comprobante = Reader.CreategComprobanteObject3_3(null, Cfdi, File.FullName);
+        }
+        else
+        {
+          cfdv3_2.Comprobante Cfdi = cfdv3_2.Comprobante.LoadFromFile(File.FullName);
+          Maestra = Reader.GetXMLInfo(Maestra, Cfdi, Bitacora);
+          Comprobante = CLS_IoXML_BAL.CreategComprobanteObject(null, Cfdi, File.FullName);
+        }
+        Maestra.Cancelado = PortalRow["Estado"].ToString().ToUpper() == "CANCELADO";
+
+        Func<string, string> Book = new CLS_MAESTRA { ConnectionString = ConnectionString }.GetHeaderTableName;
+        int IdComercioExterior = 0;
+        string Result = new CLS_gMaestraSAT_DAL { ConnectionString = ConnectionString }.Save2(
+          Maestra, Comprobante, Reader.GetImpuestosTrasladados(), Reader.GetImpuestosRetenidos(), Book("Aud_ImpuestosTraslados"), Book("Aud_ImpuestosRetenciones"),
+          Book("gComprobanteSATENC"), Book("gComprobanteSATENC_D"), Book("Aud_ImpuestoProducto"), Book("ComplementosPagosPagoSAT"), Book("ComplementosPagosDoctoRelacionadoSAT"),
+          Book("ComplementosPagosImpuestosSAT"), Book("ComplementosPagosRetencionSAT"), Book("ComplementosPagosTrasladoSAT"), ref IdComercioExterior, Reader.GetPagos(),
+          new List<CFDLib.Entities.Complementos.Nomina12.NominaEntity>(), "", null, null, Reader.GetComercioExteriorList(), Book("ComercioExteriorSAT"),
+          Book("ComercioExteriorMercanciaSAT"), Book("MercanciaDescripcionEspecificaSAT"), null, "", null, "", "", null, "");
+        if (!string.IsNullOrEmpty(Result))
+          throw new Exception(Result);
+      }
+      catch (Exception ex)
+      {
+        throw new Exception(string.Format("ImportComprobante: {0}", ex.Message));
+      }
+    }
+
+    #endregion
   }
 }
