@@ -253,7 +253,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
         string Table = MaestraTable();
         List<DataColumn> Columns = SqlHelper.ExecuteDatatable(string.Format("SELECT TOP 0 * FROM {0}", Table), ConnectionString).Columns.Cast<DataColumn>()
                                             .Where(x => x.ColumnName != "NUM_DOC" && x.ColumnName != "UUID" && Property(x.ColumnName) != null).ToList();
-        List<SqlParameter> Parameters = Columns.Select(x => new SqlParameter("@p" + x.Ordinal, Property(x.ColumnName).GetValue(Info) ?? DBNull.Value)).ToList();
+        List<SqlParameter> Parameters = Columns.Select(x => new SqlParameter("@p" + x.Ordinal, Value(Property(x.ColumnName).GetValue(Info)))).ToList();
         Parameters.Add(new SqlParameter("@UUID", Info.uuid));
         string Query = ExistComprobante(Info.uuid)
           ? string.Format("UPDATE {0} SET {1} WHERE UUID = @UUID", Table, string.Join(", ", Columns.Select(x => string.Format("{0} = @p{1}", x.ColumnName, x.Ordinal))))
@@ -264,6 +264,12 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
       {
         throw new Exception(string.Format("Save: {0}", ex.Message));
       }
+    }
+
+    //una fecha no leída (DateTime.MinValue) se guarda vacía
+    static object Value(object Value)
+    {
+      return Value == null || (Value is DateTime && (DateTime)Value == DateTime.MinValue) ? DBNull.Value : Value;
     }
 
     /// <summary>

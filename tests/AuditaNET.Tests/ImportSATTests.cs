@@ -1,0 +1,102 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AuditaNET.Classes;
+using AuditaNET.Forms;
+using DevExpress.XtraSplashScreen;
+using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.DefaultBooks;
+using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer;
+using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects;
+using Xunit;
+
+namespace AuditaNET.Tests
+{
+  public class ImportSATTests
+  {
+    const string Company = "EMP010101AAA", Supplier = "PRO010101AAA";
+
+    //estado de una corrida de CLS_ImportSAT como la deja xANC500010, con la lista del portal dada (UUID, emisor, estado, total)
+    static void Run(string Folder, params string[][] Listed)
+    {
+      TestProjects.SelectNew();
+      new CHKAuditaNET().ExecuteAssemblyBookStructure();
+      CLS_ImportSAT.timer1 = new Timer();
+      CLS_ImportSAT.timer2 = new Timer();
+      CLS_ImportSAT.splashScreenManager1 = new SplashScreenManager(null, typeof(AuditaNETDorvitec.WaitForm1), false, false);
+      CLS_ImportSAT.generalConfig = new CLS_GeneralConfig_Info { FolderFacturasEmitidas = Folder, FolderFacturasRecibidas = Folder };
+      CLS_ImportSAT.CompanyInfo = new CLS_CompaniaInfo { Rfc = Company };
+      CLS_ImportSAT.RFC = Company;
+      DataTable Table = new DataTable();
+      foreach (string Column in new[] { "UUID", "RFC Emisor", "Razón Social Emisor", "RFC Receptor", "Razón Social Receptor", "Fecha de Emisión", "Fecha de Timbrado", "Total", "Tipo Comprobante", "Estado" })
+        Table.Columns.Add(Column);
+      foreach (string[] Cfdi in Listed)
+        Table.Rows.Add(Cfdi[0], Cfdi[1], "Emisor", Cfdi[1] == Company ? Supplier : Company, "Receptor", "2024-03-05T10:00:00", "2024-03-05T10:01:00", Cfdi[3], "Ingreso", Cfdi[2]);
+      CLS_ImportSAT.TablaResultados = Table;
+    }
+
+    static object[] Result(string UUID)
+    {
+      DataRow Row = CLS_ImportSAT.TablaResultados.Select(string.Format("UUID = '{0}'", UUID))[0];
+      return new[] { Row["Importado"], Row["Resultado"] };
+    }
+
+    [Fact]
+    public void ImportOfAFolderSavesTheInvoicesKeepsTheBrokenOnesErrorAndTheSupplierScreenAddsTheCheckedNewSupplier()
+    {
+      string Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(Folder);
+      foreach (string UUID in new[] { "U1", "U2" })
+        File.WriteAllText(Path.Combine(Folder, UUID + ".xml"),
+          "<cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" xmlns:tfd=\"http://www.sat.gob.mx/TimbreFiscalDigital\" Version=\"3.3\" Fecha=\"2024-03-05T10:00:00\" " +
+          "SubTotal=\"100\" Total=\"116\" Moneda=\"MXN\" TipoDeComprobante=\"I\"><cfdi:Emisor Rfc=\"" + Supplier + "\" Nombre=\"Proveedor Nuevo\"/><cfdi:Receptor Rfc=\"" + Company + "\" Nombre=\"Empresa\"/>" +
+          "<cfdi:Conceptos><cfdi:Concepto ClaveProdServ=\"01010101\" NoIdentificacion=\"P1\" Cantidad=\"1\" ClaveUnidad=\"H87\" Descripcion=\"Pieza\" ValorUnitario=\"100\" Importe=\"100\"/></cfdi:Conceptos>" +
+          "<cfdi:Complemento><tfd:TimbreFiscalDigital UUID=\"" + UUID + "\" FechaTimbrado=\"2024-03-05T10:01:00\"/></cfdi:Complemento></cfdi:Comprobante>");
+      File.WriteAllText(Path.Combine(Folder, "BAD.xml"), "<cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" Version=\"3.3\"><cfdi:Emisor");
+      Run(Folder, new[] { "U1", Supplier, "Vigente", "116" }, new[] { "U2", Supplier, "Vigente", "116" }, new[] { "BAD", Supplier, "Vigente", "116" });
+
+      int Total;
+      CLS_ImportSAT.import(Folder, out Total);
+
+      Assert.Equal(2, Total);
+      Assert.Equal(new object[] { true, " - OK" }, Result("U1"));
+      Assert.Equal(new object[] { true, " - OK" }, Result("U2"));
+      Assert.Equal(false, Result("BAD")[0]);
+      Assert.StartsWith("ImportComprobante:", Result("BAD")[1].ToString());
+      Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM gMaestraSAT WHERE Origen = 'Proveedores'")));
+      Assert.Empty(Directory.GetFiles(Folder));
+      DataRow Collected = Assert.Single(CLS_ImportSAT.SuppliersDataset.HeaderTable.Rows.Cast<DataRow>());
+      Assert.Equal(Supplier + " Proveedor", Collected["RFC"] + " " + Collected["Tipo"]);
+
+      using (xANC180010 Screen = new xANC180010(CLS_ImportSAT.SuppliersDataset.HeaderTable, false))
+      {
+        Screen.Show();
+        Screen.Selection.SelectRow(0, true);
+        Assert.Equal(1, Screen.Agregar());
+      }
+      Assert.Equal("Proveedor Nuevo", Db.Scalar("SELECT Nombre FROM eClient WHERE RFC = @p0 AND Tipo = 'Proveedor'", new System.Data.SqlClient.SqlParameter("@p0", Supplier)));
+    }
+
+    [Fact]
+    public void ImportFaltantesFlagsAStoredInvoiceCancelledAndSavesAMissingOneFromThePortalColumns()
+    {
+      Run(Path.GetTempPath(), new[] { "E1", Supplier, "Cancelado", "$116.00" }, new[] { "M1", Company, "Cancelado", "$1,234.50" });
+      Db.Insert("gMaestraSAT", new { UUID = "E1", RfcEmisor = Supplier, Estatus = "Vigente", Origen = "Proveedores" });
+
+      CLS_ImportSAT.importFaltantes(CLS_ImportSAT.TablaResultados.Select());
+
+      Assert.Equal("Cancelado", Db.Scalar("SELECT Estatus FROM gMaestraSAT WHERE UUID = 'E1'"));
+      Assert.Equal(true, CLS_ImportSAT.TablaResultados.Rows[0]["Importado"]);
+      Assert.Equal(new object[] { true, "OK" }, Result("M1"));
+      DataRow Saved = SqlHelperRow("SELECT RfcReceptor, Monto, Estatus, Origen FROM gMaestraSAT WHERE UUID = 'M1'");
+      Assert.Equal(new object[] { Supplier, 1234.5m, "Cancelado", "Clientes" }, Saved.ItemArray);
+      Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM Agrupaciones WHERE Nombre = 'Sin Clasificar' AND Origen = 'Clientes' AND TipoDeComprobante = 'INGRESO'")));
+    }
+
+    static DataRow SqlHelperRow(string Query)
+    {
+      return LORVAVEX.PROCNASA.DataAccess.SqlHelper.ExecuteDatatable(Query, LORVAVEX.PROCNASA.GLOBAL.CONFIG.SystemConnectionString).Rows[0];
+    }
+  }
+}
