@@ -99,6 +99,9 @@ namespace AuditaNETDorvitec.Classes
         case "ANCE":
           performForm(new global::AuditaNET.Forms.ContabilidadElectronica.xANC270010());
           break;
+        case "ANIF":
+          performImportSAT();
+          break;
           }
 
     }
@@ -399,6 +402,12 @@ namespace AuditaNETDorvitec.Classes
         new global::AuditaNET.Classes.CLS_ImportarCFDISAT(Convert.ToInt32(m_ParameterList[0])).Import((global::AuditaNET.Classes.CLS_SATProcess.CFDIType)Convert.ToInt32(m_ParameterList[1]));
       else
         MessageBox.Show("No se recibieron todos los parámetros necesarios", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+    }
+
+    private void performImportSAT()
+    {
+      // The SAT portal import screen that hosts CLS_ImportSAT.
+      performForm(new global::AuditaNET.Forms.SATProcess.xANC500010());
     }
 
     private void performForm(Form frm)
