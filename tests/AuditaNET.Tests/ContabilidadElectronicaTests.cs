@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
-using System.Net.Sockets;
-using System.Threading;
 using AuditaNET.Classes;
 using Ionic.Zip;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer;
@@ -30,28 +27,18 @@ namespace AuditaNET.Tests
       string Catalogo = "<catalogocuentas:Catalogo xmlns:catalogocuentas=\"http://www.sat.gob.mx/esquemas/ContabilidadE/1_3/CatalogoCuentas\" Version=\"1.3\" RFC=\"AAA010101AAA\" Mes=\"03\" Anio=\"2024\">" +
                         "<catalogocuentas:Ctas CodAgrup=\"102.01\" NumCta=\"1020\" Desc=\"Bancos nacionales\" SubCtaDe=\"1000\" Nivel=\"2\" Natur=\"D\"/></catalogocuentas:Catalogo>";
 
-      string StandIn = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/SatPortal/bin/Release/net10.0/SatPortal.dll"));
-      using (Process SatPortal = Process.Start(new ProcessStartInfo("dotnet", string.Format("\"{0}\" 14386 \"{1}\" SesionSAT=abc", StandIn, Portal)) { UseShellExecute = false, RedirectStandardOutput = true }))
+      using (new SatPortalStandIn(14386, Portal, "SesionSAT=abc"))
       {
-        try
-        {
-          for (int i = 0; i < 100 && !Listening(14386); i++)
-            Thread.Sleep(100);
-          // A balance of March with two accounts, the chart of March, and a balance of April sent as a policy file.
-          Assert.Equal("FINISHED", Download(Portal, Tuple.Create("Balanzas de Comprobación", string.Format(Balanza, "03", string.Format(Cta, "1020", "130.5") + string.Format(Cta, "4010", "10"))),
-                                            Tuple.Create("Catálogos de Cuentas", Catalogo),
-                                            Tuple.Create("Pólizas del Periodo", string.Format(Balanza, "04", string.Format(Cta, "1020", "1")))).StepCustom);
-          Assert.Equal("03", Db.Scalar("SELECT MAX(Mes) FROM Aud_BalanzaComprobacion"));
-          Assert.Equal(140.5m, Convert.ToDecimal(Db.Scalar("SELECT SUM(SaldoFin) FROM Aud_BalanzaComprobacionCtas")));
-          Assert.Equal("Bancos nacionales", Db.Scalar("SELECT c.[Desc] FROM Aud_CatalogoCuentas h JOIN Aud_CatalogoCuentasCtas c ON c.HeaderId = h.Id WHERE h.Mes = '03'"));
+        // A balance of March with two accounts, the chart of March, and a balance of April sent as a policy file.
+        Assert.Equal("FINISHED", Download(Portal, Tuple.Create("Balanzas de Comprobación", string.Format(Balanza, "03", string.Format(Cta, "1020", "130.5") + string.Format(Cta, "4010", "10"))),
+                                          Tuple.Create("Catálogos de Cuentas", Catalogo),
+                                          Tuple.Create("Pólizas del Periodo", string.Format(Balanza, "04", string.Format(Cta, "1020", "1")))).StepCustom);
+        Assert.Equal("03", Db.Scalar("SELECT MAX(Mes) FROM Aud_BalanzaComprobacion"));
+        Assert.Equal(140.5m, Convert.ToDecimal(Db.Scalar("SELECT SUM(SaldoFin) FROM Aud_BalanzaComprobacionCtas")));
+        Assert.Equal("Bancos nacionales", Db.Scalar("SELECT c.[Desc] FROM Aud_CatalogoCuentas h JOIN Aud_CatalogoCuentasCtas c ON c.HeaderId = h.Id WHERE h.Mes = '03'"));
 
-          // March again, now with one account.
-          Assert.Equal("FINISHED", Download(Portal, Tuple.Create("Balanzas de Comprobación", string.Format(Balanza, "03", string.Format(Cta, "1020", "99")))).StepCustom);
-        }
-        finally
-        {
-          SatPortal.Kill();
-        }
+        // March again, now with one account.
+        Assert.Equal("FINISHED", Download(Portal, Tuple.Create("Balanzas de Comprobación", string.Format(Balanza, "03", string.Format(Cta, "1020", "99")))).StepCustom);
       }
       Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM Aud_BalanzaComprobacion")));
       Assert.Equal(99m, Convert.ToDecimal(Db.Scalar("SELECT SUM(SaldoFin) FROM Aud_BalanzaComprobacionCtas")));
@@ -84,19 +71,6 @@ namespace AuditaNET.Tests
       CallBack.OnEvent += (Sender, Step) => Steps.Add(Step);
       CLS_SATContabilidadElectronica.DownloadFiles(CallBack, Rows, "SesionSAT=abc");
       return Steps[Steps.Count - 1];
-    }
-
-    static bool Listening(int Port)
-    {
-      try
-      {
-        using (TcpClient Client = new TcpClient("127.0.0.1", Port))
-          return true;
-      }
-      catch (SocketException)
-      {
-        return false;
-      }
     }
   }
 }

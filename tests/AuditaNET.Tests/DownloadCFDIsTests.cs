@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
-using System.Threading;
 using AuditaNETDorvitec.Classes;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer;
 using LORVAVEX.PROCNASA.DataAccess;
@@ -38,40 +35,15 @@ namespace AuditaNET.Tests
       foreach (var Row in Rows)
         Db.Insert("SATProcessCFDI", new { SessionId = Id, Row.UUID, URL = Row.URL.Length > 0 ? "http://127.0.0.1:14385/" + Row.URL : "", Row.CFDIType, Row.Cancelled, Downloaded = false, Imported = false });
 
-      string StandIn = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/SatPortal/bin/Release/net10.0/SatPortal.dll"));
-      using (Process SatPortal = Process.Start(new ProcessStartInfo("dotnet", string.Format("\"{0}\" 14385 \"{1}\" ASP.NET_SessionId=abc", StandIn, Portal)) { UseShellExecute = false, RedirectStandardOutput = true }))
-      {
-        try
-        {
-          for (int i = 0; i < 100 && !Listening(14385); i++)
-            Thread.Sleep(100);
-          // ANBD <ProcessId>, as CLS_SATProcess.LaunchDownload starts it.
-          new CLS_MenuOptions("ANBD") { ParameterList = new List<string> { Id.ToString() } }.PerformOption();
-        }
-        finally
-        {
-          SatPortal.Kill();
-        }
-      }
+      using (new SatPortalStandIn(14385, Portal, "ASP.NET_SessionId=abc"))
+        // ANBD <ProcessId>, as CLS_SATProcess.LaunchDownload starts it.
+        new CLS_MenuOptions("ANBD") { ParameterList = new List<string> { Id.ToString() } }.PerformOption();
 
       DataTable Result = SqlHelper.ExecuteDatatable("SELECT UUID, URL, Downloaded FROM SATProcessCFDI ORDER BY UUID", CONFIG.SystemConnectionString);
       Assert.Equal(new[] { "Descargado:OK True", "Descargado:OK True", "Descargado:Error en el portal del SAT False", "Descargado:No tiene XML False" },
                    Result.Rows.Cast<DataRow>().Select(x => x["URL"] + " " + Convert.ToBoolean(x["Downloaded"])));
       Assert.True(File.Exists(Path.Combine(Folder, "E", Id.ToString(), "U1.xml")) && File.Exists(Path.Combine(Folder, "R", Id.ToString(), "U2.xml")));
       Assert.True(Convert.ToBoolean(Db.Scalar("SELECT DownloadFinished FROM SATProcess")));
-    }
-
-    static bool Listening(int Port)
-    {
-      try
-      {
-        using (TcpClient Client = new TcpClient("127.0.0.1", Port))
-          return true;
-      }
-      catch (SocketException)
-      {
-        return false;
-      }
     }
   }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using LORVAVEX.MINETRA.CoreFoundation.eBOOK.DataLayer;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects;
@@ -15,6 +16,14 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
     public const string SinClasificar = "Sin Clasificar";
 
     public string ConnectionString { get; set; } = CONFIG.CONN_STRING_BOOK;
+
+    /// <summary>
+    /// The default groupings: payroll receipts (type N).
+    /// </summary>
+    public List<CLS_AgrupacionesInfo> GetAgreupacionesDefault()
+    {
+      return new List<CLS_AgrupacionesInfo> { new CLS_AgrupacionesInfo { TipoDeComprobante = "N", Origen = "Recibos de Nómina" } };
+    }
 
     /// <summary>
     /// The unclassified grouping of the origin and type, added the first time it is asked for.

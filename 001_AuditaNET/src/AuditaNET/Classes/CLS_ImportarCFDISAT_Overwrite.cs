@@ -54,7 +54,7 @@ namespace AuditaNET.Classes
                 var CompaniaObj = CompaniaBAL.GetCompaniaInfo();
 
                 ConfGeneralInfo = ConfGeneralBAL.GetGeneralConfigInfo();
-                List<CLS_AgrupacionesInfo> Agrupaciones = new CLS_AgrupacionesSAT_BAL().GetAgreupacionesDefault();
+                List<CLS_AgrupacionesInfo> Agrupaciones = new CLS_AgrupacionesBAL().GetAgreupacionesDefault();
                 List<CLS_CompConInfo> ComplementosConceptos = new CLS_ComConBAL().GetEntityObjects();
 
                 // The default relative folder is placed under the application folder. A custom

@@ -280,7 +280,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
     {
       try
       {
-        CLS_IoXML_BAL Reader = new CLS_IoXML_BAL { FacturakInfo = Company, AgrupacionesList = new CLS_AgrupacionesSAT_BAL().GetAgreupacionesDefault() };
+        CLS_IoXML_BAL Reader = new CLS_IoXML_BAL { FacturakInfo = Company, AgrupacionesList = new CLS_AgrupacionesBAL().GetAgreupacionesDefault() };
         Maestra.XML = Reader.ReadTextFile(File.FullName);
         CLS_gComprobanteInfo Comprobante;
         if (GetVersionComprobante(Maestra.XML) == "3.3")
