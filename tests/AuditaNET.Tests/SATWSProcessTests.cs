@@ -1,14 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
 using AuditaNET.Classes;
+using AuditaNET.Forms.SATProcess;
+using AuditaNETDorvitec.Classes;
 using LORVAVEX.MINETRA.CoreFoundation.eBOOK.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.SATWSProcess;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects.SATWSProcess;
+using LORVAVEX.PROCNASA.DataAccess;
+using LORVAVEX.PROCNASA.GLOBAL;
 using Org.BouncyCastle.Asn1.Pkcs;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
@@ -28,8 +34,8 @@ namespace AuditaNET.Tests
   {
     public SATWSProcessTests()
     {
-      // The PFX goes to Temp under the current directory, as when the program is started from its folder.
-      Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+      // The PFX goes to Temp under the current directory: a new folder, so that none is left beside the tests.
+      Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
       TestProjects.SelectNew();
       new CHKAuditaNET().ExecuteAssemblyBookStructure();
     }
@@ -74,34 +80,56 @@ namespace AuditaNET.Tests
     }
 
     [Fact]
-    public void ARequestIsFiledCheckedUntilFinishedAndItsPackageHoldsTheFilesOfItsRange()
+    public void ARequestRunByItsScreenIsFiledCheckedUntilFinishedAndItsPackageHoldsTheFilesOfItsRange()
     {
       StoreFiel("12345678a", "12345678a");
       string Rfc = "T" + Guid.NewGuid().ToString("N").Substring(0, 11).ToUpper();
-      string Folder = Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CFDI")).FullName;
-      string InRange = Guid.NewGuid() + ".xml";
-      foreach (var File in new[] { Tuple.Create(InRange, "2024-03-05T10:00:00"), Tuple.Create(Guid.NewGuid() + ".xml", "2024-04-02T10:00:00") })
-        System.IO.File.WriteAllText(Path.Combine(Folder, File.Item1),
-                                    string.Format("<cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" Fecha=\"{0}\"><cfdi:Emisor Rfc=\"{1}\"/><cfdi:Receptor Rfc=\"CLI010101AB2\"/></cfdi:Comprobante>", File.Item2, Rfc));
-      CLS_SolicitudInfo Solicitud = new CLS_SolicitudInfo { RFCSolicitante = Rfc, RFCEmisor = Rfc, FechaInicial = new DateTime(2024, 3, 1), FechaFinal = new DateTime(2024, 3, 31, 23, 59, 59) };
-
-      Assert.Equal(string.Empty, CLS_SATWSProcess.SendRequestWSSAT(ref Solicitud, Requester.TipoDescargaMasivaTerceros.CFDI));
-      List<CLS_SolicitudInfo.Estatus> States = new List<CLS_SolicitudInfo.Estatus>();
-      CLS_VerificacionInfo Verificacion;
-      do
+      string Zips = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+      Db.Insert("GeneralConfig", new { AutoImmportClient = false, AutoImmportSupplier = false, AutoImmportTrabajador = false, AutoImmportProduct = false, AutoImportSupplierProduct = false,
+                                       AutoImportTrabajadorProduct = false, IntervalDays = 31, TryMonth = true, PartDay1 = 1, PartDay2 = 1, DownloadZipPath = Zips });
+      int Id = Db.Insert("Solicitud", new { VerReporte = false, RFCSolicitante = Rfc, RFCEmisor = Rfc, FechaInicial = new DateTime(2024, 3, 1), FechaFinal = new DateTime(2024, 3, 31, 23, 59, 59) });
+      // The stand-in's folder of CFDI (beside the tests): one file in the range, one after it; both are removed at the end.
+      string[] Uuids = { Guid.NewGuid().ToString(), Guid.NewGuid().ToString() };
+      string[] Files = Uuids.Select(x => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CFDI", x + ".xml")).ToArray();
+      string Result = null;
+      try
       {
-        Verificacion = CLS_SATWSProcess.VerifyRequestWSSAT(ref Solicitud);
-        States.Add(Solicitud.EstatusAuditaNET);
-      } while (States.Count < 5 && Solicitud.EstatusAuditaNET != CLS_SolicitudInfo.Estatus.Terminada);
-      new CLS_Verificacion_BAL().Save(Verificacion);
-      string Error = string.Empty;
-      List<CLS_DescargaInfo> Descargas = CLS_SATWSProcess.DownloadFromSWSAT(ref Solicitud, Path.Combine(Folder, "Zip"), ref Error);
+        for (int i = 0; i < Files.Length; i++)
+          File.WriteAllText(Files[i], string.Format("<cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" Fecha=\"{0}\"><cfdi:Emisor Rfc=\"{1}\"/><cfdi:Receptor Rfc=\"CLI010101AB2\"/>" +
+                                                    "<cfdi:Complemento><TimbreFiscalDigital UUID=\"{2}\"/></cfdi:Complemento></cfdi:Comprobante>", i == 0 ? "2024-03-05T10:00:00" : "2024-04-02T10:00:00", Rfc, Uuids[i]));
+        // The screen is modal: a timer of the same thread closes any message and, once the result is shown, the screen.
+        using (Timer Closer = new Timer { Interval = 200 })
+        {
+          Closer.Tick += (s, e) =>
+          {
+            foreach (Form Box in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name == "MessageBoxForm").ToList())
+              Box.Close();
+            foreach (xANC240020 Screen in Application.OpenForms.OfType<xANC240020>().ToList())
+              if ((Result = Screen.Controls.Find("ResultLabel", true)[0].Text) != "Procesando la solicitud...")
+                Screen.Close();
+          };
+          Closer.Start();
+          // ANCP <Id>, as xANC240010 starts it.
+          new CLS_MenuOptions("ANCP") { ParameterList = new List<string> { Id.ToString() } }.PerformOption();
+        }
+      }
+      finally
+      {
+        Array.ForEach(Files, File.Delete);
+      }
 
-      Assert.Equal(new[] { CLS_SolicitudInfo.Estatus.Aceptada, CLS_SolicitudInfo.Estatus.EnProceso, CLS_SolicitudInfo.Estatus.Terminada }, States.ToArray());
-      Assert.Equal(1, Verificacion.NumeroCFDIs);
-      Assert.Equal(string.Empty, Error);
-      using (ZipArchive Zip = new ZipArchive(System.IO.File.OpenRead(Descargas.Single().RutaZip)))
-        Assert.Equal(new[] { InRange }, Zip.Entries.Select(x => x.Name));
+      CLS_SolicitudInfo Solicitud = new CLS_Solicitud_BAL().GetEntityObject(Id);
+      Assert.Equal(CLS_SolicitudInfo.Estatus.Terminada, Solicitud.EstatusAuditaNET);
+      Assert.StartsWith(string.Format("Solicitud: {0}\nEstado: ", Solicitud.IdSolicitud), Result);
+      // Each check is stored; the last one, Terminada, with its one CFDI and its package.
+      DataRow Last = SqlHelper.ExecuteDatatable("SELECT Id, EstatusAuditaNET, NumeroCFDIs FROM Verificacion ORDER BY Id DESC", CONFIG.SystemConnectionString).Rows[0];
+      Assert.Equal("3 1", Last["EstatusAuditaNET"] + " " + Last["NumeroCFDIs"]);
+      string Paquete = SqlHelper.ExecuteDatatable("SELECT IdVerificacion, IdPaquete FROM Paquete", CONFIG.SystemConnectionString).Rows.Cast<DataRow>()
+                                .Single(x => Convert.ToInt32(x["IdVerificacion"]) == Convert.ToInt32(Last["Id"]))["IdPaquete"].ToString();
+      // The screen asks for the metadata of the range: its one text lists the CFDI of the range alone.
+      using (ZipArchive Zip = new ZipArchive(File.OpenRead(Path.Combine(Zips, Solicitud.IdSolicitud, Paquete + ".zip"))))
+      using (StreamReader Metadata = new StreamReader(Zip.Entries.Single().Open()))
+        Assert.Equal(new[] { Uuids[0] }, Metadata.ReadToEnd().Split('\n').Skip(1).Where(x => x.Trim() != "").Select(x => x.Split('~')[0]));
     }
   }
 }

@@ -15,5 +15,6 @@ CREATE TABLE GeneralConfig (
   FolderFacturasRecibidas nvarchar(500) NULL,
   DownloadZipPath nvarchar(500) NULL,
   FolderRetencionesEmitidas nvarchar(500) NULL,
-  FolderRetencionesRecibidas nvarchar(500) NULL
+  FolderRetencionesRecibidas nvarchar(500) NULL,
+  TipoFecha nvarchar(50) NULL
 )

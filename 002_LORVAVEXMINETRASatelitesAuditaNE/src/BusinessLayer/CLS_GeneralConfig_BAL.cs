@@ -42,7 +42,8 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
           FolderFacturasRecibidas = Row["FolderFacturasRecibidas"] == DBNull.Value ? string.Empty : Row["FolderFacturasRecibidas"].ToString(),
           DownloadZipPath = Row["DownloadZipPath"] == DBNull.Value ? string.Empty : Row["DownloadZipPath"].ToString(),
           FolderRetencionesEmitidas = Row["FolderRetencionesEmitidas"] == DBNull.Value ? string.Empty : Row["FolderRetencionesEmitidas"].ToString(),
-          FolderRetencionesRecibidas = Row["FolderRetencionesRecibidas"] == DBNull.Value ? string.Empty : Row["FolderRetencionesRecibidas"].ToString()
+          FolderRetencionesRecibidas = Row["FolderRetencionesRecibidas"] == DBNull.Value ? string.Empty : Row["FolderRetencionesRecibidas"].ToString(),
+          TipoFecha = Row["TipoFecha"] == DBNull.Value ? string.Empty : Row["TipoFecha"].ToString()
         };
       }
       catch (Exception ex)

@@ -92,7 +92,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
         SetMaestra(Info, Complementos, Efecto(Comprobante.tipoDeComprobante), Comprobante.fecha, Comprobante.total,
                    Comprobante.Emisor.rfc, Comprobante.Emisor.nombre, Comprobante.Receptor.rfc, Comprobante.Receptor.nombre);
         foreach (var Tax in Comprobante.Impuestos?.Traslados ?? new List<cfdv3_2.ComprobanteImpuestosTraslado>())
-          Traslados.Add(new CLS_ImpuestosTrasladosInfo { UUID = UUID, Impuesto = Tax.impuesto, TipoFactor = "Tasa", TasaOCuota = Tax.tasa, Importe = Tax.importe });
+          Traslados.Add(new CLS_ImpuestosTrasladosInfo { UUID = UUID, Impuesto = Tax.impuesto, TipoFactor = "Tasa", TasaOCuota = Tax.tasa / 100, Importe = Tax.importe });
         foreach (var Tax in Comprobante.Impuestos?.Retenciones ?? new List<cfdv3_2.ComprobanteImpuestosTraslado>())
           Retenciones.Add(new CLS_ImpuestosRetencionesInfo { UUID = UUID, Impuesto = Tax.impuesto, Importe = Tax.importe });
         return Info;

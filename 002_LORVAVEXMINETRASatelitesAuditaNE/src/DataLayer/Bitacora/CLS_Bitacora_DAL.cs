@@ -1,7 +1,7 @@
 namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.Bitacora
 {
   /// <summary>
-  /// Data layer of the import log; the SAT download of CFDI XML imports this namespace without using a type of it yet.
+  /// Data layer of the import log.
   /// </summary>
   internal static class CLS_Bitacora_DAL
   {

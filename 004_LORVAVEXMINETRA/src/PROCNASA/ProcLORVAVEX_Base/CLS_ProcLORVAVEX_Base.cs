@@ -1,7 +1,7 @@
 namespace LORVAVEX.PROCNASA.ProcLORVAVEX_Base
 {
   /// <summary>
-  /// Base processes of the platform; the SAT download of CFDI XML imports this namespace without using a type of it yet.
+  /// Base processes of the platform.
   /// </summary>
   internal static class CLS_ProcLORVAVEX_Base
   {

@@ -7,6 +7,7 @@ using AuditaNET.Classes;
 using DevExpress.XtraBars;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.DefaultBooks;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.DefaultBooks;
+using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer;
 using LORVAVEX.MINETRA.WinForms.Common;
 using LORVAVEX.PROCNASA.BackgroundTask;
 
@@ -40,6 +41,12 @@ namespace AuditaNET.Forms.ContabilidadElectronica
                 if (Compania == null)
                 {
                     MessageBox.Show("Falta configurar datos de la Empresa", "Información", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    Close();
+                    return;
+                }
+                if (new CLS_GeneralConfig_BAL().GetGeneralConfigInfo().Id <= 0)
+                {
+                    MessageBox.Show("Falta guardar la configuración general", "Información", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     Close();
                     return;
                 }
