@@ -53,7 +53,10 @@ namespace AuditaNET.Tests
       Assert.Equal("PPD", Pagos.dtLayoutPagos.Rows[4]["MetodoPago"]);
       Assert.Equal("PAG-5", Pagos.dtLayoutPagos.Rows[5]["NoDocumentoPago"]);
 
-      Assert.Equal(2, new xANC260012 { PagosERP = Pagos }.Guardar());
+      xANC260012 Pantalla = new xANC260012 { PagosERP = Pagos };
+      Assert.Equal(2, Pantalla.Guardar());
+      Assert.Equal(-1, Pantalla.Guardar());
+      Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM PagosERP")));
       string Dia = "TXT_" + DateTime.Today.ToString("yyyyMMdd");
       Assert.True(File.Exists(Path.Combine(Pagos.ConfigInfo.ErroresPath, Dia, "pagos.txt")));
       Assert.True(File.Exists(Path.Combine(Pagos.ConfigInfo.ExitososPath, Dia, "pagos.xlsx")));
@@ -65,10 +68,12 @@ namespace AuditaNET.Tests
       Seed("BBB010101BBB");
       MonthData.Seed();
       DataTable Pagos = new DataTable();
-      foreach (string Columna in new[] { "NoDocumentoPago", "RFCEmisor", "RFCProveedor", "UUIDFactura", "TipoCambio", "ImportePagado", "HasError" })
+      foreach (string Columna in new[] { "NoDocumentoPago", "RFCEmisor", "RFCProveedor", "UUIDFactura", "SerieFactura", "FolioFactura", "TipoCambio", "ImportePagado", "HasError" })
         Pagos.Columns.Add(Columna, Columna == "HasError" ? typeof(bool) : typeof(string));
-      Pagos.Rows.Add("PAG-1", "BBB010101BBB", "AAA010101AAA", "UUID-F1", "1", "600", false);
-      Pagos.Rows.Add("PAG-2", "BBB010101BBB", "AAA010101AAA", "UUID-F9", "1", "100", false);
+      Pagos.Rows.Add("PAG-1", "BBB010101BBB", "AAA010101AAA", "UUID-F1", "", "", "1", "600", false);
+      Pagos.Rows.Add("PAG-2", "BBB010101BBB", "AAA010101AAA", "UUID-F9", "", "", "1", "100", false);
+      Pagos.Rows.Add("PAG-3", "BBB010101BBB", "AAA010101AAA", "", "F", "1", "1", "600", false);
+      Db.Scalar("UPDATE gComprobanteSATENC SET Serie = 'F', Folio = '1' WHERE UUID = 'UUID-F1'");
       new CLS_PagosERP_BAL().Save(Pagos);
 
       CLS_PagosERP Exportar = Nuevo(out _);
@@ -76,11 +81,12 @@ namespace AuditaNET.Tests
 
       string[] Resumen = File.ReadAllLines(Path.Combine(Exportar.ConfigInfo.ExitososPath, "ResumenGlobal.csv"));
       string[] Detalle = File.ReadAllLines(Path.Combine(Exportar.ConfigInfo.ExitososPath, "DetalladoGlobal.csv"));
-      Assert.Equal(3, Resumen.Length);
+      Assert.Equal(4, Resumen.Length);
       Assert.StartsWith("Selection,No,NoDocumentoPago,RFCEmpresa", Resumen[0]);
       Assert.Contains(",UUID-P1,2024-03-20 00:00:00,", Resumen[1]);
       Assert.Contains(",SI,SI,SI,NO,", Resumen[1]);
       Assert.Contains(",NO,NO,SI,SI,", Resumen[2]);
+      Assert.Contains(",SI,SI,SI,NO,", Resumen[3]);
       Assert.Contains(",ValidarExistencia,", Detalle[0]);
       Assert.Contains(",UUID-F1,", Detalle[1]);
       Assert.EndsWith(",Pago no emitido en el SAT,Pago no emitido en el SAT,", Detalle[2]);

@@ -194,7 +194,7 @@ namespace AuditaNETDorvitec.Classes
                                 TextToRow(CallBack, file.FullName, file.Name);
                             }
 
-                            filesCount += d.GetFiles("*.xls").Length;
+                            filesCount += d.GetFiles("*.xls*").Length;
                             foreach (FileInfo file in d.GetFiles("*.xls*"))
                             {
                                 TextToRow(CallBack, file.FullName, file.Name);
@@ -1734,7 +1734,7 @@ namespace AuditaNETDorvitec.Classes
                                     TextToRow(CallBack, file.FullName, file.Name);
                                 }
 
-                                filesCount += d.GetFiles("*.xls").Length;
+                                filesCount += d.GetFiles("*.xls*").Length;
                                 foreach (FileInfo file in d.GetFiles("*.xls*"))
                                 {
                                     TextToRow(CallBack, file.FullName, file.Name);

@@ -104,6 +104,7 @@ namespace AuditaNETDorvitec.Forms
                     MessageBox.Show(Paso.MssgGral, "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     break;
                 case "ERROR":
+                    PagosERP = null;
                     CloseSplash();
                     MessageBox.Show(Paso.MssgError, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     break;
@@ -114,10 +115,9 @@ namespace AuditaNETDorvitec.Forms
         {
             try
             {
-                if (PagosERP == null || PagosERP.dtLayoutPagos == null)
-                    return;
                 int Guardados = Guardar();
-                MessageBox.Show(string.Format("{0} pago(s) guardado(s); archivos movidos a sus carpetas.", Guardados), "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (Guardados >= 0)
+                    MessageBox.Show(string.Format("{0} pago(s) guardado(s); archivos movidos a sus carpetas.", Guardados), "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
@@ -126,12 +126,16 @@ namespace AuditaNETDorvitec.Forms
         }
 
         /// <summary>
-        /// Saves the rows without errors, then lets CLS_PagosERP move the loaded files.
+        /// Saves the rows without errors, then lets CLS_PagosERP move the loaded files; -1 when no
+        /// load is left to save (none, a failed one, or one saved already).
         /// </summary>
         internal int Guardar()
         {
+            if (PagosERP == null || PagosERP.dtLayoutPagos == null)
+                return -1;
             int Guardados = new CLS_PagosERP_BAL().Save(PagosERP.dtLayoutPagos);
             PagosERP.MoverArchivos();
+            PagosERP = null;
             return Guardados;
         }
 
@@ -153,15 +157,13 @@ namespace AuditaNETDorvitec.Forms
             try
             {
                 int Pagos = GenerarNoEmitidos();
+                CloseSplash();
                 MessageBox.Show(string.Format("{0} pago(s) no emitido(s) en {1}\\{2}.txt", Pagos, ConfigInfo.ExitososPath, CompanyInfo.Rfc), "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
-                MessageBox.Show(string.Format("NoEmitidosbarButtonItem_ItemClick: {0}", ex.Message), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            finally
-            {
                 CloseSplash();
+                MessageBox.Show(string.Format("NoEmitidosbarButtonItem_ItemClick: {0}", ex.Message), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -15,8 +15,9 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.ERP
     public string ConnectionString { get; set; } = CONFIG.SystemConnectionString;
 
     // One row per saved invoice line. A line is matched through the related document of a payment
-    // complement that names its invoice; NUM_DOC is the key of its ERP payment (first line). Dates
-    // and columns with no source here come as text, which the CSV export writes back.
+    // complement that names its invoice (by UUID or, without one, by the supplier's Serie and Folio);
+    // NUM_DOC is the key of its ERP payment (first line). Dates and columns with no source here come
+    // as text, which the CSV export writes back.
     const string Detalle = @"SELECT (SELECT MIN(x.NUM_DOC) FROM PagosERP x WHERE x.RFCEmisor = e.RFCEmisor AND x.NoDocumentoPago = e.NoDocumentoPago) AS NUM_DOC,
  e.NoDocumentoPago, e.RFCEmisor AS RFCEmpresa, e.ClaveProveedor AS Clave, e.RFCProveedor AS RFC, e.RazonSocialProveedor AS RazonSocial, e.FechaPago, e.FormaPago,
  e.Moneda, e.TipoComprobante, e.OrigenComprobante, e.MetodoPago, e.TipoCambio, e.MontoPago, e.SeriePago, e.FolioPago, e.UUIDPago, e.SerieFactura, e.FolioFactura,
@@ -37,12 +38,12 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.ERP
  CAST(NULL AS nvarchar(100)) AS Obligatorio, CAST(NULL AS nvarchar(100)) AS CorreoProveedor, CAST(NULL AS nvarchar(100)) AS Plantillas, CAST(NULL AS nvarchar(100)) AS CambioEstatus, CAST(NULL AS nvarchar(100)) AS FacturaObligatoria, CAST(NULL AS nvarchar(100)) AS SustitucionFactura,
  CAST(NULL AS nvarchar(100)) AS EstatusFacturaERPEnSAT, CAST(NULL AS nvarchar(100)) AS Errores
 FROM PagosERP e
-LEFT JOIN ComplementosPagosDoctoRelacionadoSAT d ON d.IdDocumentoSAT = e.UUIDFactura
+LEFT JOIN gComprobanteSATENC f ON f.UUID = e.UUIDFactura OR (ISNULL(e.UUIDFactura, '') = '' AND f.Serie = e.SerieFactura AND f.Folio = e.FolioFactura AND f.RfcEmisor = e.RFCProveedor)
+LEFT JOIN ComplementosPagosDoctoRelacionadoSAT d ON d.IdDocumentoSAT = ISNULL(f.UUID, e.UUIDFactura)
 LEFT JOIN ComplementosPagosPagoSAT p ON p.NUM_DOC = d.OperacionIdSAT
 LEFT JOIN gComprobanteSATENC c ON c.NUM_DOC = p.ComprobanteIdSAT
-LEFT JOIN gComprobanteSATENC f ON f.UUID = e.UUIDFactura
 LEFT JOIN gMaestraSAT mp ON mp.UUID = c.UUID
-LEFT JOIN gMaestraSAT mf ON mf.UUID = e.UUIDFactura";
+LEFT JOIN gMaestraSAT mf ON mf.UUID = ISNULL(f.UUID, e.UUIDFactura)";
 
     static readonly string[] Resumen = { "NoDocumentoPago", "RFCEmpresa", "Clave", "RFC", "RazonSocial", "FechaPago", "FormaPago", "Moneda", "TipoComprobante",
       "OrigenComprobante", "TipoCambio", "MontoPago", "SeriePago", "FolioPago", "UUIDPago", "RFCReceptorSAT", "RFCEmisorSAT", "NombreEmisorSAT", "UUIDPagoSAT",
