@@ -478,6 +478,8 @@ namespace AuditaNET.Classes
                         DataRow[] drResult = TablaResultados.Select(string.Format("UUID = '{0}'", fileInfo.Name.Substring(0, fileInfo.Name.IndexOf('.')).Replace("'", "''")), "", DataViewRowState.CurrentRows);
                         try
                         {
+                            bitacoraInfo.FileName = fileInfo.Name;
+                            bitacoraInfo.FullFileName = fileInfo.FullName;
                             splashScreenManager1.SetWaitFormDescription(string.Format(" {0} de {1} comprobantes", cont, fi.Length));
                             // Lets the wait form repaint, because the loop runs on the UI thread.
                             Application.DoEvents();
@@ -506,10 +508,8 @@ namespace AuditaNET.Classes
                                     drResult[0]["Resultado"] = string.Format("{0} - {1}", drResult[0]["Resultado"], ex.Message);
                             }
 
-                            bitacoraInfo.FileName = fileInfo.Name;
                             bitacoraInfo.FechaImportacion = DateTime.Now;
                             bitacoraInfo.XML = maestraInfo != null && !string.IsNullOrEmpty(maestraInfo.XML) ? maestraInfo.XML : "";
-                            bitacoraInfo.FullFileName = fileInfo.FullName;
                             bitacoraInfo.Origen = string.IsNullOrEmpty(maestraInfo.Origen) ? "Desconocido" : maestraInfo.Origen;
                             bitacoraInfo.FechaDeEvento = DateTime.Now;
                             bitacoraInfo.Usuario = gUsuario.Login;
@@ -553,24 +553,9 @@ namespace AuditaNET.Classes
                 {
                     if (splashScreenManager1.IsSplashFormVisible)
                         splashScreenManager1.CloseWaitForm();
-                    // Every file in the download folder is deleted even when the import failed, so
-                    // the same XML is never imported twice. The folder chosen depends on the run
-                    // type: by dates, "ingreso" means issued invoices; otherwise DescargoEmitidos
-                    // decides.
-                    if (ProcesoXFechas)
-                    {
-                        if (tipoComprobante == "ingreso")
-                            Array.ForEach(System.IO.Directory.GetFiles(generalConfig.FolderFacturasEmitidas), System.IO.File.Delete);
-                        else
-                            Array.ForEach(System.IO.Directory.GetFiles(generalConfig.FolderFacturasRecibidas), System.IO.File.Delete);
-                    }
-                    else
-                    {
-                        if (DescargoEmitidos)
-                            Array.ForEach(System.IO.Directory.GetFiles(generalConfig.FolderFacturasEmitidas), System.IO.File.Delete);
-                        else
-                            Array.ForEach(System.IO.Directory.GetFiles(generalConfig.FolderFacturasRecibidas), System.IO.File.Delete);
-                    }
+                    // Every file of the imported folder is deleted even when the import failed, so
+                    // the same XML is never imported twice.
+                    Array.ForEach(System.IO.Directory.GetFiles(folder), System.IO.File.Delete);
                 }
             }
             else

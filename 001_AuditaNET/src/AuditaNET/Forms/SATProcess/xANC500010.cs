@@ -159,6 +159,8 @@ namespace AuditaNET.Forms.SATProcess
                 SAT.VerifySATProcessCFDIColumns();
                 // The walk launches the download of what it finds; the import runs here, not in ANBN.
                 SAT.SearchCancelled = false;
+                SAT.ExpiredNumClickSearch = SAT.ExpiredNumClickSearchReceived = false;
+                SAT.CFDITypeSelected = SAT.AllRanks = SAT.MonthsOfReceived = null;
                 SAT.DownloadRunning = false;
                 SAT.ImportRunning = SAT.ImportReceivedRunning = true;
                 if (InvoicesCheckEdit.Checked) SAT.AddCFDIType(SAT.CFDIType.Invoice);
@@ -193,7 +195,7 @@ namespace AuditaNET.Forms.SATProcess
                 }
                 if (SAT.CurrentStep == SAT.SATStep.Login)
                 {
-                    CLS_ImportSAT.estaEnPaginaFIEL = SATBrowser.Url.ToString().StartsWith("https://cfdiau.sat.gob.mx/nidp/app/login");
+                    CLS_ImportSAT.estaEnPaginaFIEL = SATBrowser.Url.ToString().StartsWith(CLS_SATThreadControl.SATLinks.FIELPage);
                     if (SATBrowser.Document.GetElementById("ctl00_MainContent_UpnlBusqueda") == null)
                     {
                         CLS_ImportSAT.authenticate();
@@ -241,6 +243,9 @@ namespace AuditaNET.Forms.SATProcess
             }
             if (Invoice) new SAT().NextRankInvoice(SATBrowser, null);
             else new SAT().NextRankReceived(SATBrowser, null);
+            CLS_ImportSAT.falloBusqueda = false;
+            timer2.Stop();
+            timer2.Start();
             if (!(Invoice ? SAT.ExpiredNumClickSearch : SAT.ExpiredNumClickSearchReceived))
             {
                 timer2.Stop();
@@ -285,6 +290,8 @@ namespace AuditaNET.Forms.SATProcess
             {
                 MessageBox.Show(string.Format("Importar: {0}", ex.Message), "Información", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
+            if (CLS_ImportSAT.splashScreenManager1.IsSplashFormVisible)
+                CLS_ImportSAT.splashScreenManager1.CloseWaitForm();
             SetProgramMessage(string.Empty);
             StartBarButtonItem.Enabled = true;
         }
@@ -301,15 +308,19 @@ namespace AuditaNET.Forms.SATProcess
             CLS_ImportSAT.TablaResultados = Cfdis.DefaultView.ToTable(false, Source);
             for (int i = 0; i < Portal.Length; i++)
                 CLS_ImportSAT.TablaResultados.Columns[i].ColumnName = Portal[i];
-            CLS_ImportSAT.ErroresSAT = new DataView(Cfdis, "Downloaded = false AND Cancelled = false", "", DataViewRowState.CurrentRows).ToTable(false, "UUID", "RFCEmisor", "RFCReceptor", "URL");
-            CLS_ImportSAT.DescargoEmitidos = Invoice;
-            CLS_ImportSAT.tipoComprobante = Invoice ? "ingreso" : "recibido";
+            CLS_ImportSAT.ErroresSAT = new DataView(Cfdis, "Downloaded = false AND Cancelled = false AND URL <> 'Descargado:El comprobante ya existe'", "", DataViewRowState.CurrentRows).ToTable(false, "UUID", "RFCEmisor", "RFCReceptor", "URL");
             CLS_ImportSAT.FechaDeDescarga = string.Format("{0} del {1:dd/MM/yyyy} al {2:dd/MM/yyyy}", Invoice ? "emitidos" : "recibidos", SAT.CurrentSettings.InitialDate, SAT.CurrentSettings.FinalDate);
 
             string Folder = Path.Combine(Path.GetFullPath(Invoice ? SAT.GeneralConfig.FolderFacturasEmitidas : SAT.GeneralConfig.FolderFacturasRecibidas), SAT.CurrentSettings.Id.ToString());
             int Total;
             if (Directory.Exists(Folder))
+            {
                 CLS_ImportSAT.import(Folder, out Total);
+                foreach (DataRow Row in CLS_ImportSAT.TablaResultados.Select("Importado = true"))
+                    CLS_SATProcess_DAL.SetCFDIImported(SAT.CurrentSettings.Id, (int)T, Row["UUID"].ToString(), true, "OK");
+            }
+            CLS_SATProcess_DAL.SetStatusImport((int)T, SAT.CurrentSettings.Id, true);
+            CLS_ResultSATProcess_BAL.UpdateAmounts(SAT.CurrentSettings.Id);
             var SinXML = Cfdis.Select("Downloaded = false AND Cancelled = true").Select(x => x["UUID"].ToString()).ToList();
             DataRow[] Faltantes = CLS_ImportSAT.TablaResultados.Rows.Cast<DataRow>().Where(x => SinXML.Contains(x["UUID"].ToString())).ToArray();
             if (Faltantes.Length > 0)
