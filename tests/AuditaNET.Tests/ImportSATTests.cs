@@ -103,6 +103,7 @@ namespace AuditaNET.Tests
       Assert.Equal(false, Result("BAD")[0]);
       Assert.StartsWith("ImportComprobante:", Result("BAD")[1].ToString());
       Assert.StartsWith("ImportComprobante:", Db.Scalar("SELECT Message FROM Bitacora WHERE FileName = 'BAD.xml'").ToString());
+      Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM Bitacora WHERE FileName <> 'BAD.xml' AND Message <> ''")));
       Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM gMaestraSAT WHERE Origen = 'Proveedores'")));
       Assert.Empty(Directory.GetFiles(JobFolder));
       Assert.True(File.Exists(Path.Combine(Folder, "otro-archivo.xml")));

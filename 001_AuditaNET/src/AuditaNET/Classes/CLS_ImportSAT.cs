@@ -480,6 +480,7 @@ namespace AuditaNET.Classes
                         {
                             bitacoraInfo.FileName = fileInfo.Name;
                             bitacoraInfo.FullFileName = fileInfo.FullName;
+                            bitacoraInfo.Message = null;
                             splashScreenManager1.SetWaitFormDescription(string.Format(" {0} de {1} comprobantes", cont, fi.Length));
                             // Lets the wait form repaint, because the loop runs on the UI thread.
                             Application.DoEvents();
