@@ -9,28 +9,28 @@ using System.Text;
 
 class Program
 {
-  static int Main(string[] args)
-  {
-    string Exe = args[0];
-    string Project = args.Length > 1 ? args[1] : "[ProjectId=1]";
-    using (NamedPipeServerStream Server = new NamedPipeServerStream("ConnectionServer", PipeDirection.InOut))
+    static int Main(string[] args)
     {
-      Process AuditaNET = Process.Start(new ProcessStartInfo("mono", $"\"{Exe}\" LORVAVEX x CHKAUTO {Project}") { UseShellExecute = false });
-      // AuditaNET may end before it connects (for instance when the project cannot be reached).
-      var Connected = Server.WaitForConnectionAsync();
-      while (!Connected.Wait(200))
-        if (AuditaNET.HasExited)
+        string Exe = args[0];
+        string Project = args.Length > 1 ? args[1] : "[ProjectId=1]";
+        using (NamedPipeServerStream Server = new NamedPipeServerStream("ConnectionServer", PipeDirection.InOut))
         {
-          Console.WriteLine($"AuditaNET terminó con código {AuditaNET.ExitCode}");
-          return AuditaNET.ExitCode;
+            Process AuditaNET = Process.Start(new ProcessStartInfo("mono", $"\"{Exe}\" LORVAVEX x CHKAUTO {Project}") { UseShellExecute = false });
+            // AuditaNET may end before it connects (for instance when the project cannot be reached).
+            var Connected = Server.WaitForConnectionAsync();
+            while (!Connected.Wait(200))
+                if (AuditaNET.HasExited)
+                {
+                    Console.WriteLine($"AuditaNET terminó con código {AuditaNET.ExitCode}");
+                    return AuditaNET.ExitCode;
+                }
+            byte[] Buffer = new byte[4096];
+            int Read;
+            while ((Read = Server.Read(Buffer, 0, Buffer.Length)) > 0)
+                Console.WriteLine(Encoding.ASCII.GetString(Buffer, 0, Read));
+            AuditaNET.WaitForExit();
+            Console.WriteLine($"AuditaNET terminó con código {AuditaNET.ExitCode}");
+            return AuditaNET.ExitCode;
         }
-      byte[] Buffer = new byte[4096];
-      int Read;
-      while ((Read = Server.Read(Buffer, 0, Buffer.Length)) > 0)
-        Console.WriteLine(Encoding.ASCII.GetString(Buffer, 0, Read));
-      AuditaNET.WaitForExit();
-      Console.WriteLine($"AuditaNET terminó con código {AuditaNET.ExitCode}");
-      return AuditaNET.ExitCode;
     }
-  }
 }

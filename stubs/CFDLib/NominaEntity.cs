@@ -4,19 +4,19 @@ using System;
 
 namespace CFDLib.Entities
 {
-  /// <summary>
-  /// One payroll receipt of the Nómina 1.1 complement.
-  /// </summary>
-  public class NominaEntity
-  {
-    public string Version { get; set; }
-    public string NumEmpleado { get; set; }
-    public string Curp { get; set; }
-    public DateTime FechaPago { get; set; }
-    public DateTime FechaInicialPago { get; set; }
-    public DateTime FechaFinalPago { get; set; }
-    public decimal NumDiasPagados { get; set; }
-    public decimal TotalPercepciones { get; set; }
-    public decimal TotalDeducciones { get; set; }
-  }
+    /// <summary>
+    /// One payroll receipt of the Nómina 1.1 complement.
+    /// </summary>
+    public class NominaEntity
+    {
+        public string Version { get; set; }
+        public string NumEmpleado { get; set; }
+        public string Curp { get; set; }
+        public DateTime FechaPago { get; set; }
+        public DateTime FechaInicialPago { get; set; }
+        public DateTime FechaFinalPago { get; set; }
+        public decimal NumDiasPagados { get; set; }
+        public decimal TotalPercepciones { get; set; }
+        public decimal TotalDeducciones { get; set; }
+    }
 }

@@ -12,65 +12,65 @@ using SpreadsheetGear.Data;
 
 namespace SpreadsheetGear.Data
 {
-  public enum GetDataFlags
-  {
-    FormattedText = 1
-  }
+    public enum GetDataFlags
+    {
+        FormattedText = 1
+    }
 }
 
 namespace SpreadsheetGear
 {
-  public interface IWorkbook
-  {
-    DataSet GetDataSet(GetDataFlags flags);
-  }
-
-  public static class Factory
-  {
-    public static IWorkbook GetWorkbook(string fileName)
+    public interface IWorkbook
     {
-      return new Workbook(fileName);
+        DataSet GetDataSet(GetDataFlags flags);
     }
-  }
 
-  class Workbook : IWorkbook
-  {
-    readonly DataSet texts = new DataSet();
-
-    // The whole file is read at once, each cell as the text it shows.
-    public Workbook(string fileName)
+    public static class Factory
     {
-      using (FileStream stream = File.OpenRead(fileName))
-      using (IExcelDataReader reader = ExcelReaderFactory.CreateReader(stream))
-      {
-        do
+        public static IWorkbook GetWorkbook(string fileName)
         {
-          DataTable sheet = texts.Tables.Add(reader.Name);
-          bool header = true;
-          while (reader.Read())
-          {
-            object[] text = new object[reader.FieldCount];
-            for (int i = 0; i < reader.FieldCount; i++)
-            {
-              object value = reader.GetValue(i);
-              string format = reader.GetNumberFormatString(i);
-              text[i] = value == null ? "" : format == null ? Convert.ToString(value, CultureInfo.CurrentCulture)
-                        : new ExcelNumberFormat.NumberFormat(format).Format(value, CultureInfo.CurrentCulture);
-            }
-            if (header)
-              foreach (object name in text)
-                sheet.Columns.Add(name.ToString() == "" || sheet.Columns.Contains(name.ToString()) ? null : name.ToString());
-            else
-              sheet.Rows.Add(text);
-            header = false;
-          }
-        } while (reader.NextResult());
-      }
+            return new Workbook(fileName);
+        }
     }
 
-    public DataSet GetDataSet(GetDataFlags flags)
+    class Workbook : IWorkbook
     {
-      return texts.Copy();
+        readonly DataSet texts = new DataSet();
+
+        // The whole file is read at once, each cell as the text it shows.
+        public Workbook(string fileName)
+        {
+            using (FileStream stream = File.OpenRead(fileName))
+            using (IExcelDataReader reader = ExcelReaderFactory.CreateReader(stream))
+            {
+                do
+                {
+                    DataTable sheet = texts.Tables.Add(reader.Name);
+                    bool header = true;
+                    while (reader.Read())
+                    {
+                        object[] text = new object[reader.FieldCount];
+                        for (int i = 0; i < reader.FieldCount; i++)
+                        {
+                            object value = reader.GetValue(i);
+                            string format = reader.GetNumberFormatString(i);
+                            text[i] = value == null ? "" : format == null ? Convert.ToString(value, CultureInfo.CurrentCulture)
+                                      : new ExcelNumberFormat.NumberFormat(format).Format(value, CultureInfo.CurrentCulture);
+                        }
+                        if (header)
+                            foreach (object name in text)
+                                sheet.Columns.Add(name.ToString() == "" || sheet.Columns.Contains(name.ToString()) ? null : name.ToString());
+                        else
+                            sheet.Rows.Add(text);
+                        header = false;
+                    }
+                } while (reader.NextResult());
+            }
+        }
+
+        public DataSet GetDataSet(GetDataFlags flags)
+        {
+            return texts.Copy();
+        }
     }
-  }
 }

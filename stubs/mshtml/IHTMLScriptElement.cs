@@ -5,13 +5,13 @@ using System.Runtime.InteropServices;
 
 namespace mshtml
 {
-  /// <summary>
-  /// A script element of the page: its type and the script text it runs.
-  /// </summary>
-  [ComImport, Guid("3050F28B-98B5-11CF-BB82-00AA00BDCE0B"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-  public interface IHTMLScriptElement
-  {
-    [DispId(1006)] string text { set; get; }
-    [DispId(1009)] string type { set; get; }
-  }
+    /// <summary>
+    /// A script element of the page: its type and the script text it runs.
+    /// </summary>
+    [ComImport, Guid("3050F28B-98B5-11CF-BB82-00AA00BDCE0B"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface IHTMLScriptElement
+    {
+        [DispId(1006)] string text { set; get; }
+        [DispId(1009)] string type { set; get; }
+    }
 }

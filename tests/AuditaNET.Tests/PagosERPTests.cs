@@ -14,117 +14,117 @@ using Xunit;
 
 namespace AuditaNET.Tests
 {
-  public class PagosERPTests
-  {
-    [Fact]
-    public void LoadValidatesEachLineAndSavingMovesEachFileToItsFolder()
+    public class PagosERPTests
     {
-      string Carpeta = Seed("AAA010101AAA");
-      File.WriteAllLines(Path.Combine(Carpeta, "pagos.txt"), new[]
-      {
-        Linea("AAA010101AAA", "PAG-2", "1160.00", "1", "", ""),
-        Linea("AAA010101AAA", "PAG-3", "abc", "USD", "MXN", "1160.00"),
-        Linea("ZZZ010101ZZZ", "PAG-4", "1160.00", "1", "MXN", "1160.00"),
-        "2.0|AAA010101AAA|ERP",
-        "3.3" + Linea("AAA010101AAA", "PAG-6", "1160.00", "1", "MXN", "1160.00").Substring(3),
-        Linea("AAA010101AAA", "PAG-1", "1160.00", "1", "MXN", "1160.00") + "|PPD"
-      });
-      using (XLWorkbook Libro = new XLWorkbook())
-      {
-        IXLWorksheet Hoja = Libro.AddWorksheet("Pagos");
-        string[][] Filas = { Enumerable.Range(1, 29).Select(x => "C" + x).ToArray(), Linea("AAA010101AAA", "PAG-5", "1160.00", "1", "MXN", "1160.00").Split('|') };
-        for (int i = 0; i < Filas.Length; i++)
-          for (int j = 0; j < Filas[i].Length; j++)
-            Hoja.Cell(i + 1, j + 1).SetValue(Filas[i][j]);
-        Libro.SaveAs(Path.Combine(Carpeta, "pagos.xlsx"));
-      }
+        [Fact]
+        public void LoadValidatesEachLineAndSavingMovesEachFileToItsFolder()
+        {
+            string Carpeta = Seed("AAA010101AAA");
+            File.WriteAllLines(Path.Combine(Carpeta, "pagos.txt"), new[]
+            {
+                Linea("AAA010101AAA", "PAG-2", "1160.00", "1", "", ""),
+                Linea("AAA010101AAA", "PAG-3", "abc", "USD", "MXN", "1160.00"),
+                Linea("ZZZ010101ZZZ", "PAG-4", "1160.00", "1", "MXN", "1160.00"),
+                "2.0|AAA010101AAA|ERP",
+                "3.3" + Linea("AAA010101AAA", "PAG-6", "1160.00", "1", "MXN", "1160.00").Substring(3),
+                Linea("AAA010101AAA", "PAG-1", "1160.00", "1", "MXN", "1160.00") + "|PPD"
+            });
+            using (XLWorkbook Libro = new XLWorkbook())
+            {
+                IXLWorksheet Hoja = Libro.AddWorksheet("Pagos");
+                string[][] Filas = { Enumerable.Range(1, 29).Select(x => "C" + x).ToArray(), Linea("AAA010101AAA", "PAG-5", "1160.00", "1", "MXN", "1160.00").Split('|') };
+                for (int i = 0; i < Filas.Length; i++)
+                    for (int j = 0; j < Filas[i].Length; j++)
+                        Hoja.Cell(i + 1, j + 1).SetValue(Filas[i][j]);
+                Libro.SaveAs(Path.Combine(Carpeta, "pagos.xlsx"));
+            }
 
-      CLS_PagosERP Pagos = Nuevo(out List<CLS_BackgroundResponseInfo> Pasos);
-      Pagos.LoadFiles(Carpeta);
+            CLS_PagosERP Pagos = Nuevo(out List<CLS_BackgroundResponseInfo> Pasos);
+            Pagos.LoadFiles(Carpeta);
 
-      Assert.Equal("Archivo(s) cargados(s) correctamente.", Pasos.Last().MssgGral);
-      Assert.Equal(new[]
-      {
-        "Campos requeridos faltantes: Moneda, Importe Pagado,",
-        "Campos requeridos faltantes: [Error de conversion de Tipo de Cambio DR] [Error de conversion de Monto Pago]",
-        "Campos requeridos faltantes: RFC no pertenece a la empresa,",
-        "Valores incompletos", "OK", "OK"
-      }, Pagos.dtLayoutPagos.Rows.Cast<DataRow>().Select(x => x["Observaciones"].ToString()));
-      Assert.Equal("PPD", Pagos.dtLayoutPagos.Rows[4]["MetodoPago"]);
-      Assert.Equal("PAG-5", Pagos.dtLayoutPagos.Rows[5]["NoDocumentoPago"]);
+            Assert.Equal("Archivo(s) cargados(s) correctamente.", Pasos.Last().MssgGral);
+            Assert.Equal(new[]
+            {
+                "Campos requeridos faltantes: Moneda, Importe Pagado,",
+                "Campos requeridos faltantes: [Error de conversion de Tipo de Cambio DR] [Error de conversion de Monto Pago]",
+                "Campos requeridos faltantes: RFC no pertenece a la empresa,",
+                "Valores incompletos", "OK", "OK"
+            }, Pagos.dtLayoutPagos.Rows.Cast<DataRow>().Select(x => x["Observaciones"].ToString()));
+            Assert.Equal("PPD", Pagos.dtLayoutPagos.Rows[4]["MetodoPago"]);
+            Assert.Equal("PAG-5", Pagos.dtLayoutPagos.Rows[5]["NoDocumentoPago"]);
 
-      xANC260012 Pantalla = new xANC260012 { PagosERP = Pagos };
-      Assert.Equal(2, Pantalla.Guardar());
-      Assert.Equal(-1, Pantalla.Guardar());
-      Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM PagosERP")));
-      string Dia = "TXT_" + DateTime.Today.ToString("yyyyMMdd");
-      Assert.True(File.Exists(Path.Combine(Pagos.ConfigInfo.ErroresPath, Dia, "pagos.txt")));
-      Assert.True(File.Exists(Path.Combine(Pagos.ConfigInfo.ExitososPath, Dia, "pagos.xlsx")));
+            xANC260012 Pantalla = new xANC260012 { PagosERP = Pagos };
+            Assert.Equal(2, Pantalla.Guardar());
+            Assert.Equal(-1, Pantalla.Guardar());
+            Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM PagosERP")));
+            string Dia = "TXT_" + DateTime.Today.ToString("yyyyMMdd");
+            Assert.True(File.Exists(Path.Combine(Pagos.ConfigInfo.ErroresPath, Dia, "pagos.txt")));
+            Assert.True(File.Exists(Path.Combine(Pagos.ConfigInfo.ExitososPath, Dia, "pagos.xlsx")));
+        }
+
+        [Fact]
+        public void CsvExportMatchesSavedPaymentsWithImportedPaymentComplements()
+        {
+            Seed("BBB010101BBB");
+            MonthData.Seed();
+            DataTable Pagos = new DataTable();
+            foreach (string Columna in new[] { "NoDocumentoPago", "RFCEmisor", "RFCProveedor", "UUIDFactura", "SerieFactura", "FolioFactura", "TipoCambio", "ImportePagado", "HasError" })
+                Pagos.Columns.Add(Columna, Columna == "HasError" ? typeof(bool) : typeof(string));
+            Pagos.Rows.Add("PAG-1", "BBB010101BBB", "AAA010101AAA", "UUID-F1", "", "", "1", "600", false);
+            Pagos.Rows.Add("PAG-2", "BBB010101BBB", "AAA010101AAA", "UUID-F9", "", "", "1", "100", false);
+            Pagos.Rows.Add("PAG-3", "BBB010101BBB", "AAA010101AAA", "", "F", "1", "1", "600", false);
+            Db.Scalar("UPDATE gComprobanteSATENC SET Serie = 'F', Folio = '1' WHERE UUID = 'UUID-F1'");
+            new CLS_PagosERP_BAL().Save(Pagos);
+
+            CLS_PagosERP Exportar = Nuevo(out _);
+            Exportar.CreateFileCsv("");
+
+            string[] Resumen = File.ReadAllLines(Path.Combine(Exportar.ConfigInfo.ExitososPath, "ResumenGlobal.csv"));
+            string[] Detalle = File.ReadAllLines(Path.Combine(Exportar.ConfigInfo.ExitososPath, "DetalladoGlobal.csv"));
+            Assert.Equal(4, Resumen.Length);
+            Assert.StartsWith("Selection,No,NoDocumentoPago,RFCEmpresa", Resumen[0]);
+            Assert.Contains(",UUID-P1,2024-03-20 00:00:00,", Resumen[1]);
+            Assert.Contains(",SI,SI,SI,NO,", Resumen[1]);
+            Assert.Contains(",NO,NO,SI,SI,", Resumen[2]);
+            Assert.Contains(",SI,SI,SI,NO,", Resumen[3]);
+            Assert.Contains(",ValidarExistencia,", Detalle[0]);
+            Assert.Contains(",UUID-F1,", Detalle[1]);
+            Assert.EndsWith(",Pago no emitido en el SAT,Pago no emitido en el SAT,", Detalle[2]);
+        }
+
+        /// <summary>
+        /// A new project with its company and the folders of the import; returns the input folder.
+        /// </summary>
+        static string Seed(string Rfc)
+        {
+            TestProjects.SelectNew();
+            new CHKAuditaNET().ExecuteAssemblyBookStructure();
+            string Raiz = Path.Combine(Path.GetTempPath(), "PagosERP" + Guid.NewGuid().ToString("N"));
+            foreach (string Carpeta in new[] { "Entrada", "Exitosos", "Errores" })
+                Directory.CreateDirectory(Path.Combine(Raiz, Carpeta));
+            Db.Insert("Compania", new { Rfc, RazonSocial = "Empresa" });
+            Db.Insert("ConfigERP", new { TxtPath = Path.Combine(Raiz, "Entrada"), ExitososPath = Path.Combine(Raiz, "Exitosos"), ErroresPath = Path.Combine(Raiz, "Errores") });
+            return Path.Combine(Raiz, "Entrada");
+        }
+
+        /// <summary>
+        /// CLS_PagosERP set up as the screen does, its steps gathered.
+        /// </summary>
+        static CLS_PagosERP Nuevo(out List<CLS_BackgroundResponseInfo> Pasos)
+        {
+            List<CLS_BackgroundResponseInfo> Lista = Pasos = new List<CLS_BackgroundResponseInfo>();
+            CLS_PagosERP Pagos = new CLS_PagosERP { CallBack = new CLS_BackgroundCallBack(), ConfigInfo = new CLS_ConfigERP_BAL().GetEntityObjectTopOne(), CompanyInfo = new CLS_CompaniaBAL().GetCompaniaInfo() };
+            Pagos.CallBack.OnEvent += (s, Paso) => Lista.Add(Paso);
+            return Pagos;
+        }
+
+        /// <summary>
+        /// A version 2.0 line of 29 fields.
+        /// </summary>
+        static string Linea(string Rfc, string Documento, string Monto, string TipoCambioDR, string Moneda, string ImportePagado)
+        {
+            return string.Join("|", "2.0", Rfc, "ERP", "P", Documento, "A", "1", "", "PRV1", "BBB010101BBB", "Proveedor", "2024-03-05", "03", Moneda, "1", Monto,
+                               "2024-03-05", "F", "1", "UUID-" + Documento, "2024-02-20", "MXN", TipoCambioDR, "1", "1160.00", ImportePagado, "0", "Compras", "REF");
+        }
     }
-
-    [Fact]
-    public void CsvExportMatchesSavedPaymentsWithImportedPaymentComplements()
-    {
-      Seed("BBB010101BBB");
-      MonthData.Seed();
-      DataTable Pagos = new DataTable();
-      foreach (string Columna in new[] { "NoDocumentoPago", "RFCEmisor", "RFCProveedor", "UUIDFactura", "SerieFactura", "FolioFactura", "TipoCambio", "ImportePagado", "HasError" })
-        Pagos.Columns.Add(Columna, Columna == "HasError" ? typeof(bool) : typeof(string));
-      Pagos.Rows.Add("PAG-1", "BBB010101BBB", "AAA010101AAA", "UUID-F1", "", "", "1", "600", false);
-      Pagos.Rows.Add("PAG-2", "BBB010101BBB", "AAA010101AAA", "UUID-F9", "", "", "1", "100", false);
-      Pagos.Rows.Add("PAG-3", "BBB010101BBB", "AAA010101AAA", "", "F", "1", "1", "600", false);
-      Db.Scalar("UPDATE gComprobanteSATENC SET Serie = 'F', Folio = '1' WHERE UUID = 'UUID-F1'");
-      new CLS_PagosERP_BAL().Save(Pagos);
-
-      CLS_PagosERP Exportar = Nuevo(out _);
-      Exportar.CreateFileCsv("");
-
-      string[] Resumen = File.ReadAllLines(Path.Combine(Exportar.ConfigInfo.ExitososPath, "ResumenGlobal.csv"));
-      string[] Detalle = File.ReadAllLines(Path.Combine(Exportar.ConfigInfo.ExitososPath, "DetalladoGlobal.csv"));
-      Assert.Equal(4, Resumen.Length);
-      Assert.StartsWith("Selection,No,NoDocumentoPago,RFCEmpresa", Resumen[0]);
-      Assert.Contains(",UUID-P1,2024-03-20 00:00:00,", Resumen[1]);
-      Assert.Contains(",SI,SI,SI,NO,", Resumen[1]);
-      Assert.Contains(",NO,NO,SI,SI,", Resumen[2]);
-      Assert.Contains(",SI,SI,SI,NO,", Resumen[3]);
-      Assert.Contains(",ValidarExistencia,", Detalle[0]);
-      Assert.Contains(",UUID-F1,", Detalle[1]);
-      Assert.EndsWith(",Pago no emitido en el SAT,Pago no emitido en el SAT,", Detalle[2]);
-    }
-
-    /// <summary>
-    /// A new project with its company and the folders of the import; returns the input folder.
-    /// </summary>
-    static string Seed(string Rfc)
-    {
-      TestProjects.SelectNew();
-      new CHKAuditaNET().ExecuteAssemblyBookStructure();
-      string Raiz = Path.Combine(Path.GetTempPath(), "PagosERP" + Guid.NewGuid().ToString("N"));
-      foreach (string Carpeta in new[] { "Entrada", "Exitosos", "Errores" })
-        Directory.CreateDirectory(Path.Combine(Raiz, Carpeta));
-      Db.Insert("Compania", new { Rfc, RazonSocial = "Empresa" });
-      Db.Insert("ConfigERP", new { TxtPath = Path.Combine(Raiz, "Entrada"), ExitososPath = Path.Combine(Raiz, "Exitosos"), ErroresPath = Path.Combine(Raiz, "Errores") });
-      return Path.Combine(Raiz, "Entrada");
-    }
-
-    /// <summary>
-    /// CLS_PagosERP set up as the screen does, its steps gathered.
-    /// </summary>
-    static CLS_PagosERP Nuevo(out List<CLS_BackgroundResponseInfo> Pasos)
-    {
-      List<CLS_BackgroundResponseInfo> Lista = Pasos = new List<CLS_BackgroundResponseInfo>();
-      CLS_PagosERP Pagos = new CLS_PagosERP { CallBack = new CLS_BackgroundCallBack(), ConfigInfo = new CLS_ConfigERP_BAL().GetEntityObjectTopOne(), CompanyInfo = new CLS_CompaniaBAL().GetCompaniaInfo() };
-      Pagos.CallBack.OnEvent += (s, Paso) => Lista.Add(Paso);
-      return Pagos;
-    }
-
-    /// <summary>
-    /// A version 2.0 line of 29 fields.
-    /// </summary>
-    static string Linea(string Rfc, string Documento, string Monto, string TipoCambioDR, string Moneda, string ImportePagado)
-    {
-      return string.Join("|", "2.0", Rfc, "ERP", "P", Documento, "A", "1", "", "PRV1", "BBB010101BBB", "Proveedor", "2024-03-05", "03", Moneda, "1", Monto,
-                         "2024-03-05", "F", "1", "UUID-" + Documento, "2024-02-20", "MXN", TipoCambioDR, "1", "1160.00", ImportePagado, "0", "Compras", "REF");
-    }
-  }
 }

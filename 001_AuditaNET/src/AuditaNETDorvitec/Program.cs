@@ -7,39 +7,39 @@ using LORVAVEX.PROCNASA.GLOBAL;
 
 namespace AuditaNETDorvitec
 {
-  static class Program
-  {
-    const string ProjectVariable = "AUDITANET_PROJECT";
-
-    /// <summary>
-    /// AuditaNET.exe &lt;login&gt; &lt;password&gt; &lt;OPTION&gt; [param ...]: runs one menu option.
-    /// </summary>
-    [STAThread]
-    static void Main(string[] args)
+    static class Program
     {
-      Application.EnableVisualStyles();
-      Application.SetCompatibleTextRenderingDefault(false);
+        const string ProjectVariable = "AUDITANET_PROJECT";
 
-      if (args.Length < 3)
-      {
-        MessageBox.Show("Uso: AuditaNET.exe <login> <password> <opcion> [parametros]", "Información",
-                        MessageBoxButtons.OK, MessageBoxIcon.Information);
-        return;
-      }
+        /// <summary>
+        /// AuditaNET.exe &lt;login&gt; &lt;password&gt; &lt;OPTION&gt; [param ...]: runs one menu option.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
 
-      gUsuario.Login = args[0];
-      gUsuario.Password = args[1];
+            if (args.Length < 3)
+            {
+                MessageBox.Show("Uso: AuditaNET.exe <login> <password> <opcion> [parametros]", "Información",
+                                MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
 
-      CLS_MenuOptions Option = new CLS_MenuOptions(args[2]);
-      Option.ParameterList = args.Skip(3).ToList();
-      // A child process that the program starts itself (ANBN, ANBD, ANCP, ...) gets no [ProjectId=N]:
-      // it opens its parent's project, handed on through the environment.
-      string Project = Option.ParameterList.Find(x => x.Contains("[ProjectId="));
-      if (Project != null)
-        Environment.SetEnvironmentVariable(ProjectVariable, Project);
-      else if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable(ProjectVariable)))
-        Option.ParameterList.Add(Environment.GetEnvironmentVariable(ProjectVariable));
-      Option.PerformOption();
+            gUsuario.Login = args[0];
+            gUsuario.Password = args[1];
+
+            CLS_MenuOptions Option = new CLS_MenuOptions(args[2]);
+            Option.ParameterList = args.Skip(3).ToList();
+            // A child process that the program starts itself (ANBN, ANBD, ANCP, ...) gets no [ProjectId=N]:
+            // it opens its parent's project, handed on through the environment.
+            string Project = Option.ParameterList.Find(x => x.Contains("[ProjectId="));
+            if (Project != null)
+                Environment.SetEnvironmentVariable(ProjectVariable, Project);
+            else if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable(ProjectVariable)))
+                Option.ParameterList.Add(Environment.GetEnvironmentVariable(ProjectVariable));
+            Option.PerformOption();
+        }
     }
-  }
 }

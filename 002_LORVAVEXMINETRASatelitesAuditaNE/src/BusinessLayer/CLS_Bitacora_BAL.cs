@@ -6,33 +6,33 @@ using LORVAVEX.PROCNASA.GLOBAL;
 
 namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
 {
-  /// <summary>
-  /// The import log (book Bitacora).
-  /// </summary>
-  public class CLS_Bitacora_BAL
-  {
-    public string ConnectionString { get; set; } = CONFIG.CONN_STRING_BOOK;
-
-    public void Save(CLS_BitacoraInfo Info)
+    /// <summary>
+    /// The import log (book Bitacora).
+    /// </summary>
+    public class CLS_Bitacora_BAL
     {
-      try
-      {
-        SqlHelper.ExecuteNonQuery("INSERT INTO Bitacora (Message, Evento, FileName, FullFileName, FechaImportacion, XML, Origen, FechaDeEvento, Usuario) " +
-                                  "VALUES (@Message, @Evento, @FileName, @FullFileName, @FechaImportacion, @XML, @Origen, @FechaDeEvento, @Usuario)", ConnectionString,
-                                  new SqlParameter("@Message", (object)Info.Message ?? string.Empty),
-                                  new SqlParameter("@Evento", (object)Info.Evento ?? string.Empty),
-                                  new SqlParameter("@FileName", (object)Info.FileName ?? string.Empty),
-                                  new SqlParameter("@FullFileName", (object)Info.FullFileName ?? string.Empty),
-                                  new SqlParameter("@FechaImportacion", Info.FechaImportacion),
-                                  new SqlParameter("@XML", System.Data.SqlDbType.NVarChar, -1) { Value = (object)Info.XML ?? string.Empty },
-                                  new SqlParameter("@Origen", (object)Info.Origen ?? string.Empty),
-                                  new SqlParameter("@FechaDeEvento", Info.FechaDeEvento),
-                                  new SqlParameter("@Usuario", (object)Info.Usuario ?? string.Empty));
-      }
-      catch (Exception ex)
-      {
-        throw new Exception(string.Format("Save: {0}", ex.Message));
-      }
+        public string ConnectionString { get; set; } = CONFIG.CONN_STRING_BOOK;
+
+        public void Save(CLS_BitacoraInfo Info)
+        {
+            try
+            {
+                SqlHelper.ExecuteNonQuery("INSERT INTO Bitacora (Message, Evento, FileName, FullFileName, FechaImportacion, XML, Origen, FechaDeEvento, Usuario) " +
+                                          "VALUES (@Message, @Evento, @FileName, @FullFileName, @FechaImportacion, @XML, @Origen, @FechaDeEvento, @Usuario)", ConnectionString,
+                                          new SqlParameter("@Message", (object)Info.Message ?? string.Empty),
+                                          new SqlParameter("@Evento", (object)Info.Evento ?? string.Empty),
+                                          new SqlParameter("@FileName", (object)Info.FileName ?? string.Empty),
+                                          new SqlParameter("@FullFileName", (object)Info.FullFileName ?? string.Empty),
+                                          new SqlParameter("@FechaImportacion", Info.FechaImportacion),
+                                          new SqlParameter("@XML", System.Data.SqlDbType.NVarChar, -1) { Value = (object)Info.XML ?? string.Empty },
+                                          new SqlParameter("@Origen", (object)Info.Origen ?? string.Empty),
+                                          new SqlParameter("@FechaDeEvento", Info.FechaDeEvento),
+                                          new SqlParameter("@Usuario", (object)Info.Usuario ?? string.Empty));
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(string.Format("Save: {0}", ex.Message));
+            }
+        }
     }
-  }
 }

@@ -2,17 +2,17 @@ using System.Net.NetworkInformation;
 
 namespace AuditaNET.Classes
 {
-  /// <summary>
-  /// State of the machine's network connection.
-  /// </summary>
-  public static class CLS_Internet
-  {
     /// <summary>
-    /// True when a network interface other than loopback is up.
+    /// State of the machine's network connection.
     /// </summary>
-    public static bool isConnectedtoInternet()
+    public static class CLS_Internet
     {
-      return NetworkInterface.GetIsNetworkAvailable();
+        /// <summary>
+        /// True when a network interface other than loopback is up.
+        /// </summary>
+        public static bool isConnectedtoInternet()
+        {
+            return NetworkInterface.GetIsNetworkAvailable();
+        }
     }
-  }
 }

@@ -1,7 +1,7 @@
 namespace AuditaNET.Reports
 {
-  /// <summary>
-  /// Holds the namespace that the FenreVik connection list imports; it has no member of its own.
-  /// </summary>
-  internal static class CLS_Reports { }
+    /// <summary>
+    /// Holds the namespace that the FenreVik connection list imports; it has no member of its own.
+    /// </summary>
+    internal static class CLS_Reports { }
 }

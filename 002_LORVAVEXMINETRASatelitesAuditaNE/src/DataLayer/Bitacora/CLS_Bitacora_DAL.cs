@@ -1,9 +1,9 @@
 namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.Bitacora
 {
-  /// <summary>
-  /// Data layer of the import log.
-  /// </summary>
-  internal static class CLS_Bitacora_DAL
-  {
-  }
+    /// <summary>
+    /// Data layer of the import log.
+    /// </summary>
+    internal static class CLS_Bitacora_DAL
+    {
+    }
 }

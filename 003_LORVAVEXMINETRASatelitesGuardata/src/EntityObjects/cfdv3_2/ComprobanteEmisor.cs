@@ -2,9 +2,9 @@ using System.Xml.Serialization;
 
 namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects.cfdv3_2
 {
-  public class ComprobanteEmisor
-  {
-    [XmlAttribute] public string rfc { get; set; }
-    [XmlAttribute] public string nombre { get; set; }
-  }
+    public class ComprobanteEmisor
+    {
+        [XmlAttribute] public string rfc { get; set; }
+        [XmlAttribute] public string nombre { get; set; }
+    }
 }

@@ -3,12 +3,12 @@ using System.Xml.Serialization;
 
 namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects.cfdv3_3
 {
-  /// <summary>
-  /// Taxes of the CFDI or of one concept.
-  /// </summary>
-  public class ComprobanteImpuestos
-  {
-    [XmlArrayItem("Traslado")] public List<ComprobanteImpuestosTraslado> Traslados { get; set; }
-    [XmlArrayItem("Retencion")] public List<ComprobanteImpuestosTraslado> Retenciones { get; set; }
-  }
+    /// <summary>
+    /// Taxes of the CFDI or of one concept.
+    /// </summary>
+    public class ComprobanteImpuestos
+    {
+        [XmlArrayItem("Traslado")] public List<ComprobanteImpuestosTraslado> Traslados { get; set; }
+        [XmlArrayItem("Retencion")] public List<ComprobanteImpuestosTraslado> Retenciones { get; set; }
+    }
 }

@@ -1,7 +1,7 @@
 namespace LORVAVEX.MINETRA.CoreFoundation.WinForms.Classes
 {
-  /// <summary>
-  /// Holds the namespace that the electronic accounting class imports; it has no member of its own.
-  /// </summary>
-  internal static class CLS_WinFormsClasses { }
+    /// <summary>
+    /// Holds the namespace that the electronic accounting class imports; it has no member of its own.
+    /// </summary>
+    internal static class CLS_WinFormsClasses { }
 }

@@ -1,7 +1,7 @@
 namespace LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.ProgramSetup
 {
-  /// <summary>
-  /// Holds the namespace that the SAT portal import (CLS_ImportSAT) imports; it has no member of its own.
-  /// </summary>
-  internal static class CLS_ProgramSetupInfo { }
+    /// <summary>
+    /// Holds the namespace that the SAT portal import (CLS_ImportSAT) imports; it has no member of its own.
+    /// </summary>
+    internal static class CLS_ProgramSetupInfo { }
 }
