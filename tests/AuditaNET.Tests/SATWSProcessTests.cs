@@ -90,7 +90,8 @@ namespace AuditaNET.Tests
             int Id = Db.Insert("Solicitud", new { VerReporte = false, RFCSolicitante = Rfc, RFCEmisor = Rfc, FechaInicial = new DateTime(2024, 3, 1), FechaFinal = new DateTime(2024, 3, 31, 23, 59, 59) });
             // The stand-in's folder of CFDI (beside the tests): one file in the range, one after it; both are removed at the end.
             string[] Uuids = { Guid.NewGuid().ToString(), Guid.NewGuid().ToString() };
-            string[] Files = Uuids.Select(x => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CFDI", x + ".xml")).ToArray();
+            string Folder = Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CFDI")).FullName;
+            string[] Files = Uuids.Select(x => Path.Combine(Folder, x + ".xml")).ToArray();
             string Result = null;
             try
             {
