@@ -68,12 +68,17 @@ namespace AuditaNET.Tests
             Seed("BBB010101BBB");
             MonthData.Seed();
             DataTable Pagos = new DataTable();
-            foreach (string Columna in new[] { "NoDocumentoPago", "RFCEmisor", "RFCProveedor", "UUIDFactura", "SerieFactura", "FolioFactura", "TipoCambio", "ImportePagado", "HasError" })
+            foreach (string Columna in new[] { "NoDocumentoPago", "RFCEmisor", "RFCProveedor", "UUIDFactura", "SerieFactura", "FolioFactura", "TipoCambio", "ImportePagado", "Parcialidad", "UUIDPago", "HasError" })
                 Pagos.Columns.Add(Columna, Columna == "HasError" ? typeof(bool) : typeof(string));
-            Pagos.Rows.Add("PAG-1", "BBB010101BBB", "AAA010101AAA", "UUID-F1", "", "", "1", "600", false);
-            Pagos.Rows.Add("PAG-2", "BBB010101BBB", "AAA010101AAA", "UUID-F9", "", "", "1", "100", false);
-            Pagos.Rows.Add("PAG-3", "BBB010101BBB", "AAA010101AAA", "", "F", "1", "1", "600", false);
-            Db.Scalar("UPDATE gComprobanteSATENC SET Serie = 'F', Folio = '1' WHERE UUID = 'UUID-F1'");
+            Pagos.Rows.Add("PAG-1", "BBB010101BBB", "AAA010101AAA", "UUID-F1", "", "", "1", "600", "1", "", false);
+            Pagos.Rows.Add("PAG-2", "BBB010101BBB", "AAA010101AAA", "UUID-F9", "", "", "1", "100", "", "", false);
+            Pagos.Rows.Add("PAG-3", "BBB010101BBB", "AAA010101AAA", "", "F", "1", "1", "600", "", "UUID-P1", false);
+            Pagos.Rows.Add("PAG-4", "BBB010101BBB", "AAA010101AAA", "UUID-F1", "", "", "1", "400", "2", "", false);
+            Db.Scalar("UPDATE gComprobanteSATENC SET Serie = 'F', Folio = '1' WHERE UUID IN ('UUID-F1', 'UUID-F2')");
+            // The second instalment of UUID-F1; UUID-F2 (cancelled) has the same Serie and Folio.
+            int Complemento = Db.Insert("gComprobanteSATENC", new { UUID = "UUID-P9", TipoDeComprobante = "P", Total = 0m, Cancelado = false, Origen = "Clientes", Fecha = new DateTime(2024, 3, 25), RfcEmisor = "AAA010101AAA", RfcReceptor = "BBB010101BBB" });
+            int Pago = Db.Insert("ComplementosPagosPagoSAT", new { FechaPagoSAT = new DateTime(2024, 3, 25), MonedaPSAT = "MXN", MontoSAT = 400m, ComprobanteIdSAT = Complemento });
+            Db.Insert("ComplementosPagosDoctoRelacionadoSAT", new { IdDocumentoSAT = "UUID-F1", NumParcialidadSAT = 2, ImpPagadoSAT = 400m, OperacionIdSAT = Pago });
             new CLS_PagosERP_BAL().Save(Pagos);
 
             CLS_PagosERP Exportar = Nuevo(out _);
@@ -81,12 +86,16 @@ namespace AuditaNET.Tests
 
             string[] Resumen = File.ReadAllLines(Path.Combine(Exportar.ConfigInfo.ExitososPath, "ResumenGlobal.csv"));
             string[] Detalle = File.ReadAllLines(Path.Combine(Exportar.ConfigInfo.ExitososPath, "DetalladoGlobal.csv"));
-            Assert.Equal(4, Resumen.Length);
+            Assert.Equal(5, Resumen.Length);
             Assert.StartsWith("Selection,No,NoDocumentoPago,RFCEmpresa", Resumen[0]);
             Assert.Contains(",UUID-P1,2024-03-20 00:00:00,", Resumen[1]);
             Assert.Contains(",SI,SI,SI,NO,", Resumen[1]);
             Assert.Contains(",NO,NO,SI,SI,", Resumen[2]);
+            Assert.Contains(",UUID-P1,", Resumen[3]);
             Assert.Contains(",SI,SI,SI,NO,", Resumen[3]);
+            Assert.Contains(",UUID-P9,", Resumen[4]);
+            Assert.Contains(",SI,SI,SI,NO,", Resumen[4]);
+            Assert.Equal(5, Detalle.Length);
             Assert.Contains(",ValidarExistencia,", Detalle[0]);
             Assert.Contains(",UUID-F1,", Detalle[1]);
             Assert.EndsWith(",Pago no emitido en el SAT,Pago no emitido en el SAT,", Detalle[2]);

@@ -15,7 +15,8 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.ERP
         public string ConnectionString { get; set; } = CONFIG.SystemConnectionString;
 
         // One row per saved invoice line. A line is matched through the related document of a payment
-        // complement that names its invoice (by UUID or, without one, by the supplier's Serie and Folio);
+        // complement that names its invoice (by UUID or, without one, by the supplier's Serie and Folio of
+        // the invoice in force) and belongs to the line's own payment (its UUIDPago, else its Parcialidad);
         // NUM_DOC is the key of its ERP payment (first line). Dates and columns with no source here come
         // as text, which the CSV export writes back.
         const string Detalle = @"SELECT (SELECT MIN(x.NUM_DOC) FROM PagosERP x WHERE x.RFCEmisor = e.RFCEmisor AND x.NoDocumentoPago = e.NoDocumentoPago) AS NUM_DOC,
@@ -38,8 +39,10 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.ERP
  CAST(NULL AS nvarchar(100)) AS Obligatorio, CAST(NULL AS nvarchar(100)) AS CorreoProveedor, CAST(NULL AS nvarchar(100)) AS Plantillas, CAST(NULL AS nvarchar(100)) AS CambioEstatus, CAST(NULL AS nvarchar(100)) AS FacturaObligatoria, CAST(NULL AS nvarchar(100)) AS SustitucionFactura,
  CAST(NULL AS nvarchar(100)) AS EstatusFacturaERPEnSAT, CAST(NULL AS nvarchar(100)) AS Errores
 FROM PagosERP e
-LEFT JOIN gComprobanteSATENC f ON f.UUID = e.UUIDFactura OR (ISNULL(e.UUIDFactura, '') = '' AND f.Serie = e.SerieFactura AND f.Folio = e.FolioFactura AND f.RfcEmisor = e.RFCProveedor)
+LEFT JOIN gComprobanteSATENC f ON f.UUID = e.UUIDFactura OR (ISNULL(e.UUIDFactura, '') = '' AND f.Serie = e.SerieFactura AND f.Folio = e.FolioFactura AND f.RfcEmisor = e.RFCProveedor AND f.Cancelado = 0)
 LEFT JOIN ComplementosPagosDoctoRelacionadoSAT d ON d.IdDocumentoSAT = ISNULL(f.UUID, e.UUIDFactura)
+ AND (d.OperacionIdSAT IN (SELECT p2.NUM_DOC FROM ComplementosPagosPagoSAT p2 JOIN gComprobanteSATENC c2 ON c2.NUM_DOC = p2.ComprobanteIdSAT WHERE c2.UUID = e.UUIDPago)
+  OR (ISNULL(e.UUIDPago, '') = '' AND (ISNULL(e.Parcialidad, '') = '' OR CAST(d.NumParcialidadSAT AS nvarchar(10)) = e.Parcialidad)))
 LEFT JOIN ComplementosPagosPagoSAT p ON p.NUM_DOC = d.OperacionIdSAT
 LEFT JOIN gComprobanteSATENC c ON c.NUM_DOC = p.ComprobanteIdSAT
 LEFT JOIN gMaestraSAT mp ON mp.UUID = c.UUID
