@@ -1,8 +1,8 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using AuditaNETDorvitec.Forms;
-using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer;
 using Xunit;
 
 namespace AuditaNET.Tests
@@ -12,8 +12,8 @@ namespace AuditaNET.Tests
         [Fact]
         public void SearchOfAMonthShowsItsPaymentsCreditNotesAndInvoices()
         {
-            TestProjects.SelectNew();
-            new CHKAuditaNET().ExecuteAssemblyBookStructure();
+            //importada por ANBN sin tipo de fecha: su mes es el del timbrado (abril), no el de la emisión (marzo)
+            ImportarCFDISATTests.Job(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), ImportarCFDISATTests.Cfdi33("UUID-0", "I", "1160", "", "2024-03-31T23:50:00", "2024-04-01T00:10:00"));
             MonthData.Seed();
 
             using (xANC260011 Screen = new xANC260011 { CurrentSatellite = xANC260011.SatelliteType.AuditaNET })
@@ -30,7 +30,8 @@ namespace AuditaNET.Tests
                 Assert.Equal(2, Screen.Consultar(2024, 3, "Clientes", true).Tables["gMaestra"].Rows.Count);
                 Assert.Equal("UUID-PR", Screen.Consultar(2024, 3, "Proveedores", false).Tables["gMaestra"].Rows[0]["UUID"]);
                 DataSet OtherMonth = Screen.Consultar(2024, 4, "Clientes", true);
-                Assert.Equal(0, OtherMonth.Tables["Pag"].Rows.Count + OtherMonth.Tables["NC"].Rows.Count + OtherMonth.Tables["gMaestra"].Rows.Count);
+                Assert.Equal(0, OtherMonth.Tables["Pag"].Rows.Count + OtherMonth.Tables["NC"].Rows.Count);
+                Assert.Equal("UUID-0", Assert.Single(OtherMonth.Tables["gMaestra"].Rows.Cast<DataRow>())["UUID"]);
             }
         }
     }

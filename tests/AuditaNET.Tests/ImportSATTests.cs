@@ -103,6 +103,7 @@ namespace AuditaNET.Tests
             Assert.Equal(false, Result("BAD")[0]);
             Assert.StartsWith("ImportComprobante:", Result("BAD")[1].ToString());
             Assert.StartsWith("ImportComprobante:", Db.Scalar("SELECT Message FROM Bitacora WHERE FileName = 'BAD.xml'").ToString());
+            Assert.Equal("", Db.Scalar("SELECT ISNULL(XML, '') FROM Bitacora WHERE FileName = 'BAD.xml'"));
             Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM Bitacora WHERE FileName <> 'BAD.xml' AND Message <> ''")));
             Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM gMaestraSAT WHERE Origen = 'Proveedores'")));
             Assert.Empty(Directory.GetFiles(JobFolder));
@@ -124,8 +125,8 @@ namespace AuditaNET.Tests
             Assert.Equal("Cancelado", Db.Scalar("SELECT Estatus FROM gMaestraSAT WHERE UUID = 'E1'"));
             Assert.Equal(true, CLS_ImportSAT.TablaResultados.Rows[0]["Importado"]);
             Assert.Equal(new object[] { true, "OK" }, Result("M1"));
-            DataRow Saved = SqlHelperRow("SELECT RfcReceptor, Monto, Estatus, Origen FROM gMaestraSAT WHERE UUID = 'M1'");
-            Assert.Equal(new object[] { Supplier, 1234.5m, "Cancelado", "Clientes" }, Saved.ItemArray);
+            DataRow Saved = SqlHelperRow("SELECT RfcReceptor, Monto, Estatus, Origen, Mes, Año FROM gMaestraSAT WHERE UUID = 'M1'");
+            Assert.Equal(new object[] { Supplier, 1234.5m, "Cancelado", "Clientes", "Marzo", "2024" }, Saved.ItemArray);
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM Agrupaciones WHERE Nombre = 'Sin Clasificar' AND Origen = 'Clientes' AND TipoDeComprobante = 'INGRESO'")));
         }
 

@@ -20,15 +20,15 @@ namespace AuditaNET.Tests
     {
         const string Ns = "xmlns:cfdi=\"http://www.sat.gob.mx/cfd/3\" xmlns:tfd=\"http://www.sat.gob.mx/TimbreFiscalDigital\" xmlns:pago10=\"http://www.sat.gob.mx/Pagos\" xmlns:nomina12=\"http://www.sat.gob.mx/nomina12\"";
 
-        static string Cfdi33(string UUID, string Tipo, string Total, string Complemento = "")
+        internal static string Cfdi33(string UUID, string Tipo, string Total, string Complemento = "", string Fecha = "2024-03-05T09:00:00", string Timbrado = "2024-03-05T10:00:00")
         {
-            return string.Format("<cfdi:Comprobante {0} Version=\"3.3\" Serie=\"A\" Folio=\"1\" Fecha=\"2024-03-05T09:00:00\" FormaPago=\"03\" SubTotal=\"1000\" Moneda=\"MXN\" Total=\"{1}\" TipoDeComprobante=\"{2}\" MetodoPago=\"PPD\">" +
+            return string.Format("<cfdi:Comprobante {0} Version=\"3.3\" Serie=\"A\" Folio=\"1\" Fecha=\"{5}\" FormaPago=\"03\" SubTotal=\"1000\" Moneda=\"MXN\" Total=\"{1}\" TipoDeComprobante=\"{2}\" MetodoPago=\"PPD\">" +
                                  "<cfdi:Emisor Rfc=\"AAA010101AAA\" Nombre=\"Compania\"/><cfdi:Receptor Rfc=\"BBB010101BBB\" Nombre=\"Cliente\"/><cfdi:Conceptos><cfdi:Concepto NoIdentificacion=\"P1\" Cantidad=\"2\" ClaveUnidad=\"H87\" Descripcion=\"Producto\" ValorUnitario=\"500\" Importe=\"1000\"/></cfdi:Conceptos>" +
                                  "<cfdi:Impuestos><cfdi:Traslados><cfdi:Traslado Impuesto=\"002\" TipoFactor=\"Tasa\" TasaOCuota=\"0.16\" Importe=\"160\"/></cfdi:Traslados></cfdi:Impuestos>" +
-                                 "<cfdi:Complemento>{3}<tfd:TimbreFiscalDigital UUID=\"{4}\" FechaTimbrado=\"2024-03-05T10:00:00\"/></cfdi:Complemento></cfdi:Comprobante>", Ns, Total, Tipo, Complemento, UUID);
+                                 "<cfdi:Complemento>{3}<tfd:TimbreFiscalDigital UUID=\"{4}\" FechaTimbrado=\"{6}\"/></cfdi:Complemento></cfdi:Comprobante>", Ns, Total, Tipo, Complemento, UUID, Fecha, Timbrado);
         }
 
-        static int Job(string Folder, params string[] Files)
+        internal static int Job(string Folder, params string[] Files)
         {
             TestProjects.SelectNew();
             new CHKAuditaNET().ExecuteAssemblyBookStructure();

@@ -4,7 +4,7 @@ namespace AuditaNET.Tests
 {
     /// <summary>
     /// March 2024, customers: two invoices (one cancelled), a credit note and a payment of 600 on the
-    /// valid invoice; and one supplier invoice.
+    /// valid invoice; and one supplier invoice; each with its month in gMaestraSAT.
     /// </summary>
     static class MonthData
     {
@@ -21,6 +21,7 @@ namespace AuditaNET.Tests
 
         static int Invoice(string Uuid, string Tipo, decimal Total, bool Cancelado, string Origen, DateTime Fecha)
         {
+            Db.Insert("gMaestraSAT", new { UUID = Uuid, Origen, Mes = "Marzo", Año = "2024" });
             return Db.Insert("gComprobanteSATENC", new { UUID = Uuid, TipoDeComprobante = Tipo, Total, Cancelado, Origen, Fecha, RfcEmisor = "AAA010101AAA", RfcReceptor = "BBB010101BBB", Moneda = "MXN" });
         }
     }

@@ -119,6 +119,13 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
             Info.Monto = Total;
             Info.EfectoComprobante = Tipo;
             Info.Estatus = "Vigente";
+            if (GralConfig != null)
+            {
+                //mes y año contable por el tipo de fecha ("Fecha de Timbrado" o vacío: timbrado; otro: emisión)
+                DateTime FechaDoc = string.IsNullOrEmpty(GralConfig.TipoFecha) || GralConfig.TipoFecha == "Fecha de Timbrado" ? Info.FechaCertificacion : Info.FechaEmision;
+                Info.Mes = CultureInfo.GetCultureInfo("es-MX").TextInfo.ToTitleCase(CultureInfo.GetCultureInfo("es-MX").DateTimeFormat.GetMonthName(FechaDoc.Month));
+                Info.Año = FechaDoc.Year;
+            }
             CLS_CompConInfo Complemento = (CompanyList ?? new List<CLS_CompConInfo>()).FirstOrDefault(x => Find(Complementos, x.Elemento).Any());
             CLS_AgrupacionesInfo Agrupacion = (AgrupacionesList ?? new List<CLS_AgrupacionesInfo>()).FirstOrDefault(x => x.TipoDeComprobante == Tipo);
             Info.Origen = Complemento != null ? Complemento.Nombre : Agrupacion != null ? Agrupacion.Origen

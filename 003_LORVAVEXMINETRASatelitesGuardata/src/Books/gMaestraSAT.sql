@@ -11,5 +11,7 @@ CREATE TABLE gMaestraSAT (
   EfectoComprobante nvarchar(10) NULL,
   Estatus nvarchar(50) NULL,
   FechaCancelacion datetime NULL,
-  Origen nvarchar(20) NULL
+  Origen nvarchar(20) NULL,
+  Mes nvarchar(20) NULL,
+  Año nvarchar(4) NULL
 )

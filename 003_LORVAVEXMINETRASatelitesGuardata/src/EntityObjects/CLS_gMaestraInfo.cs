@@ -26,7 +26,7 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects
         {
         }
 
-        //nombres de la lista del portal (CLS_ImportSAT) sobre las mismas columnas; Mes, Año y AgrupacionId no son columnas del book
+        //nombres de la lista del portal (CLS_ImportSAT) sobre las mismas columnas; Mes y Año por el tipo de fecha configurado; AgrupacionId no es columna del book
         public string RFCEmisor { get => RfcEmisor; set => RfcEmisor = value; }
         public string RFCReceptor { get => RfcReceptor; set => RfcReceptor = value; }
         public string RazonSocialEmisor { get => NombreEmisor; set => NombreEmisor = value; }

@@ -478,9 +478,9 @@ namespace AuditaNET.Classes
                         DataRow[] drResult = TablaResultados.Select(string.Format("UUID = '{0}'", fileInfo.Name.Substring(0, fileInfo.Name.IndexOf('.')).Replace("'", "''")), "", DataViewRowState.CurrentRows);
                         try
                         {
+                            bitacoraInfo = new CLS_BitacoraInfo();
                             bitacoraInfo.FileName = fileInfo.Name;
                             bitacoraInfo.FullFileName = fileInfo.FullName;
-                            bitacoraInfo.Message = null;
                             splashScreenManager1.SetWaitFormDescription(string.Format(" {0} de {1} comprobantes", cont, fi.Length));
                             // Lets the wait form repaint, because the loop runs on the UI thread.
                             Application.DoEvents();
