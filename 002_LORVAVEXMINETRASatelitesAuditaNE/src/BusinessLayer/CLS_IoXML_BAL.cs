@@ -121,7 +121,8 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
             Info.Estatus = "Vigente";
             if (GralConfig != null)
             {
-                //mes y año contable por el tipo de fecha ("Fecha de Timbrado" o vacío: timbrado; otro: emisión)
+                //mes y año contable por el tipo de fecha ("Fecha de Timbrado" o vacío: timbrado; otro: emisión); sin configuración
+                //(importación del portal) quedan los que dio la lista del portal
                 DateTime FechaDoc = string.IsNullOrEmpty(GralConfig.TipoFecha) || GralConfig.TipoFecha == "Fecha de Timbrado" ? Info.FechaCertificacion : Info.FechaEmision;
                 Info.Mes = CultureInfo.GetCultureInfo("es-MX").TextInfo.ToTitleCase(CultureInfo.GetCultureInfo("es-MX").DateTimeFormat.GetMonthName(FechaDoc.Month));
                 Info.Año = FechaDoc.Year;
