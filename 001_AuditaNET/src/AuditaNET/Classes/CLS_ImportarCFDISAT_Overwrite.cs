@@ -154,6 +154,7 @@ namespace AuditaNET.Classes
                             // even when it fails to parse. It is replaced with the parsed UUID
                             // once the XML has been read.
                             UUIDActivo = Path.GetFileNameWithoutExtension(v);
+                            ComprobanteInfo3 = new CLS_gMaestraInfo();
 
                             // A missing file is not moved or deleted, because there is nothing on
                             // disk to move. It is still recorded as a failure with this message.
@@ -501,9 +502,8 @@ namespace AuditaNET.Classes
                             BitacoraInfo.FullFileName = v;
                             BitacoraInfo.FechaImportacion = DateTime.Now;
                             BitacoraInfo.XML = (ComprobanteInfo3 == null || string.IsNullOrEmpty(ComprobanteInfo3.XML)) ? "" : ComprobanteInfo3.XML;
-                            // ComprobanteInfo3 is never null here. On the first file it still
-                            // holds the starting instance, and a file that fails before it is
-                            // replaced inherits the previous file's Origen and XML.
+                            // ComprobanteInfo3 is never null here. A file that fails before it is
+                            // read logs "Desconocido" and no XML, not the previous file's.
                             BitacoraInfo.Origen = string.IsNullOrEmpty(ComprobanteInfo3.Origen) ? "Desconocido" : ComprobanteInfo3.Origen;
                             BitacoraInfo.FechaDeEvento = DateTime.Now;
                             BitacoraInfo.Usuario = GLOBAL.gUsuario.Login;
