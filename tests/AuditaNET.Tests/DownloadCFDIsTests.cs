@@ -32,18 +32,26 @@ namespace AuditaNET.Tests
                                                    KeepFiles = true, ImportClients = false, ImportSuppliers = false, ImportEmployes = false, ImportProducts = false, ImportSuplierProduct = false,
                                                    ImportEmployesProduct = false, RetryImport = 0, RetryImportReceived = 0, SearchFinished = true, DownloadFinished = false,
                                                    ImportFinished = false, ImportReceivedFinished = false, Cookie = "ASP.NET_SessionId=abc" });
-            // Issued and received good files, a received invalid one, a received cancelled one without XML.
+            // Issued and received good files, a received invalid one, a received cancelled one without XML, an issued one whose file another program keeps open.
             var Rows = new[] { new { UUID = "U1", URL = "good.xml", CFDIType = 0, Cancelled = false }, new { UUID = "U2", URL = "good.xml", CFDIType = 1, Cancelled = false },
-                               new { UUID = "U3", URL = "bad.xml", CFDIType = 1, Cancelled = false }, new { UUID = "U4", URL = "", CFDIType = 1, Cancelled = true } };
+                               new { UUID = "U3", URL = "bad.xml", CFDIType = 1, Cancelled = false }, new { UUID = "U4", URL = "", CFDIType = 1, Cancelled = true },
+                               new { UUID = "U5", URL = "", CFDIType = 0, Cancelled = false } };
             foreach (var Row in Rows)
                 Db.Insert("SATProcessCFDI", new { SessionId = Id, Row.UUID, URL = Row.URL.Length > 0 ? "http://127.0.0.1:14385/" + Row.URL : "", Row.CFDIType, Row.Cancelled, Downloaded = false, Imported = false });
 
+            Directory.CreateDirectory(Path.Combine(Folder, "E", Id.ToString()));
+            File.WriteAllText(Path.Combine(Folder, "E", Id.ToString(), "U5.xml"), "");
+            using (new FileStream(Path.Combine(Folder, "E", Id.ToString(), "U5.xml"), FileMode.Open, FileAccess.Read, FileShare.None))
             using (new SatPortalStandIn(14385, Portal, "ASP.NET_SessionId=abc"))
-                // ANBD <ProcessId>, as CLS_SATProcess.LaunchDownload starts it.
-                new CLS_MenuOptions("ANBD") { ParameterList = new List<string> { Id.ToString() } }.PerformOption();
+            {
+                // ANBD <ProcessId>, as CLS_SATProcess.LaunchDownload starts it; a wait for a locked file must end.
+                System.Threading.Thread Download = new System.Threading.Thread(() => new CLS_MenuOptions("ANBD") { ParameterList = new List<string> { Id.ToString() } }.PerformOption()) { IsBackground = true };
+                Download.Start();
+                Assert.True(Download.Join(TimeSpan.FromMinutes(2)));
+            }
 
             DataTable Result = SqlHelper.ExecuteDatatable("SELECT UUID, URL, Downloaded FROM SATProcessCFDI ORDER BY UUID", CONFIG.SystemConnectionString);
-            Assert.Equal(new[] { "Descargado:OK True", "Descargado:OK True", "Descargado:Error en el portal del SAT False", "Descargado:No tiene XML False" },
+            Assert.Equal(new[] { "Descargado:OK True", "Descargado:OK True", "Descargado:Error en el portal del SAT False", "Descargado:No tiene XML False", "Descargado:Error en el portal del SAT False" },
                          Result.Rows.Cast<DataRow>().Select(x => x["URL"] + " " + Convert.ToBoolean(x["Downloaded"])));
             Assert.True(File.Exists(Path.Combine(Folder, "E", Id.ToString(), "U1.xml")) && File.Exists(Path.Combine(Folder, "R", Id.ToString(), "U2.xml")));
             Assert.True(Convert.ToBoolean(Db.Scalar("SELECT DownloadFinished FROM SATProcess")));

@@ -80,8 +80,12 @@ namespace AuditaNET.Classes
         string Limit2000Mssg = @"Ya no puedes descargar más documentos";
         string Limit2000Code = "Limite2000";
         string LimitGralMssg = string.Empty;
-        System.Windows.Forms.Timer ReadyTimer = new System.Windows.Forms.Timer();
+        System.Timers.Timer ReadyTimer = new System.Timers.Timer();
         bool ExpiredTime = false;
+        /// <summary>
+        /// Set when the last GetFoundedCFDIs failed: its empty batch is not the end of the job.
+        /// </summary>
+        bool FoundedCFDIsFailed = false;
 
         public CLS_DownloadCFDIs(int ProcessId)
         {
@@ -91,6 +95,7 @@ namespace AuditaNET.Classes
                     ConnectionString = GLOBAL.CONFIG.SystemConnectionString;
 
                 this.ProcessId = ProcessId;
+                ReadyTimer.Elapsed += ReadyTimer_Tick;
 
                 DownloadCFDIs();
             }
@@ -205,7 +210,7 @@ namespace AuditaNET.Classes
 
                     if (dtCFDIsBatch != null)
                     {
-                        while (!CanDownload || dtCFDIsBatch.Rows.Count > 0)
+                        while (!CanDownload || dtCFDIsBatch.Rows.Count > 0 || FoundedCFDIsFailed)
                         {
                             TryToDownload(dtCFDIsBatch, Cookie);
 
@@ -221,10 +226,11 @@ namespace AuditaNET.Classes
 
                             // When nothing can be downloaded yet, the loop waits 5 seconds so it
                             // does not poll the database continuously while the search is still
-                            // adding rows.
+                            // adding rows, or before it asks again for the rows a failed query
+                            // did not return.
                             if (dtCFDIsBatch == null)
                                 Thread.Sleep(5000);
-                            else if (!CanDownload && dtCFDIsBatch.Rows.Count <= 0)
+                            else if ((!CanDownload || FoundedCFDIsFailed) && dtCFDIsBatch.Rows.Count <= 0)
                                 Thread.Sleep(5000);
 
                             if (dtCFDIsBatch != null && CanDownload && dtCFDIsBatch.Rows.Count <= 0)
@@ -384,7 +390,7 @@ namespace AuditaNET.Classes
                                     client.DownloadFile(TableCFDIs.Rows[index]["URL"].ToString(), FileName);
                                 else
                                 {
-                                    XMLsExists.Add(TableCFDIs.Rows[index]["UUID"].ToString());
+                                    lock (XMLsExists) XMLsExists.Add(TableCFDIs.Rows[index]["UUID"].ToString());
                                     SetCFDIDownloadStatus(ProcessId, TableCFDIs.Rows[index]["UUID"].ToString(), false, "El comprobante ya existe");
                                 }
                             }
@@ -561,7 +567,7 @@ namespace AuditaNET.Classes
                     fs.Close();
                 }
                 catch
-                { }
+                { Thread.Sleep(100); }
             }
             ReadyTimer.Stop();
             return string.Empty;
@@ -577,19 +583,20 @@ namespace AuditaNET.Classes
 
         #region LAUNCHS        
         /// <summary>
-        /// Starts a separate hidden AuditaNET.exe through cmd to import one batch of emitted
-        /// invoices (type 0). The argument order is login, password, satellite code, process, type,
-        /// batch and last batch.
+        /// Starts a separate hidden AuditaNET.exe to import one batch of emitted invoices (type 0).
+        /// The argument order is login, password (empty: the child takes it from the environment),
+        /// satellite code, process, type, batch and last batch, each quoted as one argument.
         /// </summary>
         public static void LaunchImport(int ProcessId, int BatchNumer, int LastBatch)
         {
             Process p = new Process();
-            p.StartInfo.FileName = "cmd.exe";
+            p.StartInfo.FileName = System.IO.Path.Combine(Application.StartupPath, "AuditaNET.exe");
             // login, pasword, satellite, processId, tipoComprobante, batchNumber
             // tipo 0 : Emitidos
             // tipo 1 : Recibidos
-            string Arguments = $"/C \"{Application.StartupPath}\\AuditaNET.exe\" {GLOBAL.gUsuario.Login} {GLOBAL.gUsuario.Password} ANBN {ProcessId.ToString()} 0 {BatchNumer.ToString()} {LastBatch.ToString()}";
+            string Arguments = string.Join(" ", new[] { GLOBAL.gUsuario.Login, string.Empty, "ANBN", ProcessId.ToString(), "0", BatchNumer.ToString(), LastBatch.ToString() }.Select(Forms.SATProcess.xANC240010.QuoteArgument));
             p.StartInfo.Arguments = Arguments;
+            p.StartInfo.UseShellExecute = false;
             p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             p.Start();
         }
@@ -600,12 +607,13 @@ namespace AuditaNET.Classes
         public static void LaunchImportReceived(int ProcessId, int BatchNumer, int LastBatch)
         {
             Process p = new Process();
-            p.StartInfo.FileName = "cmd.exe";
+            p.StartInfo.FileName = System.IO.Path.Combine(Application.StartupPath, "AuditaNET.exe");
             // login, pasword, satellite, processId, tipoComprobante, batchNumber
             // tipo 0 : Emitidos
             // tipo 1 : Recibidos
-            string Arguments = $"/C \"{Application.StartupPath}\\AuditaNET.exe\" {GLOBAL.gUsuario.Login} {GLOBAL.gUsuario.Password} ANBN {ProcessId.ToString()} 1 {BatchNumer.ToString()} {LastBatch.ToString()}";
+            string Arguments = string.Join(" ", new[] { GLOBAL.gUsuario.Login, string.Empty, "ANBN", ProcessId.ToString(), "1", BatchNumer.ToString(), LastBatch.ToString() }.Select(Forms.SATProcess.xANC240010.QuoteArgument));
             p.StartInfo.Arguments = Arguments;
+            p.StartInfo.UseShellExecute = false;
             p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             p.Start();
         }
@@ -667,14 +675,15 @@ namespace AuditaNET.Classes
         /// <summary>
         /// Returns up to Top pending rows. A row is pending when it is not downloaded and its URL
         /// does not yet hold a 'Descargado:' status. Cancelled rows are skipped unless they were
-        /// emitted. On any error, an empty table with the same columns is returned, so callers see
-        /// an empty batch instead of an exception.
+        /// emitted. On any error, an empty table with the same columns is returned and
+        /// FoundedCFDIsFailed is set, so callers see an empty batch that is not the end.
         /// </summary>
         public DataTable GetFoundedCFDIs(int SessionId, int Top, string SkipUUID)
         {
             try
             {
                 string Condition = string.Empty;
+                FoundedCFDIsFailed = false;
                 if (!string.IsNullOrEmpty(SkipUUID))
                     Condition = $"and UUID not in ({SkipUUID})";
 
@@ -683,6 +692,7 @@ namespace AuditaNET.Classes
             }
             catch (Exception)
             {
+                FoundedCFDIsFailed = true;
                 DataTable DtError = new DataTable();
                 DtError.Columns.Add("UUID", typeof(string));
                 DtError.Columns.Add("URL", typeof(string));
