@@ -85,9 +85,12 @@ namespace AuditaNET.Tests
         public void ABrokenXmlIsSetAsideLoggedAndLeavesTheQueue()
         {
             string Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Job(Folder, "<cfdi:Comprobante " + Ns + " Version=\"3.3\"><cfdi:Emisor");
+            Job(Folder, "<cfdi:Comprobante " + Ns + " Version=\"3.3\"><cfdi:Emisor", "");
 
             Assert.True(File.Exists(Path.Combine(Folder, "ERRORES_IMPORTAR", "UUID-0.xml")));
+            // An empty download is not a valid XML: set aside and logged, not deleted as imported.
+            Assert.True(File.Exists(Path.Combine(Folder, "ERRORES_IMPORTAR", "UUID-1.xml")));
+            Assert.StartsWith("El archivo no es un XML válido.", Row("SELECT Message FROM Bitacora WHERE FileName = 'UUID-1.xml'"));
             Assert.Equal("False|False", Row("SELECT Downloaded, Imported FROM SATProcessCFDI"));
             Assert.StartsWith("GetVersionComprobante:", Row("SELECT Message FROM Bitacora WHERE FileName = 'UUID-0.xml'"));
             Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM gMaestraSAT")));

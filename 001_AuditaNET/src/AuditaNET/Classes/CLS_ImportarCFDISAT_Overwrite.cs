@@ -166,8 +166,8 @@ namespace AuditaNET.Classes
 
                             BitacoraInfo = new CLS_BitacoraInfo();
                             var ioXMLFacturaBAG = new CLS_IoXML_BAL { FacturakInfo = CompaniaObj, GralConfig = ConfGeneralInfo, AgrupacionesList = Agrupaciones, CompanyList = ComplementosConceptos };
-                            // A file that fails IsValid is skipped without an exception. It then
-                            // counts as a success: it is deleted or kept and logged "OK".
+                            // A file that fails IsValid (empty, or not .xml) is an error: it is
+                            // set aside and logged like any other file that cannot be read.
                             if (ioXMLFacturaBAG.IsValid(v))
                             {
                                 ComprobanteInfo3 = new CLS_gMaestraInfo();
@@ -445,6 +445,8 @@ namespace AuditaNET.Classes
                                     if (UtilImport.ImportClient || UtilImport.ImportProduct || UtilImport.ImportSupplier || UtilImport.ImportSupplierProduct || UtilImport.ImportEmployee || UtilImport.ImportEmployeeConcept)
                                         UtilImport.ReadXML(ComprobanteInfo3.XML, 0);
                             }
+                            else
+                                throw new Exception("El archivo no es un XML válido.");
                         }
                         catch (Exception ex)
                         {
