@@ -39,6 +39,20 @@ namespace AuditaNET.Tests
             Conexiones.Save(Cambio);
             Conexiones.Delete(Multiple);
             Assert.Equal(new[] { "ora1b" }, Servidores(Conexiones.GetEntityObjectListCancelados(1)));
+
+            // A row checked before Agregar reloads the list is no longer selected, so no action runs on it.
+            LORVAVEX.PROCNASA.GLOBAL.gUsuario.Login = "LORVAVEX";
+            Db.Insert("Compania", new { Rfc = "EMP010101AAA", RazonSocial = "Empresa" });
+            using (xANC540010 Screen = new xANC540010())
+            using (Timer Closer = new Timer { Interval = 100 })
+            {
+                Screen.Show();
+                Field<LORVAVEX.MINETRA.WinForms.Common.GridCheckMarksSelection>(Screen, "TempGridCheckMarkSelection").SelectRow(0, true);
+                Closer.Tick += (s, e) => Application.OpenForms.OfType<xANC550010>().ToList().ForEach(x => x.Close());
+                Closer.Start();
+                Field<BarButtonItem>(Screen, "AgregarbarButtonItem").PerformClick();
+                Assert.Equal(0, Field<LORVAVEX.MINETRA.WinForms.Common.GridCheckMarksSelection>(Screen, "TempGridCheckMarkSelection").SelectedCount);
+            }
         }
 
         [Fact]

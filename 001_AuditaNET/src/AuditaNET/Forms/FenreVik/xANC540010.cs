@@ -114,9 +114,10 @@ namespace AuditaNET.Forms.FenreVik
                 DBConfig.Width = 390;
             }
             // ShowDialog blocks until the editor closes. The list is then reloaded whether or not
-            // anything was saved.
+            // anything was saved, and the checks on the old rows are cleared.
             DBConfig.ShowDialog();
             ListaGridControl.DataSource = LoadConf_FenreVik();
+            TempGridCheckMarkSelection.ClearSelection();
         }
 
         private void ModificarbarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
