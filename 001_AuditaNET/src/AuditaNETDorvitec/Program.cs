@@ -10,6 +10,7 @@ namespace AuditaNETDorvitec
     static class Program
     {
         const string ProjectVariable = "AUDITANET_PROJECT";
+        const string PasswordVariable = "AUDITANET_PASSWORD";
 
         /// <summary>
         /// AuditaNET.exe &lt;login&gt; &lt;password&gt; &lt;OPTION&gt; [param ...]: runs one menu option.
@@ -29,6 +30,11 @@ namespace AuditaNETDorvitec
 
             gUsuario.Login = args[0];
             gUsuario.Password = args[1];
+            // A child process gets an empty password on its command line, which other users can read:
+            // it takes its parent's from the environment, which only the same user can.
+            if (args[1].Length == 0 && Environment.GetEnvironmentVariable(PasswordVariable) != null)
+                gUsuario.Password = Environment.GetEnvironmentVariable(PasswordVariable);
+            Environment.SetEnvironmentVariable(PasswordVariable, gUsuario.Password);
 
             CLS_MenuOptions Option = new CLS_MenuOptions(args[2]);
             Option.ParameterList = args.Skip(3).ToList();

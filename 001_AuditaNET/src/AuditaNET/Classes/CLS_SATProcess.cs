@@ -1044,12 +1044,12 @@ namespace AuditaNET.Classes
             StartChild("ANRC", Stadistics);
         }
 
-        //AuditaNET.exe de esta instalación con el usuario actual, sin ventana de consola
+        //AuditaNET.exe de esta instalación con el usuario actual, sin ventana de consola; la contraseña pasa por el entorno (Program)
         private static void StartChild(string Option, params string[] Parameters)
         {
             try
             {
-                List<string> Arguments = new List<string> { gUsuario.Login, gUsuario.Password, Option };
+                List<string> Arguments = new List<string> { gUsuario.Login, string.Empty, Option };
                 Arguments.AddRange(Parameters);
                 ProcessStartInfo Info = new ProcessStartInfo(Path.Combine(Application.StartupPath, "AuditaNET.exe"), string.Join(" ", Arguments.Select(Forms.SATProcess.xANC240010.QuoteArgument)))
                 {

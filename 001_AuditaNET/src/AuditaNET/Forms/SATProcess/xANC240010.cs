@@ -74,6 +74,7 @@ namespace AuditaNET.Forms.SATProcess
                 {
                     MessageBox.Show("Falta configurar datos de esta Empresa", "Información", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.Close();
+                    return;
                 }
 
                 CompanyLabelControl.Text = string.Format(CompanyLabelControl.Text, companiaInfo.Rfc, companiaInfo.RazonSocial);
@@ -130,6 +131,7 @@ namespace AuditaNET.Forms.SATProcess
                             if (login.WebBrowserSAT.Document != null)
                                 if (login.WebBrowserSAT.Document.GetElementById("ctl00_MainContent_UpnlBusqueda") == null)
                                     IniciarSesionSAT = false;
+                        login.Dispose();
 
 
                         // After the third failed attempt the administrators are emailed and the
@@ -528,6 +530,10 @@ namespace AuditaNET.Forms.SATProcess
             if (SearchCancelledInProcess)
                 CancellValidInProcess();
 
+            // Ranges with more than 500 results could not be verified; an interactive run says so.
+            if (!IsAuto && !string.IsNullOrEmpty(Message_Times500Invoices + Message_Times500Received))
+                MessageBox.Show((Message_Times500Invoices + Message_Times500Received).Trim(), "Información", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+
             // The report is launched only for interactive runs. Automatic runs just close.
             if (!IsAuto)
                 CLS_SATProcess.LaunchReportCancelled(StadisticsString(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, CLS_SATProcess.CurrentSettings.StartOn, DateTime.Now, CLS_SATProcess.AmountUUIDsCancelled, CLS_SATProcess.AmountUUIDsInvoicesCancelled, CLS_SATProcess.AmountUUIDsReceivedCancelled));
@@ -613,8 +619,9 @@ namespace AuditaNET.Forms.SATProcess
                 Process p = new Process();
                 p.StartInfo.FileName = System.IO.Path.Combine(Application.StartupPath, "AuditaNET.exe");
                 // The receiving program reads its arguments by position: login, password, the
-                // fixed "ANCP" marker, then the request id. Keep this order.
-                string parametros = string.Format("{0} {1} {2} {3}", QuoteArgument(gUsuario.Login), QuoteArgument(gUsuario.Password), "ANCP", num_doc);
+                // fixed "ANCP" marker, then the request id. Keep this order. The password stays
+                // empty here: the child takes it from the environment (Program).
+                string parametros = string.Format("{0} {1} {2} {3}", QuoteArgument(gUsuario.Login), QuoteArgument(string.Empty), "ANCP", num_doc);
                 p.StartInfo.Arguments = parametros;
                 p.StartInfo.UseShellExecute = false;
                 p.Start();
