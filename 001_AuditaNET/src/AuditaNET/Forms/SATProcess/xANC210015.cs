@@ -68,7 +68,7 @@ namespace AuditaNET.Forms.SATProcess
         }
 
         /// <summary>
-        /// Every failure here is caught at the end and simply closes the form, including the third
+        /// Every failure here is caught at the end, shown and closes the form, including the third
         /// failed automatic login. CurrentStep is set to Quiet before the first early Close, so
         /// FormClosing lets those exits through.
         /// </summary>
@@ -109,10 +109,10 @@ namespace AuditaNET.Forms.SATProcess
                 if (Classes.CLS_SATProcess.GeneralConfig == null)
                     isenabled = false;
 
-                if (Classes.CLS_SATProcess.GeneralConfig.Id <= 0)
+                if (Classes.CLS_SATProcess.GeneralConfig?.Id <= 0)
                     isenabled = false;
 
-                if (string.IsNullOrEmpty(Classes.CLS_SATProcess.GeneralConfig.ContrasenaSAT))
+                if (string.IsNullOrEmpty(Classes.CLS_SATProcess.GeneralConfig?.ContrasenaSAT))
                     isenabled = false;
 
                 if (!isenabled)
@@ -151,7 +151,7 @@ namespace AuditaNET.Forms.SATProcess
                         // Each pass opens the login dialog with the attempt number. A pass
                         // succeeds only with no error message, a browser, the portal home address
                         // and the search panel element present. Example: if passes 1, 2 and 3 all
-                        // fail, pass 3 throws, and the outer catch turns that into closing the
+                        // fail, pass 3 throws, and the outer catch shows that and closes the
                         // form.
                         int int_attemptLogin = 0;
                         bool bol_isOk = true;
@@ -277,6 +277,7 @@ namespace AuditaNET.Forms.SATProcess
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Información", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 this.Close();
             }
         }
@@ -482,9 +483,13 @@ namespace AuditaNET.Forms.SATProcess
             catch (Exception ex)
             {
                 // The exception text becomes the job comment that is shown to the user and stored
-                // by ShowResults.
-                Classes.CLS_SATProcess.CurrentStep = Classes.CLS_SATProcess.SATStep.SearchFailed;
-                Classes.CLS_SATProcess.CurrentSettings.Comments = ex.Message;
+                // by ShowResults. A keep-alive load (OnlyRefresh) comes after the search ended, so
+                // a lost session there is not reported again on every tick.
+                if (Classes.CLS_SATProcess.CurrentStep != Classes.CLS_SATProcess.SATStep.OnlyRefresh)
+                {
+                    Classes.CLS_SATProcess.CurrentStep = Classes.CLS_SATProcess.SATStep.SearchFailed;
+                    Classes.CLS_SATProcess.CurrentSettings.Comments = ex.Message;
+                }
             }
             finally
             {
@@ -511,7 +516,7 @@ namespace AuditaNET.Forms.SATProcess
                 }
 
                 // Keep-alive loads come from the timer. If one lands on a lost-session page, the
-                // check above throws, and the load ends as a SearchFailed report instead.
+                // check above throws and the load stores no cookie.
                 if (Classes.CLS_SATProcess.CurrentStep == Classes.CLS_SATProcess.SATStep.OnlyRefresh)
                 {
                     if (SatBrowserHide.Document.Url.ToString() == "https://portalcfdi.facturaelectronica.sat.gob.mx/")

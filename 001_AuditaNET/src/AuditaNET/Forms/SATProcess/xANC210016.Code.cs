@@ -66,8 +66,8 @@ namespace AuditaNET.Forms.SATProcess
             CLS_SATProcess.GeneralConfig = GeneralConfigBAL.GetGeneralConfigInfo();
             isValid = true;
             if (CLS_SATProcess.GeneralConfig == null) isValid = false;
-            if (CLS_SATProcess.GeneralConfig.Id <= 0) isValid = false;
-            if (string.IsNullOrEmpty(CLS_SATProcess.GeneralConfig.ContrasenaSAT)) isValid = false;
+            if (CLS_SATProcess.GeneralConfig?.Id <= 0) isValid = false;
+            if (string.IsNullOrEmpty(CLS_SATProcess.GeneralConfig?.ContrasenaSAT)) isValid = false;
             if(!isValid)
             {
                 MessageBox.Show("Falta guardar la configuración general", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -100,9 +100,8 @@ namespace AuditaNET.Forms.SATProcess
                     xANC100012 ConnectForm = new xANC100012();
                     ConnectForm.ShowDialog();
                     if (!string.IsNullOrEmpty(ConnectForm.ErrorMessage)) MessageBox.Show(ConnectForm.ErrorMessage);
-                    // If the connect dialog produced no browser, the form closes. The code after
-                    // this still runs during Load.
-                    if (ConnectForm.WebBrowserSAT == null) Close();
+                    // If the connect dialog produced no browser, the form closes and Load ends here.
+                    if (ConnectForm.WebBrowserSAT == null) { Close(); return; }
                 }
                 else
                 {
@@ -310,8 +309,8 @@ namespace AuditaNET.Forms.SATProcess
             {
                 if(SatBrowserHide.Document == null)return;
                 // When the portal redirects to either login address, the session is treated as
-                // expired. The exception turns into SearchFailed in the catch block, and the
-                // finally block reports it and shows results.
+                // expired. During the search the exception turns into SearchFailed in the catch
+                // block, and the finally block reports it and shows results.
                 if(SatBrowserHide.Url.ToString().Contains("https://cfdiau.sat.gob.mx/nidp/lofc.jsp") || SatBrowserHide.Url.ToString().Contains("https://cfdiau.sat.gob.mx/nidp/wsfed/ep?id=SATUPCFDiCon"))
                     throw new Exception("La sesión con el SAT expiró, el SAT no respondió.");
                 // This switch is the search state machine. Each page that finishes loading
@@ -341,8 +340,13 @@ namespace AuditaNET.Forms.SATProcess
             }
             catch (Exception exc)
             {
-                CLS_SATProcess.CurrentStep = CLS_SATProcess.SATStep.SearchFailed;
-                CLS_SATProcess.CurrentSettings.Comments = exc.Message;
+                // A keep-alive load (OnlyRefresh) comes after the search ended, so a lost session
+                // there is not reported again on every tick.
+                if (CLS_SATProcess.CurrentStep != CLS_SATProcess.SATStep.OnlyRefresh)
+                {
+                    CLS_SATProcess.CurrentStep = CLS_SATProcess.SATStep.SearchFailed;
+                    CLS_SATProcess.CurrentSettings.Comments = exc.Message;
+                }
             }
             finally
             {
