@@ -63,6 +63,28 @@ namespace AuditaNET.Tests
         }
 
         [Fact]
+        public void MultiCompanyLoadOfChosenFilesReadsEachFileOnce()
+        {
+            string Archivo = Path.Combine(Seed("AAA010101AAA"), "pagos.txt");
+            File.WriteAllLines(Archivo, new[] { Linea("AAA010101AAA", "PAG-1", "1160.00", "1", "MXN", "1160.00") });
+            // Two branches, both of the test project.
+            File.WriteAllText("EmpresasAuditaNETConfig.xml", "<Empresas><Empresa><Sucursal><Proyecto>100</Proyecto></Sucursal><Sucursal><Proyecto>100</Proyecto></Sucursal></Empresa></Empresas>");
+            try
+            {
+                CLS_PagosERP Pagos = Nuevo(out List<CLS_BackgroundResponseInfo> Pasos);
+                Pagos.EsMultiempresa = true;
+                Pagos.LoadFiles(Archivo, true);
+
+                Assert.Equal("Archivo(s) importado(s) correctamente.", Pasos.Last().MssgGral);
+                Assert.Single(Pagos.dtLayoutPagos.Rows.Cast<DataRow>());
+            }
+            finally
+            {
+                File.Delete("EmpresasAuditaNETConfig.xml");
+            }
+        }
+
+        [Fact]
         public void CsvExportMatchesSavedPaymentsWithImportedPaymentComplements()
         {
             Seed("BBB010101BBB");

@@ -1701,8 +1701,8 @@ namespace AuditaNETDorvitec.Classes
 
         /// <summary>
         /// Loads files for every branch in dtEmpresas into one table. In folder mode, each branch's
-        /// own TxtPath is scanned after switching to its project. In file mode, the same
-        /// pipe-separated file list is processed once per branch.
+        /// own TxtPath is scanned after switching to its project. In file mode, the
+        /// pipe-separated file list is processed once.
         /// </summary>
         public void CargarDatosMultiempresa(string filesPath, bool IsFile = false)
         {
@@ -1745,14 +1745,15 @@ namespace AuditaNETDorvitec.Classes
                     else
                     {
                         var files = filesPath.Split('|');
-                        // filesCount is assigned here rather than added to, so in file mode only
-                        // the count from the last branch remains.
+                        // The list is loaded once, in the first branch: CreateRow checks each
+                        // line's RFC against every branch.
                         filesCount = files.Length;
                         foreach (var file in files)
                         {
                             FileInfo fi = new FileInfo(file);
                             TextToRow(CallBack, file, fi.Name);
                         }
+                        break;
                     }
                 }
 
