@@ -85,6 +85,29 @@ namespace AuditaNET.Tests
         }
 
         [Fact]
+        public void SourceTableLoadSkipsRowsOfAnotherVersionAndKeepsAnEarlierError()
+        {
+            Seed("AAA010101AAA");
+            DataTable Origen = new DataTable();
+            for (int i = 0; i < 32; i++)
+                Origen.Columns.Add();
+            foreach (string Fila in new[]
+            {
+                Linea("AAA010101AAA", "PAG-1", "1160.00", "1", "", ""),
+                "3.3" + Linea("AAA010101AAA", "PAG-2", "1160.00", "1", "MXN", "1160.00").Substring(3),
+                Linea("AAA010101AAA", "PAG-3", "1160.00", "1", "MXN", "1160.00")
+            })
+                Origen.Rows.Add(("|" + Fila + "|PPD|").Split('|'));
+
+            CLS_PagosERP Pagos = Nuevo(out List<CLS_BackgroundResponseInfo> Pasos);
+            Pagos.CreateRowSQL(Origen);
+
+            Assert.Equal(new[] { "PAG-1", "PAG-3" }, Pagos.dtLayoutPagos.Rows.Cast<DataRow>().Select(x => x["NoDocumentoPago"].ToString()));
+            Assert.True(Pagos.resultInfo.ErrorLoad);
+            Assert.Equal("REFRESHSOURCE", Pasos.Last().StepCustom);
+        }
+
+        [Fact]
         public void CsvExportMatchesSavedPaymentsWithImportedPaymentComplements()
         {
             Seed("BBB010101BBB");

@@ -772,11 +772,10 @@ namespace AuditaNETDorvitec.Classes
                 int regs = 0;
                 foreach (DataRow datos_Renglon in datos.Rows)
                 {
-                    // A row whose version text contains none of the accepted values ends the whole
-                    // method with return. The remaining rows, the ErrorLoad update and the refresh
-                    // event are then skipped.
+                    // A row whose version text contains none of the accepted values is skipped
+                    // without a row, as CreateRow drops such a line.
                     if (!contiene.Any(datos_Renglon[1].ToString().Contains))
-                        return;
+                        continue;
 
                     HasError = false;
                     Observacion = "";
@@ -1095,8 +1094,6 @@ namespace AuditaNETDorvitec.Classes
                     {
                         if (Convert.ToBoolean(dr[31]))
                             resultInfo.HasError = true;
-                        else
-                            resultInfo.HasError = false;
                     }
                 }
 
