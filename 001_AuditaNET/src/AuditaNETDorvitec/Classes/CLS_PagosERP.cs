@@ -281,17 +281,16 @@ namespace AuditaNETDorvitec.Classes
         /// </summary>
         private void TextToRow(CLS_BackgroundCallBack Callback, string path, string archivo)
         {
+            StreamReader archivoTXT = null;
             try
             {
                 int count = 1;
                 resultInfo.HasError = ArchivoEmpresa = false;
                 if (new FileInfo(path).Extension == ".txt")
                 {
-                    // The reader is closed explicitly after the loop rather than through using. An
-                    // exception thrown inside the loop leaves the file open until the reader is
-                    // collected, and that can make the later move in MoverArchivos fall back to
-                    // copying.
-                    StreamReader archivoTXT = new StreamReader(path);
+                    // The reader is closed explicitly after the loop rather than through using, and
+                    // in the catch below when a line throws, so the file is not left open.
+                    archivoTXT = new StreamReader(path);
                     string lineaTXT = string.Empty;
                     while ((lineaTXT = archivoTXT.ReadLine()) != null)
                     {
@@ -351,6 +350,8 @@ namespace AuditaNETDorvitec.Classes
             }
             catch (Exception ex)
             {
+                if (archivoTXT != null)
+                    archivoTXT.Close();
                 throw new Exception(string.Format("TextToRow: {0}", ex.Message));
             }
         }
