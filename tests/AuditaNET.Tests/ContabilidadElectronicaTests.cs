@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using AuditaNET.Classes;
 using Ionic.Zip;
+using LORVAVEX.MINETRA.CoreFoundation.eBOOK.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer;
 using LORVAVEX.PROCNASA.BackgroundTask;
 using Xunit;
@@ -43,6 +44,21 @@ namespace AuditaNET.Tests
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM Aud_BalanzaComprobacion")));
             Assert.Equal(99m, Convert.ToDecimal(Db.Scalar("SELECT SUM(SaldoFin) FROM Aud_BalanzaComprobacionCtas")));
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM Aud_CatalogoCuentasCtas")));
+        }
+
+        [Fact]
+        public void AnEFirmaLoginThatFailsLeavesNoFileOfTheEFirmaInTemp()
+        {
+            TestProjects.SelectNew();
+            new CHKAuditaNET().ExecuteAssemblyBookStructure();
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            // An e.firma stored with its certificate but not yet its key.
+            int Id = Db.Insert("Aud_FielTemporal", new { RFC = "EDE010101AB1", ClavePrivada = "12345678a", RutaCertificado = "fiel.cer" });
+            Db.Insert("FileFieldAttachment", new { BookId = new CLS_Book().GetBook("Aud_FielTemporal").Id, Level = "E", RecordId = Id, FieldName = "RutaCertificado", FileName = "fiel.cer", FileData = new byte[] { 1, 2, 3 } });
+
+            Exception Error = Assert.Throws<Exception>(() => new CLS_SATContabilidadElectronica().IniteFirmaLogin());
+            Assert.Equal("IniteFirmaLogin: LoadData: No fue posible obtener los archivos necesarios para el inicio de sesión (.cer, .key)", Error.Message);
+            Assert.False(File.Exists(Path.Combine("Temp", "fiel.cer")));
         }
 
         /// <summary>

@@ -313,6 +313,7 @@ namespace AuditaNET.Classes
 			}
 			catch (Exception ex)
 			{
+				DeleteCerKey();
 				throw new Exception(String.Format("IniteFirmaLogin: {0}", ex.Message));
 			}
 		}
@@ -328,6 +329,7 @@ namespace AuditaNET.Classes
 				}
 				else
 				{
+					DeleteCerKey();
 					this.MessageToSplash("Por favor espere un momento...", "Sesión Inciada correctamente");
 
 					// The fixed 5-second pause with DoEvents lets the submitted form finish before
@@ -348,6 +350,7 @@ namespace AuditaNET.Classes
 			catch (Exception ex)
 			{
 				Message = ex.Message;
+				DeleteCerKey();
 				throw new Exception(String.Format("IniteFirmaLogin: {0}", ex.Message));
 			}
 
@@ -603,7 +606,7 @@ namespace AuditaNET.Classes
 					SATWebBrowser.Document.GetElementById("rdoCriterios").InvokeMember("Click");
 					SATWebBrowser.Document.GetElementById("ddlAnio").SetAttribute("value", Convert.ToString(Anio));
 					SATWebBrowser.Document.GetElementById("ddlMesInicio").SetAttribute("value", Convert.ToString(MesInicial));
-					SATWebBrowser.Document.GetElementById("MesFin").SetAttribute("value", Convert.ToString(MesFinal));
+					SATWebBrowser.Document.GetElementById("ddlMesFin").SetAttribute("value", Convert.ToString(MesFinal));
 					SATWebBrowser.Document.GetElementById("ddlMotivo").SetAttribute("value", Convert.ToString(Motivo));
 					// The file type is always sent as "0" here; the selected types are applied
 					// afterwards against TipoArchivo in getResultsDataTable.
