@@ -717,7 +717,7 @@ namespace AuditaNET.Classes
 									}
 								}
 
-								foreach (var i in currentFilesDownload)
+								foreach (var i in currentFilesDownload ?? new List<int>())
 								{
 									if (TipoArchivo[i] == "Todos" || TipoArchivo[i].Contains(Convert.ToString(dr[3])))
 									{

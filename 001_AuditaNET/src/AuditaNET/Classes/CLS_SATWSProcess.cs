@@ -312,10 +312,11 @@ namespace AuditaNET.Classes
                             string Rtn_ArchivoNombre = $"{iPaquete.IdPaquete}.zip";
                             string txtFileName = $"{PathDownladSolicitud}\\{Rtn_ArchivoNombre}";
                             // File.Create overwrites an existing zip with the same package id.
-                            FileStream fs = File.Create(txtFileName);
-                            //Escribir binarios en disco duro
-                            zipContent.CopyTo(fs);
-                            fs.Close();
+                            using (FileStream fs = File.Create(txtFileName))
+                            {
+                                //Escribir binarios en disco duro
+                                zipContent.CopyTo(fs);
+                            }
 
                             iLstDownload.Add(new CLS_DescargaInfo
                             {
@@ -391,10 +392,11 @@ namespace AuditaNET.Classes
 
                         string Rtn_ArchivoNombre = $"{iPaquete.IdPaquete}.zip";
                         string txtFileName = $"{PathDownladSolicitud}\\{Rtn_ArchivoNombre}";
-                        FileStream fs = File.Create(txtFileName);
-                        //Escribir binarios en disco duro
-                        zipContent.CopyTo(fs);
-                        fs.Close();
+                        using (FileStream fs = File.Create(txtFileName))
+                        {
+                            //Escribir binarios en disco duro
+                            zipContent.CopyTo(fs);
+                        }
 
                         iLstDownload = new CLS_DescargaInfo
                         {
