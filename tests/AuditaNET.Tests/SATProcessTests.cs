@@ -71,6 +71,18 @@ namespace AuditaNET.Tests
         }
 
         [Fact]
+        public void TheThreadsReceivedRangesStopAtTheEndDateAfterCrossingMonthEnds()
+        {
+            CLS_SATThread Search = new CLS_SATThread { GeneralConfig = new CLS_GeneralConfig_Info { PartDay2 = 1, TryMonth = true } };
+            typeof(CLS_SATThread).GetMethod("SetInitialsRanksReceived", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Search, new object[] { new DateTime(2023, 1, 15), new DateTime(2023, 3, 29, 23, 59, 59), CLS_SATThread.CFDIType.Received });
+            DataTable Days = (DataTable)typeof(CLS_SATThread).GetProperty("AllRanks", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Search);
+            // One range a day, Jan 15 to Mar 29; the first row is the latest day.
+            Assert.Equal(74, Days.Rows.Count);
+            Assert.Equal(new DateTime(2023, 3, 29, 23, 59, 59), (DateTime)Days.Rows[0]["FinalDate"]);
+        }
+
+        [Fact]
         public void ComplementComboMapsTextsToPortalValuesWithNoAplicaFirst()
         {
             TestProjects.SelectNew();

@@ -1631,15 +1631,16 @@ namespace AuditaNET.Classes
                         x = Ini.AddDays(1).AddSeconds(-1);
                         Ini = Ini.AddDays(1);
                         days = 0;
+                        continue;   //Ini ya está en el día siguiente, no se avanza otra vez
                     }
                     else if (i == Total.Days)
                     {
                         //días restantes del mes
                         if (x < fin)
                         {
-                            // With a zero-day total, x is still ini, so the range starts there.
+                            // With no month end reached, x is still ini, so the range starts there.
                             // Otherwise it starts one second after the previous month's end.
-                            dtMonths.Rows.Add(Total.Days == 0 ? x : x.AddSeconds(1), fin);
+                            dtMonths.Rows.Add(x == ini ? x : x.AddSeconds(1), fin);
                         }
                     }
 
