@@ -629,9 +629,13 @@ namespace AuditaNET.Classes
                 SATWebBrowser.Document.GetElementById(ControlNamesSAT.Invoice.DateCtrl).InvokeMember("Click");
                 StartWait();
                 // Waits until the RFC field is enabled, which is the sign that date search mode is
-                // active. This loop does not check TimeOutExpired.
+                // active. After the 5-minute wait (TimeOutExpired) the search ends with an error.
                 while (true)
                 {
+                    if (TimeOutExpired)
+                    {
+                        throw new Exception("El SAT no habilitó la búsqueda por fecha, se agotó el tiempo de espera.");
+                    }
                     // Without pumping messages the click never takes effect and the RFC field
                     // never leaves the disabled state, so the loop would not end.
                     DoEvents();     //no sacar por favor
@@ -653,6 +657,10 @@ namespace AuditaNET.Classes
                 StartWait();
                 while (true)
                 {
+                    if (TimeOutExpired)
+                    {
+                        throw new Exception("El SAT no habilitó la búsqueda por fecha, se agotó el tiempo de espera.");
+                    }
                     DoEvents();     //no sacar es importante
 
                     var RFC = SATWebBrowser.Document.GetElementById(ControlNamesSAT.Received.RFCCtrl);
@@ -730,6 +738,12 @@ namespace AuditaNET.Classes
                     //Busca el grupo
                     CountSearch++;
                     NextRankInvoice();
+
+                    //si expiró el tiempo de espera la página ya se está recargando, se reanuda al cargar
+                    if (ExpiredNumClickSearch)
+                    {
+                        break;
+                    }
 
                     //verifica si ya expiró el número de clicks permitidos
                     if (CountSearch == 250)
@@ -1010,6 +1024,12 @@ namespace AuditaNET.Classes
                     //Busca el grupo
                     CountSearch++;
                     NextRankReceived();
+
+                    //si expiró el tiempo de espera la página ya se está recargando, se reanuda al cargar
+                    if (ExpiredNumClickSearchReceived)
+                    {
+                        break;
+                    }
 
                     //verifica si ya expiró el número de clicks permitidos
                     if (CountSearch == 250)
