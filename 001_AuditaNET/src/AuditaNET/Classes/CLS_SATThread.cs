@@ -1323,7 +1323,8 @@ namespace AuditaNET.Classes
                                         }
                                         catch
                                         {
-                                            Row1[ColumnNames.Metadata.Total] = columns[16].InnerText;
+                                            //el total no es numérico, se deja vacío
+                                            Row1[ColumnNames.Metadata.Total] = DBNull.Value;
                                         }
 
                                         dtMetadata.Rows.Add(Row1);
