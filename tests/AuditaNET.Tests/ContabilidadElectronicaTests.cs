@@ -51,14 +51,23 @@ namespace AuditaNET.Tests
         {
             TestProjects.SelectNew();
             new CHKAuditaNET().ExecuteAssemblyBookStructure();
-            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             // An e.firma stored with its certificate but not yet its key.
             int Id = Db.Insert("Aud_FielTemporal", new { RFC = "EDE010101AB1", ClavePrivada = "12345678a", RutaCertificado = "fiel.cer" });
             Db.Insert("FileFieldAttachment", new { BookId = new CLS_Book().GetBook("Aud_FielTemporal").Id, Level = "E", RecordId = Id, FieldName = "RutaCertificado", FileName = "fiel.cer", FileData = new byte[] { 1, 2, 3 } });
 
-            Exception Error = Assert.Throws<Exception>(() => new CLS_SATContabilidadElectronica().IniteFirmaLogin());
-            Assert.Equal("IniteFirmaLogin: LoadData: No fue posible obtener los archivos necesarios para el inicio de sesión (.cer, .key)", Error.Message);
-            Assert.False(File.Exists(Path.Combine("Temp", "fiel.cer")));
+            // The login writes into the folder Temp of the working folder: a new one, given back afterwards.
+            string Carpeta = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                Exception Error = Assert.Throws<Exception>(() => new CLS_SATContabilidadElectronica().IniteFirmaLogin());
+                Assert.Equal("IniteFirmaLogin: LoadData: No fue posible obtener los archivos necesarios para el inicio de sesión (.cer, .key)", Error.Message);
+                Assert.False(File.Exists(Path.Combine("Temp", "fiel.cer")));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = Carpeta;
+            }
         }
 
         /// <summary>
