@@ -19,15 +19,15 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
             {
                 SqlHelper.ExecuteNonQuery("INSERT INTO Bitacora (Message, Evento, FileName, FullFileName, FechaImportacion, XML, Origen, FechaDeEvento, Usuario) " +
                                           "VALUES (@Message, @Evento, @FileName, @FullFileName, @FechaImportacion, @XML, @Origen, @FechaDeEvento, @Usuario)", ConnectionString,
-                                          new SqlParameter("@Message", (object)Info.Message ?? string.Empty),
-                                          new SqlParameter("@Evento", (object)Info.Evento ?? string.Empty),
-                                          new SqlParameter("@FileName", (object)Info.FileName ?? string.Empty),
-                                          new SqlParameter("@FullFileName", (object)Info.FullFileName ?? string.Empty),
+                                          new SqlParameter("@Message", Info.Message ?? string.Empty),
+                                          new SqlParameter("@Evento", Info.Evento ?? string.Empty),
+                                          new SqlParameter("@FileName", Info.FileName ?? string.Empty),
+                                          new SqlParameter("@FullFileName", Info.FullFileName ?? string.Empty),
                                           new SqlParameter("@FechaImportacion", Info.FechaImportacion),
-                                          new SqlParameter("@XML", System.Data.SqlDbType.NVarChar, -1) { Value = (object)Info.XML ?? string.Empty },
-                                          new SqlParameter("@Origen", (object)Info.Origen ?? string.Empty),
+                                          new SqlParameter("@XML", System.Data.SqlDbType.NVarChar, -1) { Value = Info.XML ?? string.Empty },
+                                          new SqlParameter("@Origen", Info.Origen ?? string.Empty),
                                           new SqlParameter("@FechaDeEvento", Info.FechaDeEvento),
-                                          new SqlParameter("@Usuario", (object)Info.Usuario ?? string.Empty));
+                                          new SqlParameter("@Usuario", Info.Usuario ?? string.Empty));
             }
             catch (Exception ex)
             {

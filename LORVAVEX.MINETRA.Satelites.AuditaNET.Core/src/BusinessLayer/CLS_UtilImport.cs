@@ -104,7 +104,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer
 
         static SqlParameter[] Parameters(string[] Values)
         {
-            return Values.Select((x, i) => new SqlParameter("@p" + i, (object)x ?? string.Empty)).ToArray();
+            return Values.Select((x, i) => new SqlParameter("@p" + i, x ?? string.Empty)).ToArray();
         }
 
         static XmlElement Element(XmlElement Root, string Name)

@@ -37,8 +37,8 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.SATProcess
                                                     new SqlParameter("@FinalDate", Info.FinalDate),
                                                     new SqlParameter("@StartOn", Info.StartOn),
                                                     new SqlParameter("@EndOn", Info.EndOn),
-                                                    new SqlParameter("@Complement", (object)Info.Complement ?? string.Empty),
-                                                    new SqlParameter("@ProcessUser", (object)Info.ProcessUser ?? string.Empty),
+                                                    new SqlParameter("@Complement", Info.Complement ?? string.Empty),
+                                                    new SqlParameter("@ProcessUser", Info.ProcessUser ?? string.Empty),
                                                     new SqlParameter("@Overwrite", Info.Overwrite),
                                                     new SqlParameter("@KeepFiles", Info.KeepFiles),
                                                     new SqlParameter("@ImportClients", Info.ImportClients),
@@ -66,7 +66,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.SATProcess
             try
             {
                 SqlHelper.ExecuteNonQuery("UPDATE SATProcess SET SearchFinished = 1, Comments = @Comments WHERE ProcessId = @ProcessId", ConnectionString,
-                                          new SqlParameter("@Comments", (object)Comments ?? string.Empty), new SqlParameter("@ProcessId", ProcessId));
+                                          new SqlParameter("@Comments", Comments ?? string.Empty), new SqlParameter("@ProcessId", ProcessId));
             }
             catch (Exception ex)
             {
@@ -178,7 +178,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.SATProcess
             try
             {
                 SqlHelper.ExecuteNonQuery("UPDATE SATProcess SET Cookie = @Cookie WHERE ProcessId = @ProcessId", ConnectionString,
-                                          new SqlParameter("@Cookie", (object)Cookie ?? string.Empty), new SqlParameter("@ProcessId", ProcessId));
+                                          new SqlParameter("@Cookie", Cookie ?? string.Empty), new SqlParameter("@ProcessId", ProcessId));
             }
             catch (Exception ex)
             {
@@ -311,7 +311,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer.SATProcess
                                           new SqlParameter("@InitialDate", Info.InitialDate),
                                           new SqlParameter("@FinalDate", Info.FinalDate),
                                           new SqlParameter("@StartOn", Info.StartOn),
-                                          new SqlParameter("@ProcessUser", (object)Info.ProcessUser ?? string.Empty));
+                                          new SqlParameter("@ProcessUser", Info.ProcessUser ?? string.Empty));
             }
             catch (Exception ex)
             {
