@@ -43,17 +43,17 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.DataLayer
             try
             {
                 string UUID = Maestra.uuid;
-                string Maestra_ = new CLS_MAESTRA { ConnectionString = ConnectionString }.GetHeaderTableName("gMaestraSAT");
+                string TablaMaestra = new CLS_MAESTRA { ConnectionString = ConnectionString }.GetHeaderTableName("gMaestraSAT");
                 string Comprobantes = string.Format("SELECT NUM_DOC FROM {0} WHERE UUID = @UUID", TablaComprobante);
                 string PagosUUID = string.Format("SELECT NUM_DOC FROM {0} WHERE ComprobanteIdSAT IN ({1})", TablaPago, Comprobantes);
                 foreach (string Tabla in new[] { TablaDoctoRelacionado, TablaImpuestosPago, TablaRetencionPago, TablaTrasladoPago })
                     Execute(string.Format("DELETE FROM {0} WHERE OperacionIdSAT IN ({1})", Tabla, PagosUUID), UUID);
                 Execute(string.Format("DELETE FROM {0} WHERE ComprobanteIdSAT IN ({1})", TablaPago, Comprobantes), UUID);
-                foreach (string Tabla in new[] { Maestra_, TablaComprobante, TablaComprobanteDetalle, TablaImpuestoProducto, TablaTraslados, TablaRetenciones, TablaRecibos,
+                foreach (string Tabla in new[] { TablaMaestra, TablaComprobante, TablaComprobanteDetalle, TablaImpuestoProducto, TablaTraslados, TablaRetenciones, TablaRecibos,
                                                  TablaCE, TablaCEMercancia, TablaCEDescripcion, TablaAddenda, TablaVales, TablaValesDetalle }.Where(x => !string.IsNullOrEmpty(x)))
                     Execute(string.Format("DELETE FROM {0} WHERE UUID = @UUID", Tabla), UUID);
 
-                Insert(Maestra_, Row(Maestra));
+                Insert(TablaMaestra, Row(Maestra));
                 if (string.IsNullOrEmpty(Comprobante.Origen)) Comprobante.Origen = Maestra.Origen;
                 int IdComprobante = Insert(TablaComprobante, Row(Comprobante));
                 foreach (var Concepto in Comprobante.Conceptos ?? new List<Dictionary<string, object>>())
