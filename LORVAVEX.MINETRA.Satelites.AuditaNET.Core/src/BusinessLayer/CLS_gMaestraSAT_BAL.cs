@@ -57,21 +57,21 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer
             report.ReportType = CLS_ReportInfo.eReportType.SQLStatement;
 
             // recuperando de metadata de comprobantes de pago.
-            var l_bookBAL1 = new BOOK_BAL.CLS_Book();
+            var l_bookBAL = new BOOK_BAL.CLS_Book();
             // The linked invoice book must exist, otherwise the add-on is taken as not installed
             // in this project and an error is raised.
-            var l_tableDoctoRelacionado1 = l_bookBAL1.GetBook(new CLS_ComplementosPagosSATDAL().BookName3);
+            var l_tableDoctoRelacionado = l_bookBAL.GetBook(new CLS_ComplementosPagosSATDAL().BookName3);
 
-            if(l_tableDoctoRelacionado1 == null)  
+            if(l_tableDoctoRelacionado == null)  
                 throw new Exception(string.Format("No fue posible encontrar el book [{0}]. Verifique si tiene instalado AuditaNet en este proyecto.", new CLS_ComplementosPagosSATDAL().BookName3));
 
-            string TableDoctoRelacionado = l_tableDoctoRelacionado1.HeaderTableName;
+            string TableDoctoRelacionado = l_tableDoctoRelacionado.HeaderTableName;
 
 
             // No check like the one above is made for the payment book, so if it is missing the
             // next line fails on a null.
-            var l_tablePago1 = l_bookBAL1.GetBook(new CLS_ComplementosPagosSATDAL().BookName2);
-            string TablePago = l_tablePago1.HeaderTableName;
+            var l_tablePago = l_bookBAL.GetBook(new CLS_ComplementosPagosSATDAL().BookName2);
+            string TablePago = l_tablePago.HeaderTableName;
 
             // The table placeholders in the stored SQL text are replaced by the real table names
             // of the two books; the year and month filters stay as parameters.
