@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Columns;
