@@ -369,7 +369,7 @@ namespace AuditaNETDorvitec.Classes
                 bool HasError = false;
                 string Observacion = "";
                 resultInfo.IsItCompany = true;
-                Double num1 = 0;
+                Double Valor = 0;
                 // The check is a substring match, so any version text that contains one of these
                 // values passes. For example, "V2.0A" passes.
                 var contiene = new[] { "1.0", "1.2", "2.0" };
@@ -534,12 +534,12 @@ namespace AuditaNETDorvitec.Classes
                     if (datos[15] != null)
                         if (!string.IsNullOrEmpty(datos[15].ToString().Trim()))
                         {
-                            num1 = 0;
+                            Valor = 0;
                             // double.TryParse uses the current culture. Whether a comma or a
                             // period is the decimal separator therefore depends on the machine's
                             // regional settings.
-                            if (double.TryParse(datos[15].ToString(), out num1))
-                                dr[15] = num1;
+                            if (double.TryParse(datos[15].ToString(), out Valor))
+                                dr[15] = Valor;
                             else
                             {
                                 HasError = true;
@@ -558,9 +558,9 @@ namespace AuditaNETDorvitec.Classes
                     if (datos[16] != null)
                         if (!string.IsNullOrEmpty(datos[16].ToString().Trim()))
                         {
-                            num1 = 0;
-                            if (double.TryParse(datos[16].ToString(), out num1))
-                                dr[16] = num1;
+                            Valor = 0;
+                            if (double.TryParse(datos[16].ToString(), out Valor))
+                                dr[16] = Valor;
                             else
                             {
                                 HasError = true;
@@ -636,7 +636,7 @@ namespace AuditaNETDorvitec.Classes
                     if (datos[23] != null)
                         if (!string.IsNullOrEmpty(datos[23].ToString().Trim()))
                         {
-                            if (double.TryParse(datos[23].ToString(), out num1)) dr[23] = num1;
+                            if (double.TryParse(datos[23].ToString(), out Valor)) dr[23] = Valor;
                             else { HasError = true; Observacion = "[Error de conversion de Tipo de Cambio DR] " + Observacion; }
                         }
                         else
@@ -652,9 +652,9 @@ namespace AuditaNETDorvitec.Classes
                     if (datos[25] != null)
                         if (!string.IsNullOrEmpty(datos[25].ToString().Trim()))
                         {
-                            num1 = 0;
-                            if (double.TryParse(datos[25].ToString(), out num1))
-                                dr[25] = num1;
+                            Valor = 0;
+                            if (double.TryParse(datos[25].ToString(), out Valor))
+                                dr[25] = Valor;
                             else
                             {
                                 HasError = true;
@@ -666,9 +666,9 @@ namespace AuditaNETDorvitec.Classes
                     if (datos[26] != null)
                         if (!string.IsNullOrEmpty(datos[26].ToString().Trim()))
                         {
-                            num1 = 0;
-                            if (double.TryParse(datos[26].ToString(), out num1))
-                                dr[26] = num1;
+                            Valor = 0;
+                            if (double.TryParse(datos[26].ToString(), out Valor))
+                                dr[26] = Valor;
                             else
                             {
                                 HasError = true;
@@ -683,9 +683,9 @@ namespace AuditaNETDorvitec.Classes
                     if (datos[27] != null)
                         if (!string.IsNullOrEmpty(datos[27].ToString().Trim()))
                         {
-                            num1 = 0;
-                            if (double.TryParse(datos[27].ToString(), out num1))
-                                dr[27] = num1;
+                            Valor = 0;
+                            if (double.TryParse(datos[27].ToString(), out Valor))
+                                dr[27] = Valor;
                             else
                             {
                                 HasError = true;
@@ -767,7 +767,7 @@ namespace AuditaNETDorvitec.Classes
                 DataRow dr;
                 bool HasError;
                 string Observacion;
-                Double num1;
+                Double Valor;
 
                 var contiene = new[] { "1.0", "1.2", "2.0" };
                 int regs = 0;
@@ -921,9 +921,9 @@ namespace AuditaNETDorvitec.Classes
                     if (datos_Renglon[15] != null)
                         if (!string.IsNullOrEmpty(datos_Renglon[15].ToString().Trim()))
                         {
-                            num1 = 0;
-                            if (double.TryParse(datos_Renglon[15].ToString(), out num1))
-                                dr[15] = num1;
+                            Valor = 0;
+                            if (double.TryParse(datos_Renglon[15].ToString(), out Valor))
+                                dr[15] = Valor;
                             else
                             {
                                 HasError = true;
@@ -939,9 +939,9 @@ namespace AuditaNETDorvitec.Classes
                     if (datos_Renglon[16] != null)
                         if (!string.IsNullOrEmpty(datos_Renglon[16].ToString().Trim()))
                         {
-                            num1 = 0;
-                            if (double.TryParse(datos_Renglon[16].ToString(), out num1))
-                                dr[16] = num1;
+                            Valor = 0;
+                            if (double.TryParse(datos_Renglon[16].ToString(), out Valor))
+                                dr[16] = Valor;
                             else
                             {
                                 HasError = true;
@@ -1030,9 +1030,9 @@ namespace AuditaNETDorvitec.Classes
                     if (datos_Renglon[25] != null)
                         if (!string.IsNullOrEmpty(datos_Renglon[25].ToString().Trim()))
                         {
-                            num1 = 0;
-                            if (double.TryParse(datos_Renglon[25].ToString(), out num1))
-                                dr[25] = num1;
+                            Valor = 0;
+                            if (double.TryParse(datos_Renglon[25].ToString(), out Valor))
+                                dr[25] = Valor;
                             else
                             {
                                 HasError = true;
@@ -1042,9 +1042,9 @@ namespace AuditaNETDorvitec.Classes
                     if (datos_Renglon[26] != null)
                         if (!string.IsNullOrEmpty(datos_Renglon[26].ToString().Trim()))
                         {
-                            num1 = 0;
-                            if (double.TryParse(datos_Renglon[26].ToString(), out num1))
-                                dr[26] = num1;
+                            Valor = 0;
+                            if (double.TryParse(datos_Renglon[26].ToString(), out Valor))
+                                dr[26] = Valor;
                             else
                             {
                                 HasError = true;
@@ -1059,9 +1059,9 @@ namespace AuditaNETDorvitec.Classes
                     if (datos_Renglon[27] != null)
                         if (!string.IsNullOrEmpty(datos_Renglon[27].ToString().Trim()))
                         {
-                            num1 = 0;
-                            if (double.TryParse(datos_Renglon[27].ToString(), out num1))
-                                dr[27] = num1;
+                            Valor = 0;
+                            if (double.TryParse(datos_Renglon[27].ToString(), out Valor))
+                                dr[27] = Valor;
                             else
                             {
                                 HasError = true;
