@@ -1613,13 +1613,13 @@ namespace AuditaNETDorvitec.Classes
                         foreach (var row in Sheet.Rows())
                         {
                             newTable.Rows.Add();
-                            int rowIndex = 0;
+                            int colIndex = 0;
                             foreach (var cell in row.Cells(colIni, colFin))
                             {
-                                // The value is written by position, which is why rowIndex restarts
+                                // The value is written by position, which is why colIndex restarts
                                 // at 0 for each row, whatever colIni is.
-                                newTable.Rows[newTable.Rows.Count - 1][rowIndex] = cell.Value.ToString();
-                                rowIndex++;
+                                newTable.Rows[newTable.Rows.Count - 1][colIndex] = cell.Value.ToString();
+                                colIndex++;
                             }
                         }
 
