@@ -1354,7 +1354,6 @@ namespace AuditaNETDorvitec.Classes
         /// </summary>
         public DataTable OrderTablesResumen(DataTable tmp, string TipoReporte)
         {
-            DataTable dt = new DataTable();
             if (TipoReporte == "Resumen")
             {
                 // Selection holds "False" for every row, as a text column rather than a bool. No
@@ -1520,8 +1519,7 @@ namespace AuditaNETDorvitec.Classes
                     item["Errores"] = item["Mensajes"].ToString();
                 }
             }
-            dt = tmp;
-            return dt;
+            return tmp;
         }
 
         #endregion
