@@ -35,8 +35,6 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.Dorvitec.DataLayer
         {
             try
             {
-                DataTable Dt = new DataTable();
-                CLS_MAESTRA MaestraDAL = new CLS_MAESTRA();
                 int IncludeCancelledN = 0;
                 if (IncludeCancelled)
                 {
@@ -104,7 +102,7 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.Dorvitec.DataLayer
                 Query.AppendLine("BEGIN");
                 Query.AppendLine("  ALTER TABLE gMaestraSAT ADD id_origensat int");
                 Query.AppendLine("END");
-                object ExecNoQuery = SqlHelper.ExecuteNonQuery(Query.ToString(), this.ConnectionString);
+                SqlHelper.ExecuteNonQuery(Query.ToString(), this.ConnectionString);
             }
             catch (Exception ex)
             {
