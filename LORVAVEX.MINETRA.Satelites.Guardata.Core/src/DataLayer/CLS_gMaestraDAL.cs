@@ -65,9 +65,9 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.Dorvitec.DataLayer
                     da.SelectCommand.Parameters.AddWithValue("@MesNumero", MesNumero);
                     // A null month or null user initials is sent as an empty string, because
                     // AddWithValue with null would leave the parameter without a value.
-                    da.SelectCommand.Parameters.AddWithValue("@Mes", (object)Mes ?? string.Empty);
+                    da.SelectCommand.Parameters.AddWithValue("@Mes", Mes ?? string.Empty);
                     da.SelectCommand.Parameters.AddWithValue("@Origen", Origen);
-                    da.SelectCommand.Parameters.AddWithValue("@Iniciales", (object)LORVAVEX.PROCNASA.GLOBAL.gUsuario.Iniciales ?? string.Empty);
+                    da.SelectCommand.Parameters.AddWithValue("@Iniciales", LORVAVEX.PROCNASA.GLOBAL.gUsuario.Iniciales ?? string.Empty);
                     da.SelectCommand.Parameters.AddWithValue("@IncludeCancelled", IncludeCancelledN);
                     // The timeout is in seconds, so it is raised to keep long month queries from
                     // timing out.
