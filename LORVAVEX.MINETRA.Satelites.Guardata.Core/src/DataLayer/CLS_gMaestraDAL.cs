@@ -35,8 +35,6 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.Dorvitec.DataLayer
         {
             try
             {
-                DataTable Dt = new DataTable();
-                CLS_MAESTRA MaestraDAL = new CLS_MAESTRA();
                 int IncludeCancelledN = 0;
                 if (IncludeCancelled)
                 {
@@ -67,9 +65,9 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.Dorvitec.DataLayer
                     da.SelectCommand.Parameters.AddWithValue("@MesNumero", MesNumero);
                     // A null month or null user initials is sent as an empty string, because
                     // AddWithValue with null would leave the parameter without a value.
-                    da.SelectCommand.Parameters.AddWithValue("@Mes", (object)Mes ?? string.Empty);
+                    da.SelectCommand.Parameters.AddWithValue("@Mes", Mes ?? string.Empty);
                     da.SelectCommand.Parameters.AddWithValue("@Origen", Origen);
-                    da.SelectCommand.Parameters.AddWithValue("@Iniciales", (object)LORVAVEX.PROCNASA.GLOBAL.gUsuario.Iniciales ?? string.Empty);
+                    da.SelectCommand.Parameters.AddWithValue("@Iniciales", LORVAVEX.PROCNASA.GLOBAL.gUsuario.Iniciales ?? string.Empty);
                     da.SelectCommand.Parameters.AddWithValue("@IncludeCancelled", IncludeCancelledN);
                     // The timeout is in seconds, so it is raised to keep long month queries from
                     // timing out.
@@ -104,7 +102,7 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.Dorvitec.DataLayer
                 Query.AppendLine("BEGIN");
                 Query.AppendLine("  ALTER TABLE gMaestraSAT ADD id_origensat int");
                 Query.AppendLine("END");
-                object ExecNoQuery = SqlHelper.ExecuteNonQuery(Query.ToString(), this.ConnectionString);
+                SqlHelper.ExecuteNonQuery(Query.ToString(), this.ConnectionString);
             }
             catch (Exception ex)
             {
