@@ -1570,10 +1570,10 @@ namespace AuditaNET.Classes
         private void SetInitialsRanksInvoice(DateTime ini, DateTime fin, CFDIType T)
         {
             int IntervalDays = this.GeneralConfig.IntervalDays;
-            int parts3 = this.GeneralConfig.PartDay1;
+            int Parts = this.GeneralConfig.PartDay1;
             TimeSpan Total = fin - ini;
 
-            if (parts3 == 1)
+            if (Parts == 1)
             {
                 if (Total.TotalDays <= IntervalDays)
                 {
@@ -1583,19 +1583,19 @@ namespace AuditaNET.Classes
                 {
                     // Integer division counts the full IntervalDays chunks, taken from the end
                     // backwards. Example: IntervalDays 7 with Jan 1 00:00 to Jan 20 23:59:59 gives
-                    // x=2. The ranks are Jan 14..20 and Jan 7..13, then the rest, Jan 1..6.
-                    double x = Total.Days / IntervalDays;
-                    var i3 = ini;
-                    for (int i = 0; i < x; i++)
+                    // Intervals=2. The ranks are Jan 14..20 and Jan 7..13, then the rest, Jan 1..6.
+                    double Intervals = Total.Days / IntervalDays;
+                    var ChunkStart = ini;
+                    for (int i = 0; i < Intervals; i++)
                     {
-                        i3 = fin.AddDays(IntervalDays * -1).AddSeconds(1);
-                        AddRank(i3, fin, T, 0);
-                        fin = i3.AddSeconds(-1);
+                        ChunkStart = fin.AddDays(IntervalDays * -1).AddSeconds(1);
+                        AddRank(ChunkStart, fin, T, 0);
+                        fin = ChunkStart.AddSeconds(-1);
                     }
 
                     // Adds the leftover span at the start of the range, which is the earliest and
                     // so is added last.
-                    if ((i3 - ini).TotalSeconds > 0)
+                    if ((ChunkStart - ini).TotalSeconds > 0)
                     {
                         AddRank(ini, fin, T, 0);
                     }
@@ -1603,16 +1603,16 @@ namespace AuditaNET.Classes
             }
             else
             {
-                List<DateTime> Dates_1 = new List<DateTime>();
+                List<DateTime> Days = new List<DateTime>();
                 // One entry per calendar day from ini, including the day of fin, each later cut
                 // into parts.
-                for (int i = 0; i <= Total.Days; i++) Dates_1.Add(ini.AddDays(i));
+                for (int i = 0; i <= Total.Days; i++) Days.Add(ini.AddDays(i));
 
                 //Insertamos los rangos fecha a fecha nuevamente
-                DataTable Dt3 = SplitDates(Dates_1, parts3);
+                DataTable DtParts = SplitDates(Days, Parts);
 
                 //Insertamos a todo range en primer lugar
-                foreach (DataRow Row in Dt3.Rows) AddRank(Convert.ToDateTime(Row[0]), Convert.ToDateTime(Row[1]), T, 0);
+                foreach (DataRow Row in DtParts.Rows) AddRank(Convert.ToDateTime(Row[0]), Convert.ToDateTime(Row[1]), T, 0);
             }
         }
 
@@ -1621,17 +1621,16 @@ namespace AuditaNET.Classes
         {
             // Received ranks are built one day long.
             int IntervalDays = 1;
-            int parts4 = this.GeneralConfig.PartDay2;
+            int Parts = this.GeneralConfig.PartDay2;
             DataTable dtMonths = new DataTable();
             dtMonths.Columns.Add("IniMonth", typeof(DateTime));
             dtMonths.Columns.Add("EndMonth", typeof(DateTime));
 
             TimeSpan Total = fin.Subtract(ini);
-            if (parts4 == 1)
+            if (Parts == 1)
             {
-                int dddays = Total.Days;
                 DateTime Ini = ini;
-                DateTime x = ini;
+                DateTime LastMonthEnd = ini;
                 // Walks day by day and closes a month range on each month's last day. Each range
                 // runs from that month's first covered day to 23:59:59 of its last day. Leftover
                 // days after the last month end become a final partial range.
@@ -1649,7 +1648,7 @@ namespace AuditaNET.Classes
                                 AddMonthReceived(Ini.AddDays(days * -1), Ini.AddDays(1).AddSeconds(-1));
                         }
 
-                        x = Ini.AddDays(1).AddSeconds(-1);
+                        LastMonthEnd = Ini.AddDays(1).AddSeconds(-1);
                         Ini = Ini.AddDays(1);
                         days = 0;
                         continue;   //Ini ya está en el día siguiente, no se avanza otra vez
@@ -1657,11 +1656,11 @@ namespace AuditaNET.Classes
                     else if (i == Total.Days)
                     {
                         //días restantes del mes
-                        if (x < fin)
+                        if (LastMonthEnd < fin)
                         {
-                            // With no month end reached, x is still ini, so the range starts there.
+                            // With no month end reached, LastMonthEnd is still ini, so the range starts there.
                             // Otherwise it starts one second after the previous month's end.
-                            dtMonths.Rows.Add(x == ini ? x : x.AddSeconds(1), fin);
+                            dtMonths.Rows.Add(LastMonthEnd == ini ? LastMonthEnd : LastMonthEnd.AddSeconds(1), fin);
                         }
                     }
 
@@ -1673,46 +1672,46 @@ namespace AuditaNET.Classes
                 // and processed first.
                 for (int i = dtMonths.Rows.Count - 1; i >= 0; i--)
                 {
-                    DateTime x1 = Convert.ToDateTime(dtMonths.Rows[i]["IniMonth"]);
-                    DateTime x3 = Convert.ToDateTime(dtMonths.Rows[i]["EndMonth"]);
+                    DateTime MonthStart = Convert.ToDateTime(dtMonths.Rows[i]["IniMonth"]);
+                    DateTime MonthEnd = Convert.ToDateTime(dtMonths.Rows[i]["EndMonth"]);
 
-                    TimeSpan Total2 = x3 - x1;
-                    if (Total2.TotalDays <= IntervalDays)
+                    TimeSpan MonthSpan = MonthEnd - MonthStart;
+                    if (MonthSpan.TotalDays <= IntervalDays)
                     {
-                        AddRank(x1, x3, T, 0);
+                        AddRank(MonthStart, MonthEnd, T, 0);
                     }
                     else
                     {
                         // Same backward chunking as for invoices, but in one-day steps. Example:
                         // Jan 1 00:00 to Jan 31 23:59:59 gives 30 daily ranks from the 31st down
                         // to the 2nd, then Jan 1 as the leftover.
-                        double Intervals = Total2.Days / IntervalDays;
-                        var i3 = x1;
+                        double Intervals = MonthSpan.Days / IntervalDays;
+                        var ChunkStart = MonthStart;
                         for (int ii = 0; ii < Intervals; ii++)
                         {
-                            i3 = x3.AddDays(IntervalDays * -1).AddSeconds(1);
-                            AddRank(i3, x3, T, 0);
-                            x3 = i3.AddSeconds(-1);
+                            ChunkStart = MonthEnd.AddDays(IntervalDays * -1).AddSeconds(1);
+                            AddRank(ChunkStart, MonthEnd, T, 0);
+                            MonthEnd = ChunkStart.AddSeconds(-1);
                         }
 
-                        if ((i3 - x1).TotalSeconds > 0)
+                        if ((ChunkStart - MonthStart).TotalSeconds > 0)
                         {
-                            AddRank(x1, x3, T, 0);
+                            AddRank(MonthStart, MonthEnd, T, 0);
                         }
                     }
                 }
             }
             else
             {
-                List<DateTime> Dates_1 = new List<DateTime>();
+                List<DateTime> Days = new List<DateTime>();
 
-                for (int i = 0; i <= Total.Days; i++) Dates_1.Add(ini.AddDays(i));
+                for (int i = 0; i <= Total.Days; i++) Days.Add(ini.AddDays(i));
 
                 //Insertamos los rangos fecha a fecha nuevamente
-                DataTable Dt4 = SplitDates(Dates_1, parts4);
+                DataTable DtParts = SplitDates(Days, Parts);
 
                 //Insertamos a todo range en primer lugar
-                foreach (DataRow Row in Dt4.Rows)
+                foreach (DataRow Row in DtParts.Rows)
                     AddRank(Convert.ToDateTime(Row[0]), Convert.ToDateTime(Row[1]), T,0);
             }
         }
