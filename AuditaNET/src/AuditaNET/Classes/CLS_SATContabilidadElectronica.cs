@@ -116,7 +116,7 @@ namespace AuditaNET.Classes
 		public static CLS_SATContabilidadElectronica.SATStep CurrentStep { get; set; }
 
 		public enum ProcessStep { Search, Download, Import}
-		public static CLS_SATContabilidadElectronica.ProcessStep Process_tep { get; set; }
+		public static CLS_SATContabilidadElectronica.ProcessStep CurrentProcessStep { get; set; }
 		public static int progress { get; set; }
 
 		public static WebBrowser HideSATWebBrowser { get; set; }
@@ -309,7 +309,7 @@ namespace AuditaNET.Classes
 
 				CLS_SATContabilidadElectronica.CurrentStep = CLS_SATContabilidadElectronica.SATStep.Login;
 
-				HideSATWebBrowser.Navigate("https://ceportalconsultaextprod.clouda.sat.gob.mx/");
+				HideSATWebBrowser.Navigate(SATLinks.MainPage);
 			}
 			catch (Exception ex)
 			{
@@ -341,7 +341,7 @@ namespace AuditaNET.Classes
 					Console.WriteLine("Sesión iniciada correctamente");
 
                     CLS_SATContabilidadElectronica.CurrentStep = CLS_SATContabilidadElectronica.SATStep.Main;
-					HideSATWebBrowser.Navigate("https://ceportalconsultaextprod.clouda.sat.gob.mx/");
+					HideSATWebBrowser.Navigate(SATLinks.MainPage);
 
 					Application.ExitThread();
 				}
@@ -377,10 +377,10 @@ namespace AuditaNET.Classes
 				if (String.IsNullOrEmpty(RFC.Trim()))
 					throw new Exception("No se ha especificado el RFC");
 
-				if (System.IO.Path.GetExtension(CertificatePath).ToString().ToUpper() != ".CER")
+				if (System.IO.Path.GetExtension(CertificatePath).ToUpper() != ".CER")
 					throw new Exception("El certificado no es válido, se requiere un archivo *.cer");
 
-				if (System.IO.Path.GetExtension(KeyPath).ToString().ToUpper() != ".KEY")
+				if (System.IO.Path.GetExtension(KeyPath).ToUpper() != ".KEY")
 					throw new Exception("El certificado no es válido, se requiere un archivo *.key");
 
 				X509Certificate2 x509 = new X509Certificate2();
@@ -396,7 +396,7 @@ namespace AuditaNET.Classes
 				string sAsc = System.Text.Encoding.ASCII.GetString(x509.GetSerialNumber());
 
 				string numSAT = string.Empty;
-				foreach (char caracter in sAsc.ToString())
+				foreach (char caracter in sAsc)
 				{
 					// Each character is prepended, so the loop reverses the string; for serial
 					// bytes decoded as "ABC" the result is "CBA".
@@ -456,10 +456,10 @@ namespace AuditaNET.Classes
 
 				// divError is read right after submit() is invoked, so it only catches an error
 				// message that is already on the current page, such as the revoked-signature text.
-				HtmlElement element4 = pSATWebBrowser.Document.GetElementById("divError");
+				HtmlElement divError = pSATWebBrowser.Document.GetElementById("divError");
 
-				if (element4 != null)
-					if (element4.OuterHtml.Contains("E.FIRMA está revocada"))
+				if (divError != null)
+					if (divError.OuterHtml.Contains("E.FIRMA está revocada"))
 						throw new Exception("No se puede acceder al aplicativo porque su E.FIRMA está revocada.");
 
 				LoginComplete = true;
@@ -497,10 +497,10 @@ namespace AuditaNET.Classes
 				if (String.IsNullOrEmpty(CLS_SATContabilidadElectronica.RFC.Trim()))
 					throw new Exception("No se ha especificado el RFC");
 
-				if (System.IO.Path.GetExtension(CertificatePath).ToString().ToUpper() != ".CER")
+				if (System.IO.Path.GetExtension(CertificatePath).ToUpper() != ".CER")
 					throw new Exception("El certificado no es válido, se requiere un archivo *.cer");
 
-				if (System.IO.Path.GetExtension(KeyPath).ToString().ToUpper() != ".KEY")
+				if (System.IO.Path.GetExtension(KeyPath).ToUpper() != ".KEY")
 					throw new Exception("El certificado no es válido, se requiere un archivo *.key");
 
 				X509Certificate2 x509 = new X509Certificate2();
@@ -514,7 +514,7 @@ namespace AuditaNET.Classes
 				string sAsc = System.Text.Encoding.ASCII.GetString(x509.GetSerialNumber());
 
 				string numSAT = string.Empty;
-				foreach (char caracter in sAsc.ToString())
+				foreach (char caracter in sAsc)
 				{
 					numSAT = string.Format("{0}{1}", caracter, numSAT);
 				}
@@ -556,10 +556,10 @@ namespace AuditaNET.Classes
 				HideSATWebBrowser.Document.GetElementById("fert").SetAttribute("value", fechaVencimiento);
 				HideSATWebBrowser.Document.InvokeScript("FirmaGenerica");
 
-				HtmlElement element4 = CLS_SATContabilidadElectronica.HideSATWebBrowser.Document.GetElementById("divError");
+				HtmlElement divError = CLS_SATContabilidadElectronica.HideSATWebBrowser.Document.GetElementById("divError");
 
-				if (element4 != null)
-					if (element4.OuterHtml.Contains("E.FIRMA está revocada"))
+				if (divError != null)
+					if (divError.OuterHtml.Contains("E.FIRMA está revocada"))
 						throw new Exception("No se puede acceder al aplicativo porque su E.FIRMA está revocada.");
 
 				LoginComplete = true;
@@ -596,10 +596,10 @@ namespace AuditaNET.Classes
 				currentFilesDownload = getTypeFiles(TipoArchivos);
 
 				// TipoBusqueda 0 matches SATType.NoFolio; any other value searches by criteria.
-				if (Convert.ToInt32(TipoBusqueda) == Convert.ToInt32(SATType.NoFolio))
+				if (TipoBusqueda == (int)SATType.NoFolio)
 				{
 					SATWebBrowser.Document.GetElementById("rdoNoFolio").InvokeMember("Click");
-					SATWebBrowser.Document.GetElementById("txtNoFolio").SetAttribute("value", Convert.ToString(NoFolio));
+					SATWebBrowser.Document.GetElementById("txtNoFolio").SetAttribute("value", NoFolio);
 				}
 				else
 				{
@@ -700,16 +700,16 @@ namespace AuditaNET.Classes
 									switch (TDS)
 									{
 										case 9:
-											dr[TDS] = Convert.ToString("https://ceportalconsultaextprod.clouda.sat.gob.mx/ConsultaAcuses/VerAcuseRecepcion?folio=<FOLIO>&desdeSL=true").Replace("<FOLIO>", xCollExtractTDS[6].InnerText);
+											dr[TDS] = SATLinks.DownloadPDFAcuseRecepcion.Replace("<FOLIO>", xCollExtractTDS[6].InnerText);
 											break;
 										case 10:
-											dr[TDS] = Convert.ToString("https://ceportalconsultaextprod.clouda.sat.gob.mx/ConsultaAcuses/VerAcuseProcesamiento?folio=<FOLIO>&idEstatus=2&desdeSL=true").Replace("<FOLIO>", xCollExtractTDS[6].InnerText);
+											dr[TDS] = SATLinks.DownloadPDFAcuseProcesamiento.Replace("<FOLIO>", xCollExtractTDS[6].InnerText);
 											break;
 										case 11:
-											dr[TDS] = Convert.ToString("https://ceportalconsultaextprod.clouda.sat.gob.mx/ConsultaAcuses/VerXML?folio=<FOLIO>").Replace("<FOLIO>", xCollExtractTDS[6].InnerText);
+											dr[TDS] = SATLinks.DownloadXML.Replace("<FOLIO>", xCollExtractTDS[6].InnerText);
 											break;
 										case 12:
-											dr[TDS] = Convert.ToString("https://ceportalconsultaextprod.clouda.sat.gob.mx/ConsultaAcuses/VerSelloDigital?folio=<FOLIO>").Replace("<FOLIO>", xCollExtractTDS[6].InnerText);
+											dr[TDS] = SATLinks.DownloadSelloDigital.Replace("<FOLIO>", xCollExtractTDS[6].InnerText);
 											break;
 										default:
 											dr[TDS] = xCollExtractTDS[TDS].InnerText;
@@ -776,7 +776,7 @@ namespace AuditaNET.Classes
 		{
 			try
 			{
-				CLS_SATContabilidadElectronica.Process_tep = CLS_SATContabilidadElectronica.ProcessStep.Download;
+				CLS_SATContabilidadElectronica.CurrentProcessStep = CLS_SATContabilidadElectronica.ProcessStep.Download;
 
 				// An empty table returns without any FINISHED event; a null table passes this
 				// check and throws on Rows, which is reported as an ERROR event.
@@ -881,7 +881,7 @@ namespace AuditaNET.Classes
 
 				foreach (DataRow dr in dtFiles.Rows)
 				{
-					CLS_SATContabilidadElectronica.Process_tep = CLS_SATContabilidadElectronica.ProcessStep.Import;
+					CLS_SATContabilidadElectronica.CurrentProcessStep = CLS_SATContabilidadElectronica.ProcessStep.Import;
 
 					String pathDefault = Path.Combine(_generalInfo.DownloadZipPath, "Contabilidad");
 					String pathZip = InsideFolder(pathDefault, Path.Combine(pathDefault, dr["NombreArchivo"].ToString()));
@@ -936,7 +936,7 @@ namespace AuditaNET.Classes
 									// The existing balance for the same year and month is deleted
 									// before saving, so importing a period again replaces it
 									// instead of duplicating it.
-									Bal_bal.Delete(Convert.ToInt32(Balanza.Anio), Balanza.Mes);
+									Bal_bal.Delete(Balanza.Anio, Balanza.Mes);
 
 
 									CLS_BalanzaComprobacion_v1_3.Balanza Bal_detail = new CLS_BalanzaComprobacion_v1_3.Balanza
@@ -989,7 +989,7 @@ namespace AuditaNET.Classes
 									CLS_CatalogoCuenta_BAL Cat_bal = new CLS_CatalogoCuenta_BAL();
 									// Same replace-by-period rule for the chart of accounts, keyed
 									// by year and month.
-									Cat_bal.Delete(Convert.ToInt32(Catalogo.Anio), Catalogo.Mes);
+									Cat_bal.Delete(Catalogo.Anio, Catalogo.Mes);
 
 									CLS_CatalogoCuentas_v1_3_Info.Catalogo Cat_detail = new CLS_CatalogoCuentas_v1_3_Info.Catalogo
 									{
@@ -1134,7 +1134,7 @@ namespace AuditaNET.Classes
 							// DocumentCompleted reads it to decide what to do with the page that
 							// arrives.
 							CLS_SATContabilidadElectronica.CurrentStep = SATStep.eFirma;
-							CLS_SATContabilidadElectronica.HideSATWebBrowser.Navigate("https://login.siat.sat.gob.mx/nidp/wsfed/ep?id=anualesfielcontribmorales&sid=0");
+							CLS_SATContabilidadElectronica.HideSATWebBrowser.Navigate(SATLinks.PortalSATeFirma);
 						}
 						else
 						{
