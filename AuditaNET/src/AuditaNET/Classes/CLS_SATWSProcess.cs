@@ -463,8 +463,7 @@ namespace AuditaNET.Classes
 
             X509Certificate2 cert = new X509Certificate2(FileName, Pass, X509KeyStorageFlags.DefaultKeySet);
             oAutenticacionClient.ClientCredentials.ClientCertificate.Certificate = cert;
-            string responseToken = oAutenticacionClient.Autentica();
-            return responseToken;
+            return oAutenticacionClient.Autentica();
         }
         /// <summary>
         /// Returns the path of a PFX kept under the current directory's Temp folder and sets
@@ -487,11 +486,11 @@ namespace AuditaNET.Classes
                 if (!System.IO.Directory.Exists(PathPfx))
                     System.IO.Directory.CreateDirectory(PathPfx);
 
-                Guid Id2 = new CLS_Book().GetBook("Aud_FielTemporal").Id;
+                Guid BookId = new CLS_Book().GetBook("Aud_FielTemporal").Id;
                 CLS_FileFieldAttachmentBAL cLS_FileFieldAttachmentBAL = new CLS_FileFieldAttachmentBAL();
 
 
-                string RutaCer = cLS_FileFieldAttachmentBAL.GetFileName(Id2, "E", FIEL.Id, "RutaCertificado");
+                string RutaCer = cLS_FileFieldAttachmentBAL.GetFileName(BookId, "E", FIEL.Id, "RutaCertificado");
                 // The name comes from the stored certificate file name with its dots removed, so a
                 // certificate file named "a.cer" maps to "PFX_acer.pfx".
                 string DataFileName = $"PFX_{RutaCer.Replace(".", String.Empty)}.pfx";
@@ -499,8 +498,8 @@ namespace AuditaNET.Classes
 
                 if (!File.Exists(DataFilePath))
                 {
-                    byte[] DataCert = cLS_FileFieldAttachmentBAL.GetFileData(Id2, "E", FIEL.Id, "RutaCertificado");
-                    byte[] DataKey = cLS_FileFieldAttachmentBAL.GetFileData(Id2, "E", FIEL.Id, "RutaKey");
+                    byte[] DataCert = cLS_FileFieldAttachmentBAL.GetFileData(BookId, "E", FIEL.Id, "RutaCertificado");
+                    byte[] DataKey = cLS_FileFieldAttachmentBAL.GetFileData(BookId, "E", FIEL.Id, "RutaKey");
 
                     // The key password is also used as the PFX password, which is why Pass is kept
                     // in PasswordPfx.
@@ -549,8 +548,7 @@ namespace AuditaNET.Classes
                 }
                 // Rewrites the store with definite-length encoding, which the .NET
                 // X509Certificate2 loader used later needs in order to read it.
-                byte[] modifiedPfx = Pkcs12Utilities.ConvertToDefiniteLength(rtnPFX, keyPass.ToCharArray());
-                return modifiedPfx;
+                return Pkcs12Utilities.ConvertToDefiniteLength(rtnPFX, keyPass.ToCharArray());
             }
             catch (Exception)
             {
