@@ -69,7 +69,7 @@ namespace AuditaNET.Classes
                 var oFacturasRecibidasDir = new DirectoryInfo(FacturasRecibidasDir);
                 // Only the issued or received invoice folders are read here. The withholding
                 // folders are set for other code.
-                var oDirEmitidasRecibidas = (int)CFDIType == (int)CLS_SATProcess.CFDIType.Invoice ? oFacturasEmitidasDir : oFacturasRecibidasDir;
+                var oDirEmitidasRecibidas = CFDIType == CLS_SATProcess.CFDIType.Invoice ? oFacturasEmitidasDir : oFacturasRecibidasDir;
 
                 // Only the first row of the session status is read, so the status table must have
                 // at least one row.
@@ -141,7 +141,7 @@ namespace AuditaNET.Classes
                                 XMLFilesCancelados.Add(new string[] { dr1["UUID"].ToString(), dr1["DateCancellation"] == System.DBNull.Value ? "" : dr1["DateCancellation"].ToString() });
                         }
                     }
-                    foreach (var v in lstXMLFiles)
+                    foreach (var XMLPath in lstXMLFiles)
                     {
                         ContFilesProcessed++;
                         var gComprobanteErrorMessage = string.Empty;
@@ -153,12 +153,12 @@ namespace AuditaNET.Classes
                             // "...\\ABC.xml" this gives "ABC", which lets the log name the file
                             // even when it fails to parse. It is replaced with the parsed UUID
                             // once the XML has been read.
-                            UUIDActivo = Path.GetFileNameWithoutExtension(v);
+                            UUIDActivo = Path.GetFileNameWithoutExtension(XMLPath);
                             ComprobanteInfo3 = new CLS_gMaestraInfo();
 
                             // A missing file is not moved or deleted, because there is nothing on
                             // disk to move. It is still recorded as a failure with this message.
-                            if (!File.Exists(v))
+                            if (!File.Exists(XMLPath))
                             {
                                 DeleteFile = false;
                                 throw new Exception("Por error del SAT, el archivo no se descargó.");
@@ -168,10 +168,10 @@ namespace AuditaNET.Classes
                             var ioXMLFacturaBAG = new CLS_IoXML_BAL { FacturakInfo = CompaniaObj, GralConfig = ConfGeneralInfo, AgrupacionesList = Agrupaciones, CompanyList = ComplementosConceptos };
                             // A file that fails IsValid (empty, or not .xml) is an error: it is
                             // set aside and logged like any other file that cannot be read.
-                            if (ioXMLFacturaBAG.IsValid(v))
+                            if (ioXMLFacturaBAG.IsValid(XMLPath))
                             {
                                 ComprobanteInfo3 = new CLS_gMaestraInfo();
-                                ComprobanteInfo3.XML = ioXMLFacturaBAG.ReadTextFile(v);
+                                ComprobanteInfo3.XML = ioXMLFacturaBAG.ReadTextFile(XMLPath);
                                 CLS_gComprobanteInfo ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(null, ComprobanteInfo3, (int)CLS_IoXML_BAL.DocumentType.Comprobante);
 
                                 var Comprobante3_3 = new cfdv3_3.Comprobante();
@@ -181,14 +181,14 @@ namespace AuditaNET.Classes
                                 // Any version other than "3.3" is handled by the 3.2 loader.
                                 if (VersionComprobante == "3.3")
                                 {
-                                    Comprobante3_3 = cfdv3_3.Comprobante.LoadFromFile(v);
+                                    Comprobante3_3 = cfdv3_3.Comprobante.LoadFromFile(XMLPath);
                                     ComprobanteInfo3 = ioXMLFacturaBAG.GetXMLInfo3_3(ComprobanteInfo3, Comprobante3_3, BitacoraInfo);
                                     ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo3, Comprobante3_3);
                                     //--- Se añaden los impuestos locales al gComprobandoInfo.XML para poder mostrarselos al Cliente.
                                     ioXMLFacturaBAG.SetRetencionesLocales33(Comprobante3_3);
                                     ioXMLFacturaBAG.SetTrasladosLocales33(Comprobante3_3);
 
-                                    ComprobanteCofoInfo = ioXMLFacturaBAG.CreategComprobanteObject3_3(ComprobanteCofoInfo, Comprobante3_3, v);
+                                    ComprobanteCofoInfo = ioXMLFacturaBAG.CreategComprobanteObject3_3(ComprobanteCofoInfo, Comprobante3_3, XMLPath);
                                     UUIDActivo = ComprobanteInfo3.uuid;
 
                                     if (IsMISATIX)
@@ -199,12 +199,12 @@ namespace AuditaNET.Classes
                                 }
                                 else
                                 {
-                                    Comprobante3_2 = cfdv3_2.Comprobante.LoadFromFile(v);
+                                    Comprobante3_2 = cfdv3_2.Comprobante.LoadFromFile(XMLPath);
                                     ComprobanteInfo3 = ioXMLFacturaBAG.GetXMLInfo(ComprobanteInfo3, Comprobante3_2, BitacoraInfo);
                                     ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo3, Comprobante3_2);
                                     ioXMLFacturaBAG.SetTrasladosLocales32(Comprobante3_2);
 
-                                    ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(ComprobanteCofoInfo, Comprobante3_2, v);
+                                    ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(ComprobanteCofoInfo, Comprobante3_2, XMLPath);
                                     UUIDActivo = ComprobanteInfo3.uuid;
 
                                     if (IsMISATIX)
@@ -325,7 +325,7 @@ namespace AuditaNET.Classes
                                     // than "1.2" is treated as 1.1. A document with no "Nomina"
                                     // table, or with no Version column, leaves both lists empty
                                     // and is saved as a plain document.
-                                    ds.ReadXml(v);
+                                    ds.ReadXml(XMLPath);
 
                                     string Version = "";
 
@@ -342,7 +342,7 @@ namespace AuditaNET.Classes
                                             else
                                             {
                                                 Version = "1.1";
-                                                lNominInfo = ioReciboBAG.CreateNominaObject_List(v, cfdiNomina);
+                                                lNominInfo = ioReciboBAG.CreateNominaObject_List(XMLPath, cfdiNomina);
                                             }
                                         }
                                     }
@@ -475,13 +475,13 @@ namespace AuditaNET.Classes
                                     // A file that imported well is deleted unless the session
                                     // asked to keep files.
                                     if (!KeepFiles)
-                                        if (File.Exists(v))
-                                            File.Delete(v);
+                                        if (File.Exists(XMLPath))
+                                            File.Delete(XMLPath);
                                 }
                                 else
                                 {
-                                    if (File.Exists(v))
-                                        File.Move(v, NewFileName);
+                                    if (File.Exists(XMLPath))
+                                        File.Move(XMLPath, NewFileName);
                                 }
 
                                 // Adding the moved-to path to the message lets the status record
@@ -501,7 +501,7 @@ namespace AuditaNET.Classes
                             BitacoraInfo.Message = string.IsNullOrEmpty(gComprobanteErrorMessage) ? "OK" : gComprobanteErrorMessage;
                             BitacoraInfo.Evento = "Importación";
                             BitacoraInfo.FileName = string.Format("{0}.xml", UUIDActivo);
-                            BitacoraInfo.FullFileName = v;
+                            BitacoraInfo.FullFileName = XMLPath;
                             BitacoraInfo.FechaImportacion = DateTime.Now;
                             BitacoraInfo.XML = (ComprobanteInfo3 == null || string.IsNullOrEmpty(ComprobanteInfo3.XML)) ? "" : ComprobanteInfo3.XML;
                             // ComprobanteInfo3 is never null here. A file that fails before it is
