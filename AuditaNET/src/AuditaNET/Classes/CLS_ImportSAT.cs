@@ -322,16 +322,16 @@ namespace AuditaNET.Classes
                         // Timbrado" or an empty setting uses the stamping date, and any other
                         // value uses the issue date.
                         FechaDoc = generalConfig.TipoFecha == "Fecha de Timbrado"
-                            ? Convert.ToDateTime(gMaestraInfo.FechaTimbrado)
+                            ? gMaestraInfo.FechaTimbrado
                             : String.IsNullOrEmpty(generalConfig.TipoFecha)
-                                ? Convert.ToDateTime(gMaestraInfo.FechaTimbrado)
+                                ? gMaestraInfo.FechaTimbrado
                                 : gMaestraInfo.FechaFacturacion;
                         // The total arrives as display text. For example, "$1,234.50" becomes
                         // 1234.50 after the "$" and "," are removed. Parsing uses the current
                         // culture.
                         gMaestraInfo.Total = Convert.ToDouble(dr["Total"].ToString().Replace("$", "").Replace(",", ""));
                         gMaestraInfo.TipoComprobante = dr["Tipo Comprobante"].ToString().ToUpper();
-                        gMaestraInfo.Cancelado = dr["Estado"].ToString().ToUpper() == "CANCELADO" ? true : false;
+                        gMaestraInfo.Cancelado = dr["Estado"].ToString().ToUpper() == "CANCELADO";
                         // A single space is stored instead of the document, because only the
                         // portal listing is available here.
                         gMaestraInfo.XML = " ";
@@ -403,7 +403,7 @@ namespace AuditaNET.Classes
                             gMaestraInfo.FechaTimbrado = Convert.ToDateTime(dr["Fecha de Timbrado"]);
                             gMaestraInfo.Total = Convert.ToDouble(dr["Total"].ToString().Replace("$", "").Replace(",", ""));
                             gMaestraInfo.TipoComprobante = dr["Tipo Comprobante"].ToString().ToUpper();
-                            gMaestraInfo.Cancelado = dr["Estado"].ToString().ToUpper() == "CANCELADO" ? true : false;
+                            gMaestraInfo.Cancelado = dr["Estado"].ToString().ToUpper() == "CANCELADO";
                             maestraBAL.Save(gMaestraInfo, null, null);
                         }
                     }
@@ -450,10 +450,8 @@ namespace AuditaNET.Classes
                     CLS_Bitacora_BAL bitacora = new CLS_Bitacora_BAL();
                     CLS_BitacoraInfo bitacoraInfo = new CLS_BitacoraInfo();
                     DirectoryInfo dirOrigen = new DirectoryInfo(folder);
-                    List<CLS_gMaestraInfo> maestraInfoList = new List<CLS_gMaestraInfo>();
                     CLS_gMaestraSAT_BAL maestraBAL = new CLS_gMaestraSAT_BAL();
                     CLS_gComproanteSAT_BAL comprobanteBAL = new CLS_gComproanteSAT_BAL();
-                    int tiempoExtendido = 0;
                     // The "1 > 2" filter is always false, so each dataset starts with the table
                     // schema and no rows. FillAdditionalBooks then adds only the entities found in
                     // this batch's XML files.
@@ -769,8 +767,7 @@ namespace AuditaNET.Classes
             }
             catch (Exception e)
             {
-                string msg = string.Format("Authenticate: {0}", e.Message);
-                throw new Exception(msg);
+                throw new Exception(string.Format("Authenticate: {0}", e.Message));
             }
             finally
             {
@@ -860,8 +857,7 @@ namespace AuditaNET.Classes
             }
             catch (Exception e)
             {
-                string msg = string.Format("TerminateSesion: {0}", e.Message);
-                throw new Exception(msg);
+                throw new Exception(string.Format("TerminateSesion: {0}", e.Message));
             }
         }
 
