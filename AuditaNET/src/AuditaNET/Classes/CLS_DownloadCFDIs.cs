@@ -445,7 +445,7 @@ namespace AuditaNET.Classes
                             // Builds a quoted, escaped list for the SQL IN clause. Example: two
                             // UUIDs a and b give 'a','b'.
                             UUIDBatch += string.IsNullOrEmpty(UUIDBatch) ? $"'{EscapeSql(UUID)}'" : $",'{EscapeSql(UUID)}'";
-                            NoValidCFDIList.RemoveAll(x => x.ToString() == UUID);
+                            NoValidCFDIList.RemoveAll(x => x == UUID);
                         }
                         else
                         {
@@ -461,7 +461,7 @@ namespace AuditaNET.Classes
                             else
                             {
                                 SetCFDIDownloadStatus(ProcessId, UUID, false, "Error en el portal del SAT");
-                                NoValidCFDIList.RemoveAll(x => x.ToString() == UUID);
+                                NoValidCFDIList.RemoveAll(x => x == UUID);
                             }
                         }
                     }
@@ -524,9 +524,9 @@ namespace AuditaNET.Classes
             }
             catch (Exception ex)
             {
-                if (ex.Message.ToString().ToLower().Contains("cannot add a column named"))
+                if (ex.Message.ToLower().Contains("cannot add a column named"))
                     return true;
-                if (ex.Message.ToString().ToLower().Contains("informacionaduanera"))
+                if (ex.Message.ToLower().Contains("informacionaduanera"))
                     return true;
 
                 return false;
