@@ -398,15 +398,15 @@ namespace AuditaNET.Classes
 
         private void UpdateRankByMonth(int yy, int mm, bool CanDownload)
         {
-            DateTime Month0 = new DateTime(yy, mm, 1);
+            DateTime MonthStart = new DateTime(yy, mm, 1);
             // The last second of the month. Example: March gives 03-01 00:00:00..03-31 23:59:59.
-            DateTime Month1 = Month0.AddMonths(1).AddSeconds(-1);
+            DateTime MonthEnd = MonthStart.AddMonths(1).AddSeconds(-1);
 
             for (int i = 0; i < AllRanks.Rows.Count; i++)
             {
                 DateTime Start = Convert.ToDateTime(AllRanks.Rows[i][ColumnNames.Ranks.InitialDate]);
                 // Every rank starting in the month is closed regardless of its type.
-                if (Start >= Month0 && Start <= Month1)
+                if (Start >= MonthStart && Start <= MonthEnd)
                 {
                     AllRanks.Rows[i].BeginEdit();
                     AllRanks.Rows[i][ColumnNames.Ranks.Processed] = true;
@@ -431,8 +431,8 @@ namespace AuditaNET.Classes
 
         private void CheckMonth(DateTime i)
         {
-            int M = DateTime.DaysInMonth(i.Year, i.Month);
-            DateTime f = new DateTime(i.Year, i.Month, M);
+            int LastDay = DateTime.DaysInMonth(i.Year, i.Month);
+            DateTime f = new DateTime(i.Year, i.Month, LastDay);
             // The end is 23:59:59 of the month's last day, the same value stored by
             // AddMonthReceived.
             f = f.AddDays(1).AddSeconds(-1);
@@ -440,14 +440,14 @@ namespace AuditaNET.Classes
             string FinalFilter = string.Format("{0}='{1}' AND {2}='{3}'",
                ColumnNames.MonthsReceived.StartMonth, i, ColumnNames.MonthsReceived.EndMonth, f);
 
-            var RowX = MonthsOfReceived.Select(FinalFilter);
-            if (RowX != null)
+            var Months = MonthsOfReceived.Select(FinalFilter);
+            if (Months != null)
             {
-                if (RowX.Count() > 0)
+                if (Months.Count() > 0)
                 {
-                    RowX[0].BeginEdit();
-                    RowX[0][ColumnNames.MonthsReceived.Checked] = true;
-                    RowX[0].EndEdit();
+                    Months[0].BeginEdit();
+                    Months[0][ColumnNames.MonthsReceived.Checked] = true;
+                    Months[0].EndEdit();
                 }
             }
         }
@@ -460,8 +460,8 @@ namespace AuditaNET.Classes
             if (MonthsOfReceived == null) return false;
             if (MonthsOfReceived.Rows.Count == 0) return false;
 
-            int M = DateTime.DaysInMonth(initial.Year, initial.Month);
-            DateTime f = new DateTime(initial.Year, initial.Month, M);
+            int LastDay = DateTime.DaysInMonth(initial.Year, initial.Month);
+            DateTime f = new DateTime(initial.Year, initial.Month, LastDay);
             f = f.AddDays(1).AddSeconds(-1);
 
             string FinalFilter = string.Format("{0}='{1}' AND {2}='{3}' AND {4}={5}",
@@ -469,9 +469,9 @@ namespace AuditaNET.Classes
                ColumnNames.MonthsReceived.EndMonth, f,
                ColumnNames.MonthsReceived.Checked, false);
 
-            var RowX = MonthsOfReceived.Select(FinalFilter);
-            if (RowX != null)
-                if (RowX.Count() > 0) return true;
+            var Months = MonthsOfReceived.Select(FinalFilter);
+            if (Months != null)
+                if (Months.Count() > 0) return true;
             return false;
         }
         #endregion
@@ -803,7 +803,7 @@ namespace AuditaNET.Classes
             SATWebBrowser.Document.GetElementById(ControlNamesSAT.Invoice.FinalSecondCtrl).SetAttribute("value", CurrentFinalDate.Second.ToString()); //segundo final
 
             SATWebBrowser.Document.GetElementById(ControlNamesSAT.Invoice.SearchCtrl).InvokeMember("Click");   //hace clic en buscar
-            int _ts = 0;
+            int PollCount = 0;
             bool NoResultsFound = false;
             StartWait();
             while (true)
@@ -833,7 +833,7 @@ namespace AuditaNET.Classes
                         {
                             break;    //si trajo resultados
                         }
-                        if (_ts > 100000)
+                        if (PollCount > 100000)
                         {
                             break;
                         }
@@ -843,7 +843,7 @@ namespace AuditaNET.Classes
                         NoResultsFound = true;
                         break;
                     }
-                    _ts++;
+                    PollCount++;
                 }
             }
             EndWait();
@@ -1009,9 +1009,9 @@ namespace AuditaNET.Classes
                     // the next one GetLastRankToProcess returns, before this iteration's search.
                     if (CanSearchMonth(CurrentInitialDate))
                     {
-                        DateTime xi = CurrentInitialDate;
-                        DateTime xf = CurrentInitialDate.AddMonths(1);
-                        AddRank(xi, xf.AddSeconds(-1), CFDIType.Received, 0);
+                        DateTime MonthStart = CurrentInitialDate;
+                        DateTime NextMonth = CurrentInitialDate.AddMonths(1);
+                        AddRank(MonthStart, NextMonth.AddSeconds(-1), CFDIType.Received, 0);
                         // The month is marked as checked, so the whole-month attempt is made at
                         // most once per month.
                         CheckMonth(CurrentInitialDate);
@@ -1094,7 +1094,7 @@ namespace AuditaNET.Classes
             SATWebBrowser.Document.GetElementById(ControlNamesSAT.Received.FinalSecondCtrl).SetAttribute("value", CurrentFinalDate.Second.ToString()); //segundo fin
 
             SATWebBrowser.Document.GetElementById(ControlNamesSAT.Received.SearchCtrl).InvokeMember("Click");     //buscar
-            int _ts = 0;
+            int PollCount = 0;
             bool NoResultsFound = false;
             StartWait();
             while (true)
@@ -1114,7 +1114,7 @@ namespace AuditaNET.Classes
                     // The received page is only left when the progress control is hidden after
                     // more than 100000 polls, or when the no-results panel shows. Without the poll
                     // count the loop could exit before the results render.
-                    if (string.Equals(Progress.Style, "display: none;") && _ts > 100000)                          //si el progreso desapareció
+                    if (string.Equals(Progress.Style, "display: none;") && PollCount > 100000)                          //si el progreso desapareció
                     {
                         break;
                     }
@@ -1123,7 +1123,7 @@ namespace AuditaNET.Classes
                         NoResultsFound = true;
                         break;
                     }
-                    _ts++;
+                    PollCount++;
                 }
             }
             EndWait();
@@ -1296,38 +1296,38 @@ namespace AuditaNET.Classes
                                     if (CurrentCFDIType == CFDIType.Invoice ||
                                         (CurrentCFDIType == CFDIType.Received && columns[9].InnerText != columns[11].InnerText))
                                     {
-                                        DataRow Row1 = dtMetadata.NewRow();
-                                        Row1[ColumnNames.Metadata.UUID] = columns[8].InnerText;
-                                        Row1[ColumnNames.Metadata.RFCEmisor] = columns[9].InnerText;
-                                        Row1[ColumnNames.Metadata.RazonSocialEmisor] = columns[10].InnerText;
-                                        Row1[ColumnNames.Metadata.RFCReceptor] = columns[11].InnerText;
-                                        Row1[ColumnNames.Metadata.RazonSocialReceptor] = columns[12].InnerText;
-                                        Row1[ColumnNames.Metadata.FechaEmision] = columns[13].InnerText;
-                                        Row1[ColumnNames.Metadata.FechaCertificacion] = columns[14].InnerText;
-                                        Row1[ColumnNames.Metadata.TipoComprobante] = columns[17].InnerText;
+                                        DataRow MetadataRow = dtMetadata.NewRow();
+                                        MetadataRow[ColumnNames.Metadata.UUID] = columns[8].InnerText;
+                                        MetadataRow[ColumnNames.Metadata.RFCEmisor] = columns[9].InnerText;
+                                        MetadataRow[ColumnNames.Metadata.RazonSocialEmisor] = columns[10].InnerText;
+                                        MetadataRow[ColumnNames.Metadata.RFCReceptor] = columns[11].InnerText;
+                                        MetadataRow[ColumnNames.Metadata.RazonSocialReceptor] = columns[12].InnerText;
+                                        MetadataRow[ColumnNames.Metadata.FechaEmision] = columns[13].InnerText;
+                                        MetadataRow[ColumnNames.Metadata.FechaCertificacion] = columns[14].InnerText;
+                                        MetadataRow[ColumnNames.Metadata.TipoComprobante] = columns[17].InnerText;
                                         // 1 or 0 is stored in a bool column, and DataTable
                                         // converts it on assignment.
-                                        Row1[ColumnNames.Metadata.Vigente] = columns[19].InnerText.ToUpper().Contains("VIGENTE") ? 1 : 0;
+                                        MetadataRow[ColumnNames.Metadata.Vigente] = columns[19].InnerText.ToUpper().Contains("VIGENTE") ? 1 : 0;
 
                                         //FechaCancelacion = 21 
-                                        if (!Convert.ToBoolean(Row1[ColumnNames.Metadata.Vigente]) &&
+                                        if (!Convert.ToBoolean(MetadataRow[ColumnNames.Metadata.Vigente]) &&
                                         CurrentCFDIType == CFDIType.Received)
-                                            Row1[ColumnNames.Metadata.FechaCancelacion] = columns[21].InnerText;
+                                            MetadataRow[ColumnNames.Metadata.FechaCancelacion] = columns[21].InnerText;
 
                                         try
                                         {
                                             // Currency signs and thousands separators are removed
                                             // before parsing. Example: "$1,234.50" becomes
                                             // 1234.50.
-                                            Row1[ColumnNames.Metadata.Total] = Convert.ToDecimal(columns[16].InnerText.Replace("$", "").Replace(",", ""));
+                                            MetadataRow[ColumnNames.Metadata.Total] = Convert.ToDecimal(columns[16].InnerText.Replace("$", "").Replace(",", ""));
                                         }
                                         catch
                                         {
                                             //el total no es numérico, se deja vacío
-                                            Row1[ColumnNames.Metadata.Total] = DBNull.Value;
+                                            MetadataRow[ColumnNames.Metadata.Total] = DBNull.Value;
                                         }
 
-                                        dtMetadata.Rows.Add(Row1);
+                                        dtMetadata.Rows.Add(MetadataRow);
                                     }
                                 }
                             }
@@ -1530,7 +1530,7 @@ namespace AuditaNET.Classes
                 // Part length per day. Up to 24 parts uses hours (24/Parts), exactly 48 uses 30
                 // minutes, and any other count above 24 uses 15 minutes. Example: Parts 4 gives 6
                 // h blocks, 00:00:00..05:59:59 through 18:00:00..23:59:59.
-                int Min = (Parts <= 24 ? 24 / Parts : (Parts == 48 ? 30 : 15));
+                int PartLength = (Parts <= 24 ? 24 / Parts : (Parts == 48 ? 30 : 15));
                 DataTable DtDates = new DataTable();
                 DtDates.Columns.Add("StartDate", Type.GetType("System.DateTime"));
                 DtDates.Columns.Add("EndDate", Type.GetType("System.DateTime"));
@@ -1539,21 +1539,21 @@ namespace AuditaNET.Classes
                 {
                     for (int i = 0; i < Parts; i++)
                     {
-                        DataRow R1 = DtDates.NewRow();
+                        DataRow Block = DtDates.NewRow();
                         if (Parts <= 24)
                         {
-                            R1["StartDate"] = item.Date.AddHours(Min * i);
-                            R1["EndDate"] = item.Date.AddHours(Min * (i + 1)).AddSeconds(-1);
+                            Block["StartDate"] = item.Date.AddHours(PartLength * i);
+                            Block["EndDate"] = item.Date.AddHours(PartLength * (i + 1)).AddSeconds(-1);
                         }
                         else
                         {
-                            R1["StartDate"] = item.Date.AddMinutes(Min * i);
-                            R1["EndDate"] = item.Date.AddMinutes(Min * (i + 1)).AddSeconds(-1);
+                            Block["StartDate"] = item.Date.AddMinutes(PartLength * i);
+                            Block["EndDate"] = item.Date.AddMinutes(PartLength * (i + 1)).AddSeconds(-1);
                         }
                         // Inserting at index 0 reverses the order, so the earliest block of the
                         // first day ends up last. Added to AllRanks in table order, it becomes the
                         // first one processed.
-                        DtDates.Rows.InsertAt(R1, 0);
+                        DtDates.Rows.InsertAt(Block, 0);
                     }
                 }
                 return DtDates;
