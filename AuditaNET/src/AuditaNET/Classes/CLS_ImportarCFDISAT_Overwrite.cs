@@ -44,7 +44,7 @@ namespace AuditaNET.Classes
                 var BitacoraBal = new CLS_Bitacora_BAL { ConnectionString = GLOBAL.CONFIG.CONN_STRING_BOOK };
                 var ioSATProcessDAG = new CLS_SATProcess_DAL { IsMISATIX = IsMISATIX };
                 var BitacoraInfo = new CLS_BitacoraInfo();
-                var ComprobanteInfo3 = new CLS_gMaestraInfo();
+                var ComprobanteInfo = new CLS_gMaestraInfo();
 
                 var gMaestraBAL = new CLS_gMaestraSAT_BAL();
                 gMaestraBAL.SetIsMisatix(IsMISATIX);
@@ -154,7 +154,7 @@ namespace AuditaNET.Classes
                             // even when it fails to parse. It is replaced with the parsed UUID
                             // once the XML has been read.
                             UUIDActivo = Path.GetFileNameWithoutExtension(XMLPath);
-                            ComprobanteInfo3 = new CLS_gMaestraInfo();
+                            ComprobanteInfo = new CLS_gMaestraInfo();
 
                             // A missing file is not moved or deleted, because there is nothing on
                             // disk to move. It is still recorded as a failure with this message.
@@ -170,47 +170,47 @@ namespace AuditaNET.Classes
                             // set aside and logged like any other file that cannot be read.
                             if (ioXMLFacturaBAG.IsValid(XMLPath))
                             {
-                                ComprobanteInfo3 = new CLS_gMaestraInfo();
-                                ComprobanteInfo3.XML = ioXMLFacturaBAG.ReadTextFile(XMLPath);
-                                CLS_gComprobanteInfo ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(null, ComprobanteInfo3, (int)CLS_IoXML_BAL.DocumentType.Comprobante);
+                                ComprobanteInfo = new CLS_gMaestraInfo();
+                                ComprobanteInfo.XML = ioXMLFacturaBAG.ReadTextFile(XMLPath);
+                                CLS_gComprobanteInfo ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(null, ComprobanteInfo, (int)CLS_IoXML_BAL.DocumentType.Comprobante);
 
                                 var Comprobante3_3 = new cfdv3_3.Comprobante();
                                 var Comprobante3_2 = new cfdv3_2.Comprobante();
 
-                                string VersionComprobante = gMaestraBAL.GetVersionComprobante(ComprobanteInfo3.XML);
+                                string VersionComprobante = gMaestraBAL.GetVersionComprobante(ComprobanteInfo.XML);
                                 // Any version other than "3.3" is handled by the 3.2 loader.
                                 if (VersionComprobante == "3.3")
                                 {
                                     Comprobante3_3 = cfdv3_3.Comprobante.LoadFromFile(XMLPath);
-                                    ComprobanteInfo3 = ioXMLFacturaBAG.GetXMLInfo3_3(ComprobanteInfo3, Comprobante3_3, BitacoraInfo);
-                                    ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo3, Comprobante3_3);
+                                    ComprobanteInfo = ioXMLFacturaBAG.GetXMLInfo3_3(ComprobanteInfo, Comprobante3_3, BitacoraInfo);
+                                    ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo, Comprobante3_3);
                                     //--- Se añaden los impuestos locales al gComprobandoInfo.XML para poder mostrarselos al Cliente.
                                     ioXMLFacturaBAG.SetRetencionesLocales33(Comprobante3_3);
                                     ioXMLFacturaBAG.SetTrasladosLocales33(Comprobante3_3);
 
                                     ComprobanteCofoInfo = ioXMLFacturaBAG.CreategComprobanteObject3_3(ComprobanteCofoInfo, Comprobante3_3, XMLPath);
-                                    UUIDActivo = ComprobanteInfo3.uuid;
+                                    UUIDActivo = ComprobanteInfo.uuid;
 
                                     if (IsMISATIX)
-                                        AddendanumOrden = GetAddendanumOrden(ComprobanteInfo3, AddendanumOrden);
+                                        AddendanumOrden = GetAddendanumOrden(ComprobanteInfo, AddendanumOrden);
 
-                                    ComplementoValesDespensa = GetComplementoValesDeDespensa(ComprobanteInfo3);
+                                    ComplementoValesDespensa = GetComplementoValesDeDespensa(ComprobanteInfo);
 
                                 }
                                 else
                                 {
                                     Comprobante3_2 = cfdv3_2.Comprobante.LoadFromFile(XMLPath);
-                                    ComprobanteInfo3 = ioXMLFacturaBAG.GetXMLInfo(ComprobanteInfo3, Comprobante3_2, BitacoraInfo);
-                                    ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo3, Comprobante3_2);
+                                    ComprobanteInfo = ioXMLFacturaBAG.GetXMLInfo(ComprobanteInfo, Comprobante3_2, BitacoraInfo);
+                                    ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo, Comprobante3_2);
                                     ioXMLFacturaBAG.SetTrasladosLocales32(Comprobante3_2);
 
                                     ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(ComprobanteCofoInfo, Comprobante3_2, XMLPath);
-                                    UUIDActivo = ComprobanteInfo3.uuid;
+                                    UUIDActivo = ComprobanteInfo.uuid;
 
                                     if (IsMISATIX)
-                                        AddendanumOrden = GetAddendanumOrden(ComprobanteInfo3, AddendanumOrden);
+                                        AddendanumOrden = GetAddendanumOrden(ComprobanteInfo, AddendanumOrden);
 
-                                    ComplementoValesDespensa = GetComplementoValesDeDespensa(ComprobanteInfo3);
+                                    ComplementoValesDespensa = GetComplementoValesDeDespensa(ComprobanteInfo);
                                 }
 
                                 List<CLS_ImpuestosTrasladosInfo> cTraslados = ioXMLFacturaBAG.GetImpuestosTrasladados();
@@ -256,7 +256,7 @@ namespace AuditaNET.Classes
                                 CFDLib.Entities.NominaEntity ioNominaInfo_Nomina = new CFDLib.Entities.NominaEntity();
                                 List<CFDLib.Entities.NominaEntity> lNominInfo = new List<CFDLib.Entities.NominaEntity>();
 
-                                if (ComprobanteInfo3.Origen == "Recibos de Nómina")
+                                if (ComprobanteInfo.Origen == "Recibos de Nómina")
                                 {
                                     #region Recibos de Nómina
                                     // The payroll readers take a 3.2 document, so a 3.3 document
@@ -359,7 +359,7 @@ namespace AuditaNET.Classes
                                 if (cPagos.Count == 0 && lNominInfo_Nomina.Count == 0 && lNominInfo.Count == 0)
                                 {
                                     string result = gMaestraSATDAL.Save2(
-                                        ComprobanteInfo3, ComprobanteCofoInfo, cTraslados, cRetenciones,
+                                        ComprobanteInfo, ComprobanteCofoInfo, cTraslados, cRetenciones,
                                         "Aud_ImpuestosTraslados", "Aud_ImpuestosRetenciones", cCc, cCd, ImpuestoProducto,
                                         COMPLEMENTO_PAGO, COMPLEMENTO_DOCTO_RELACIONADO, COMPLEMENTO_IMPUESTOS,
                                         COMPLEMENTO_RETENCION, COMPLEMENTO_TRASLADOS,
@@ -374,7 +374,7 @@ namespace AuditaNET.Classes
                                     // for example ABC, then ABC-1 and ABC-2, so the saved rows
                                     // stay distinct. The same suffix numbers are reused by each of
                                     // the three loops.
-                                    string tempUUID = ComprobanteInfo3.uuid;
+                                    string tempUUID = ComprobanteInfo.uuid;
                                     if (cPagos.Count > 0)//--- complemento de pagos---
                                     {
                                         for (int i = 0; i < cPagos.Count; i++)
@@ -383,11 +383,11 @@ namespace AuditaNET.Classes
                                             lpagos.Add(cPagos[i]);
                                             if (i > 0)
                                             {
-                                                ComprobanteInfo3.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
+                                                ComprobanteInfo.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
                                                 ComprobanteCofoInfo.UUID = String.Format("{0}-{1}", tempUUID, i.ToString());
                                             }
                                             string result = gMaestraSATDAL.Save2(
-                                        ComprobanteInfo3, ComprobanteCofoInfo, cTraslados, cRetenciones,
+                                        ComprobanteInfo, ComprobanteCofoInfo, cTraslados, cRetenciones,
                                         "Aud_ImpuestosTraslados", "Aud_ImpuestosRetenciones", cCc, cCd, ImpuestoProducto,
                                         COMPLEMENTO_PAGO, COMPLEMENTO_DOCTO_RELACIONADO, COMPLEMENTO_IMPUESTOS,
                                         COMPLEMENTO_RETENCION, COMPLEMENTO_TRASLADOS,
@@ -405,11 +405,11 @@ namespace AuditaNET.Classes
                                             lNomina.Add(lNominInfo_Nomina[i]);
                                             if (i > 0)
                                             {
-                                                ComprobanteInfo3.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
+                                                ComprobanteInfo.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
                                                 ComprobanteCofoInfo.UUID = String.Format("{0}-{1}", tempUUID, i.ToString());
                                             }
                                             string result = gMaestraSATDAL.Save2(
-                                        ComprobanteInfo3, ComprobanteCofoInfo, cTraslados, cRetenciones,
+                                        ComprobanteInfo, ComprobanteCofoInfo, cTraslados, cRetenciones,
                                         "Aud_ImpuestosTraslados", "Aud_ImpuestosRetenciones", cCc, cCd, ImpuestoProducto,
                                         COMPLEMENTO_PAGO, COMPLEMENTO_DOCTO_RELACIONADO, COMPLEMENTO_IMPUESTOS,
                                         COMPLEMENTO_RETENCION, COMPLEMENTO_TRASLADOS,
@@ -425,11 +425,11 @@ namespace AuditaNET.Classes
                                         {
                                             if (i > 0)
                                             {
-                                                ComprobanteInfo3.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
+                                                ComprobanteInfo.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
                                                 ComprobanteCofoInfo.UUID = String.Format("{0}-{1}", tempUUID, i.ToString());
                                             }
                                             string result = gMaestraSATDAL.Save2(
-                                        ComprobanteInfo3, ComprobanteCofoInfo, cTraslados, cRetenciones,
+                                        ComprobanteInfo, ComprobanteCofoInfo, cTraslados, cRetenciones,
                                         "Aud_ImpuestosTraslados", "Aud_ImpuestosRetenciones", cCc, cCd, ImpuestoProducto,
                                         COMPLEMENTO_PAGO, COMPLEMENTO_DOCTO_RELACIONADO, COMPLEMENTO_IMPUESTOS,
                                         COMPLEMENTO_RETENCION, COMPLEMENTO_TRASLADOS,
@@ -441,9 +441,9 @@ namespace AuditaNET.Classes
 
                                 }
 
-                                if (!String.IsNullOrEmpty(ComprobanteInfo3.XML))
+                                if (!String.IsNullOrEmpty(ComprobanteInfo.XML))
                                     if (UtilImport.ImportClient || UtilImport.ImportProduct || UtilImport.ImportSupplier || UtilImport.ImportSupplierProduct || UtilImport.ImportEmployee || UtilImport.ImportEmployeeConcept)
-                                        UtilImport.ReadXML(ComprobanteInfo3.XML, 0);
+                                        UtilImport.ReadXML(ComprobanteInfo.XML, 0);
                             }
                             else
                                 throw new Exception("El archivo no es un XML válido.");
@@ -503,10 +503,10 @@ namespace AuditaNET.Classes
                             BitacoraInfo.FileName = string.Format("{0}.xml", UUIDActivo);
                             BitacoraInfo.FullFileName = XMLPath;
                             BitacoraInfo.FechaImportacion = DateTime.Now;
-                            BitacoraInfo.XML = (ComprobanteInfo3 == null || string.IsNullOrEmpty(ComprobanteInfo3.XML)) ? "" : ComprobanteInfo3.XML;
-                            // ComprobanteInfo3 is never null here. A file that fails before it is
+                            BitacoraInfo.XML = (ComprobanteInfo == null || string.IsNullOrEmpty(ComprobanteInfo.XML)) ? "" : ComprobanteInfo.XML;
+                            // ComprobanteInfo is never null here. A file that fails before it is
                             // read logs "Desconocido" and no XML, not the previous file's.
-                            BitacoraInfo.Origen = string.IsNullOrEmpty(ComprobanteInfo3.Origen) ? "Desconocido" : ComprobanteInfo3.Origen;
+                            BitacoraInfo.Origen = string.IsNullOrEmpty(ComprobanteInfo.Origen) ? "Desconocido" : ComprobanteInfo.Origen;
                             BitacoraInfo.FechaDeEvento = DateTime.Now;
                             BitacoraInfo.Usuario = GLOBAL.gUsuario.Login;
 
