@@ -153,9 +153,9 @@ namespace AuditaNET.Classes
         private void Relations_CollectionChanged(object sender, System.EventArgs e)
         {
             CollectionChangeEventArgs ccea = (CollectionChangeEventArgs)e;
-            DataRelation dr = (DataRelation)ccea.Element;
-            dr.ChildTable.TableName = dr.ChildTable.TableName + DataSetCounter.ToString();
-            dr.RelationName = dr.RelationName + DataSetCounter.ToString();
+            DataRelation relation = (DataRelation)ccea.Element;
+            relation.ChildTable.TableName = relation.ChildTable.TableName + DataSetCounter.ToString();
+            relation.RelationName = relation.RelationName + DataSetCounter.ToString();
             DataSetCounter++;
         }
         #endregion
