@@ -351,7 +351,7 @@ namespace AuditaNET.Classes
         /// </summary>
         public static CLS_DescargaInfo DownloadFromSWSATOneByOne(ref CLS_SolicitudInfo SolicitudInfo, string PathDownload, ref string ErrorMssgOutput, CLS_PaqueteInfo iPaquete)
         {
-            CLS_DescargaInfo iLstDownload = new CLS_DescargaInfo();
+            CLS_DescargaInfo iDownload = new CLS_DescargaInfo();
 
             try
             {
@@ -398,7 +398,7 @@ namespace AuditaNET.Classes
                             zipContent.CopyTo(fs);
                         }
 
-                        iLstDownload = new CLS_DescargaInfo
+                        iDownload = new CLS_DescargaInfo
                         {
                             CodEstatus = respuesta.CodEstatus,
                             Mensaje = respuesta.Mensaje,
@@ -420,7 +420,7 @@ namespace AuditaNET.Classes
             {
                 ErrorMssgOutput += ex.Message;
             }
-            return iLstDownload;
+            return iDownload;
         }
         public static AuditaNET.Downloader.SignatureType SignatureDownloader(string path, string password)
         {
@@ -503,10 +503,10 @@ namespace AuditaNET.Classes
 
                     // The key password is also used as the PFX password, which is why Pass is kept
                     // in PasswordPfx.
-                    byte[] Rs = CerKey2Pfx(DataCert, DataKey, Pass);
+                    byte[] Pfx = CerKey2Pfx(DataCert, DataKey, Pass);
 
-                    if (Rs != null)
-                        CLS_FileAccess.WriteFile(DataFilePath, Rs);
+                    if (Pfx != null)
+                        CLS_FileAccess.WriteFile(DataFilePath, Pfx);
                     else
                         throw new Exception("No fue posible generar el PFX. Favor de revisar sus archivos de fiel, y que la contraseña sea correcta.");
                 }
