@@ -389,8 +389,6 @@ namespace AuditaNET.Classes
 
 				x509.Import(cer);
 
-				string noCertificadoSAT = x509.SerialNumber;
-
 				// The serial number bytes are decoded as ASCII text rather than shown as hex, and
 				// that text is what goes into the signed string.
 				string sAsc = System.Text.Encoding.ASCII.GetString(x509.GetSerialNumber());
@@ -508,8 +506,6 @@ namespace AuditaNET.Classes
 				byte[] cer = ReadFile(CertificatePath);
 
 				x509.Import(cer);
-
-				string noCertificadoSAT = x509.SerialNumber;
 
 				string sAsc = System.Text.Encoding.ASCII.GetString(x509.GetSerialNumber());
 
@@ -851,8 +847,6 @@ namespace AuditaNET.Classes
 		{
 			try
 			{
-				System.Net.Cookie _Cookie = new System.Net.Cookie();
-
                 System.Net.WebClient client = new System.Net.WebClient();
 
                 client.Headers.Add(System.Net.HttpRequestHeader.Cookie, _cookies);
