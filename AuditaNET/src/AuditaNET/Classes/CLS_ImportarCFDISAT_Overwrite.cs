@@ -44,7 +44,7 @@ namespace AuditaNET.Classes
                 var BitacoraBal = new CLS_Bitacora_BAL { ConnectionString = GLOBAL.CONFIG.CONN_STRING_BOOK };
                 var ioSATProcessDAG = new CLS_SATProcess_DAL { IsMISATIX = IsMISATIX };
                 var BitacoraInfo = new CLS_BitacoraInfo();
-                var ComprobanteInfo3 = new CLS_gMaestraInfo();
+                var ComprobanteInfo = new CLS_gMaestraInfo();
 
                 var gMaestraBAL = new CLS_gMaestraSAT_BAL();
                 gMaestraBAL.SetIsMisatix(IsMISATIX);
@@ -69,7 +69,7 @@ namespace AuditaNET.Classes
                 var oFacturasRecibidasDir = new DirectoryInfo(FacturasRecibidasDir);
                 // Only the issued or received invoice folders are read here. The withholding
                 // folders are set for other code.
-                var oDirEmitidasRecibidas = (int)CFDIType == (int)CLS_SATProcess.CFDIType.Invoice ? oFacturasEmitidasDir : oFacturasRecibidasDir;
+                var oDirEmitidasRecibidas = CFDIType == CLS_SATProcess.CFDIType.Invoice ? oFacturasEmitidasDir : oFacturasRecibidasDir;
 
                 // Only the first row of the session status is read, so the status table must have
                 // at least one row.
@@ -141,7 +141,7 @@ namespace AuditaNET.Classes
                                 XMLFilesCancelados.Add(new string[] { dr1["UUID"].ToString(), dr1["DateCancellation"] == System.DBNull.Value ? "" : dr1["DateCancellation"].ToString() });
                         }
                     }
-                    foreach (var v in lstXMLFiles)
+                    foreach (var XMLPath in lstXMLFiles)
                     {
                         ContFilesProcessed++;
                         var gComprobanteErrorMessage = string.Empty;
@@ -153,12 +153,12 @@ namespace AuditaNET.Classes
                             // "...\\ABC.xml" this gives "ABC", which lets the log name the file
                             // even when it fails to parse. It is replaced with the parsed UUID
                             // once the XML has been read.
-                            UUIDActivo = Path.GetFileNameWithoutExtension(v);
-                            ComprobanteInfo3 = new CLS_gMaestraInfo();
+                            UUIDActivo = Path.GetFileNameWithoutExtension(XMLPath);
+                            ComprobanteInfo = new CLS_gMaestraInfo();
 
                             // A missing file is not moved or deleted, because there is nothing on
                             // disk to move. It is still recorded as a failure with this message.
-                            if (!File.Exists(v))
+                            if (!File.Exists(XMLPath))
                             {
                                 DeleteFile = false;
                                 throw new Exception("Por error del SAT, el archivo no se descargó.");
@@ -168,49 +168,49 @@ namespace AuditaNET.Classes
                             var ioXMLFacturaBAG = new CLS_IoXML_BAL { FacturakInfo = CompaniaObj, GralConfig = ConfGeneralInfo, AgrupacionesList = Agrupaciones, CompanyList = ComplementosConceptos };
                             // A file that fails IsValid (empty, or not .xml) is an error: it is
                             // set aside and logged like any other file that cannot be read.
-                            if (ioXMLFacturaBAG.IsValid(v))
+                            if (ioXMLFacturaBAG.IsValid(XMLPath))
                             {
-                                ComprobanteInfo3 = new CLS_gMaestraInfo();
-                                ComprobanteInfo3.XML = ioXMLFacturaBAG.ReadTextFile(v);
-                                CLS_gComprobanteInfo ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(null, ComprobanteInfo3, (int)CLS_IoXML_BAL.DocumentType.Comprobante);
+                                ComprobanteInfo = new CLS_gMaestraInfo();
+                                ComprobanteInfo.XML = ioXMLFacturaBAG.ReadTextFile(XMLPath);
+                                CLS_gComprobanteInfo ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(null, ComprobanteInfo, (int)CLS_IoXML_BAL.DocumentType.Comprobante);
 
                                 var Comprobante3_3 = new cfdv3_3.Comprobante();
                                 var Comprobante3_2 = new cfdv3_2.Comprobante();
 
-                                string VersionComprobante = gMaestraBAL.GetVersionComprobante(ComprobanteInfo3.XML);
+                                string VersionComprobante = gMaestraBAL.GetVersionComprobante(ComprobanteInfo.XML);
                                 // Any version other than "3.3" is handled by the 3.2 loader.
                                 if (VersionComprobante == "3.3")
                                 {
-                                    Comprobante3_3 = cfdv3_3.Comprobante.LoadFromFile(v);
-                                    ComprobanteInfo3 = ioXMLFacturaBAG.GetXMLInfo3_3(ComprobanteInfo3, Comprobante3_3, BitacoraInfo);
-                                    ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo3, Comprobante3_3);
+                                    Comprobante3_3 = cfdv3_3.Comprobante.LoadFromFile(XMLPath);
+                                    ComprobanteInfo = ioXMLFacturaBAG.GetXMLInfo3_3(ComprobanteInfo, Comprobante3_3, BitacoraInfo);
+                                    ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo, Comprobante3_3);
                                     //--- Se añaden los impuestos locales al gComprobandoInfo.XML para poder mostrarselos al Cliente.
                                     ioXMLFacturaBAG.SetRetencionesLocales33(Comprobante3_3);
                                     ioXMLFacturaBAG.SetTrasladosLocales33(Comprobante3_3);
 
-                                    ComprobanteCofoInfo = ioXMLFacturaBAG.CreategComprobanteObject3_3(ComprobanteCofoInfo, Comprobante3_3, v);
-                                    UUIDActivo = ComprobanteInfo3.uuid;
+                                    ComprobanteCofoInfo = ioXMLFacturaBAG.CreategComprobanteObject3_3(ComprobanteCofoInfo, Comprobante3_3, XMLPath);
+                                    UUIDActivo = ComprobanteInfo.uuid;
 
                                     if (IsMISATIX)
-                                        AddendanumOrden = GetAddendanumOrden(ComprobanteInfo3, AddendanumOrden);
+                                        AddendanumOrden = GetAddendanumOrden(ComprobanteInfo, AddendanumOrden);
 
-                                    ComplementoValesDespensa = GetComplementoValesDeDespensa(ComprobanteInfo3);
+                                    ComplementoValesDespensa = GetComplementoValesDeDespensa(ComprobanteInfo);
 
                                 }
                                 else
                                 {
-                                    Comprobante3_2 = cfdv3_2.Comprobante.LoadFromFile(v);
-                                    ComprobanteInfo3 = ioXMLFacturaBAG.GetXMLInfo(ComprobanteInfo3, Comprobante3_2, BitacoraInfo);
-                                    ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo3, Comprobante3_2);
+                                    Comprobante3_2 = cfdv3_2.Comprobante.LoadFromFile(XMLPath);
+                                    ComprobanteInfo = ioXMLFacturaBAG.GetXMLInfo(ComprobanteInfo, Comprobante3_2, BitacoraInfo);
+                                    ioXMLFacturaBAG.SetImpuestoISH(ref ComprobanteInfo, Comprobante3_2);
                                     ioXMLFacturaBAG.SetTrasladosLocales32(Comprobante3_2);
 
-                                    ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(ComprobanteCofoInfo, Comprobante3_2, v);
-                                    UUIDActivo = ComprobanteInfo3.uuid;
+                                    ComprobanteCofoInfo = CLS_IoXML_BAL.CreategComprobanteObject(ComprobanteCofoInfo, Comprobante3_2, XMLPath);
+                                    UUIDActivo = ComprobanteInfo.uuid;
 
                                     if (IsMISATIX)
-                                        AddendanumOrden = GetAddendanumOrden(ComprobanteInfo3, AddendanumOrden);
+                                        AddendanumOrden = GetAddendanumOrden(ComprobanteInfo, AddendanumOrden);
 
-                                    ComplementoValesDespensa = GetComplementoValesDeDespensa(ComprobanteInfo3);
+                                    ComplementoValesDespensa = GetComplementoValesDeDespensa(ComprobanteInfo);
                                 }
 
                                 List<CLS_ImpuestosTrasladosInfo> cTraslados = ioXMLFacturaBAG.GetImpuestosTrasladados();
@@ -256,7 +256,7 @@ namespace AuditaNET.Classes
                                 CFDLib.Entities.NominaEntity ioNominaInfo_Nomina = new CFDLib.Entities.NominaEntity();
                                 List<CFDLib.Entities.NominaEntity> lNominInfo = new List<CFDLib.Entities.NominaEntity>();
 
-                                if (ComprobanteInfo3.Origen == "Recibos de Nómina")
+                                if (ComprobanteInfo.Origen == "Recibos de Nómina")
                                 {
                                     #region Recibos de Nómina
                                     // The payroll readers take a 3.2 document, so a 3.3 document
@@ -325,7 +325,7 @@ namespace AuditaNET.Classes
                                     // than "1.2" is treated as 1.1. A document with no "Nomina"
                                     // table, or with no Version column, leaves both lists empty
                                     // and is saved as a plain document.
-                                    ds.ReadXml(v);
+                                    ds.ReadXml(XMLPath);
 
                                     string Version = "";
 
@@ -342,7 +342,7 @@ namespace AuditaNET.Classes
                                             else
                                             {
                                                 Version = "1.1";
-                                                lNominInfo = ioReciboBAG.CreateNominaObject_List(v, cfdiNomina);
+                                                lNominInfo = ioReciboBAG.CreateNominaObject_List(XMLPath, cfdiNomina);
                                             }
                                         }
                                     }
@@ -359,7 +359,7 @@ namespace AuditaNET.Classes
                                 if (cPagos.Count == 0 && lNominInfo_Nomina.Count == 0 && lNominInfo.Count == 0)
                                 {
                                     string result = gMaestraSATDAL.Save2(
-                                        ComprobanteInfo3, ComprobanteCofoInfo, cTraslados, cRetenciones,
+                                        ComprobanteInfo, ComprobanteCofoInfo, cTraslados, cRetenciones,
                                         "Aud_ImpuestosTraslados", "Aud_ImpuestosRetenciones", cCc, cCd, ImpuestoProducto,
                                         COMPLEMENTO_PAGO, COMPLEMENTO_DOCTO_RELACIONADO, COMPLEMENTO_IMPUESTOS,
                                         COMPLEMENTO_RETENCION, COMPLEMENTO_TRASLADOS,
@@ -374,7 +374,7 @@ namespace AuditaNET.Classes
                                     // for example ABC, then ABC-1 and ABC-2, so the saved rows
                                     // stay distinct. The same suffix numbers are reused by each of
                                     // the three loops.
-                                    string tempUUID = ComprobanteInfo3.uuid;
+                                    string tempUUID = ComprobanteInfo.uuid;
                                     if (cPagos.Count > 0)//--- complemento de pagos---
                                     {
                                         for (int i = 0; i < cPagos.Count; i++)
@@ -383,11 +383,11 @@ namespace AuditaNET.Classes
                                             lpagos.Add(cPagos[i]);
                                             if (i > 0)
                                             {
-                                                ComprobanteInfo3.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
+                                                ComprobanteInfo.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
                                                 ComprobanteCofoInfo.UUID = String.Format("{0}-{1}", tempUUID, i.ToString());
                                             }
                                             string result = gMaestraSATDAL.Save2(
-                                        ComprobanteInfo3, ComprobanteCofoInfo, cTraslados, cRetenciones,
+                                        ComprobanteInfo, ComprobanteCofoInfo, cTraslados, cRetenciones,
                                         "Aud_ImpuestosTraslados", "Aud_ImpuestosRetenciones", cCc, cCd, ImpuestoProducto,
                                         COMPLEMENTO_PAGO, COMPLEMENTO_DOCTO_RELACIONADO, COMPLEMENTO_IMPUESTOS,
                                         COMPLEMENTO_RETENCION, COMPLEMENTO_TRASLADOS,
@@ -405,11 +405,11 @@ namespace AuditaNET.Classes
                                             lNomina.Add(lNominInfo_Nomina[i]);
                                             if (i > 0)
                                             {
-                                                ComprobanteInfo3.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
+                                                ComprobanteInfo.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
                                                 ComprobanteCofoInfo.UUID = String.Format("{0}-{1}", tempUUID, i.ToString());
                                             }
                                             string result = gMaestraSATDAL.Save2(
-                                        ComprobanteInfo3, ComprobanteCofoInfo, cTraslados, cRetenciones,
+                                        ComprobanteInfo, ComprobanteCofoInfo, cTraslados, cRetenciones,
                                         "Aud_ImpuestosTraslados", "Aud_ImpuestosRetenciones", cCc, cCd, ImpuestoProducto,
                                         COMPLEMENTO_PAGO, COMPLEMENTO_DOCTO_RELACIONADO, COMPLEMENTO_IMPUESTOS,
                                         COMPLEMENTO_RETENCION, COMPLEMENTO_TRASLADOS,
@@ -425,11 +425,11 @@ namespace AuditaNET.Classes
                                         {
                                             if (i > 0)
                                             {
-                                                ComprobanteInfo3.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
+                                                ComprobanteInfo.uuid = String.Format("{0}-{1}", tempUUID, i.ToString());
                                                 ComprobanteCofoInfo.UUID = String.Format("{0}-{1}", tempUUID, i.ToString());
                                             }
                                             string result = gMaestraSATDAL.Save2(
-                                        ComprobanteInfo3, ComprobanteCofoInfo, cTraslados, cRetenciones,
+                                        ComprobanteInfo, ComprobanteCofoInfo, cTraslados, cRetenciones,
                                         "Aud_ImpuestosTraslados", "Aud_ImpuestosRetenciones", cCc, cCd, ImpuestoProducto,
                                         COMPLEMENTO_PAGO, COMPLEMENTO_DOCTO_RELACIONADO, COMPLEMENTO_IMPUESTOS,
                                         COMPLEMENTO_RETENCION, COMPLEMENTO_TRASLADOS,
@@ -441,9 +441,9 @@ namespace AuditaNET.Classes
 
                                 }
 
-                                if (!String.IsNullOrEmpty(ComprobanteInfo3.XML))
+                                if (!String.IsNullOrEmpty(ComprobanteInfo.XML))
                                     if (UtilImport.ImportClient || UtilImport.ImportProduct || UtilImport.ImportSupplier || UtilImport.ImportSupplierProduct || UtilImport.ImportEmployee || UtilImport.ImportEmployeeConcept)
-                                        UtilImport.ReadXML(ComprobanteInfo3.XML, 0);
+                                        UtilImport.ReadXML(ComprobanteInfo.XML, 0);
                             }
                             else
                                 throw new Exception("El archivo no es un XML válido.");
@@ -475,13 +475,13 @@ namespace AuditaNET.Classes
                                     // A file that imported well is deleted unless the session
                                     // asked to keep files.
                                     if (!KeepFiles)
-                                        if (File.Exists(v))
-                                            File.Delete(v);
+                                        if (File.Exists(XMLPath))
+                                            File.Delete(XMLPath);
                                 }
                                 else
                                 {
-                                    if (File.Exists(v))
-                                        File.Move(v, NewFileName);
+                                    if (File.Exists(XMLPath))
+                                        File.Move(XMLPath, NewFileName);
                                 }
 
                                 // Adding the moved-to path to the message lets the status record
@@ -501,12 +501,12 @@ namespace AuditaNET.Classes
                             BitacoraInfo.Message = string.IsNullOrEmpty(gComprobanteErrorMessage) ? "OK" : gComprobanteErrorMessage;
                             BitacoraInfo.Evento = "Importación";
                             BitacoraInfo.FileName = string.Format("{0}.xml", UUIDActivo);
-                            BitacoraInfo.FullFileName = v;
+                            BitacoraInfo.FullFileName = XMLPath;
                             BitacoraInfo.FechaImportacion = DateTime.Now;
-                            BitacoraInfo.XML = (ComprobanteInfo3 == null || string.IsNullOrEmpty(ComprobanteInfo3.XML)) ? "" : ComprobanteInfo3.XML;
-                            // ComprobanteInfo3 is never null here. A file that fails before it is
+                            BitacoraInfo.XML = (ComprobanteInfo == null || string.IsNullOrEmpty(ComprobanteInfo.XML)) ? "" : ComprobanteInfo.XML;
+                            // ComprobanteInfo is never null here. A file that fails before it is
                             // read logs "Desconocido" and no XML, not the previous file's.
-                            BitacoraInfo.Origen = string.IsNullOrEmpty(ComprobanteInfo3.Origen) ? "Desconocido" : ComprobanteInfo3.Origen;
+                            BitacoraInfo.Origen = string.IsNullOrEmpty(ComprobanteInfo.Origen) ? "Desconocido" : ComprobanteInfo.Origen;
                             BitacoraInfo.FechaDeEvento = DateTime.Now;
                             BitacoraInfo.Usuario = GLOBAL.gUsuario.Login;
 
