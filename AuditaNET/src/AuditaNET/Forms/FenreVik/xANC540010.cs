@@ -80,12 +80,10 @@ namespace AuditaNET.Forms.FenreVik
         /// </summary>
         private DataTable LoadConf_FenreVik()
         {
-            DataTable TempTable;
             CLS_Conf_Import_SPBAL BusinessLayer = new CLS_Conf_Import_SPBAL();
             try
             {
-                TempTable = BusinessLayer.GetEntityObjectListCancelados(m_MultiEmpresa); 
-                return TempTable;
+                return BusinessLayer.GetEntityObjectListCancelados(m_MultiEmpresa);
             }
             catch (Exception ex)
             {
