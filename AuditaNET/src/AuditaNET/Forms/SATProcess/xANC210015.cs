@@ -30,7 +30,6 @@ using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer.SATProcess;
 using AuditaNET.Forms.eBook.CFDI;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.DefaultBooks;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.DefaultBooks;
-using System.Windows.Forms;
 namespace AuditaNET.Forms.SATProcess
 {
     public partial class xANC210015 : LORVAVEX.MINETRA.WinForms.eBookGeneralRibbonForm
