@@ -267,10 +267,10 @@ namespace AuditaNET.Forms.SATProcess
                     ProgressPanelControl.Controls.Add(SATProgress);
                     SATProgress.HideWaitPanel();
                     if (Classes.CLS_SATProcess.CurrentSettings.SaveInvoice)
-                        SATProgress.Refresh(Classes.CLS_SATProcess.CurrentSettings.InitialDate, Classes.CLS_SATProcess.CurrentSettings.FinalDate, 0);
+                        SATProgress.Refresh(Classes.CLS_SATProcess.CurrentSettings.InitialDate, Classes.CLS_SATProcess.CurrentSettings.FinalDate, (int)Classes.CLS_SATProcess.CFDIType.Invoice);
 
                     if (Classes.CLS_SATProcess.CurrentSettings.SaveReceived)
-                        SATProgress.Refresh(Classes.CLS_SATProcess.CurrentSettings.InitialDate, Classes.CLS_SATProcess.CurrentSettings.FinalDate, 1);
+                        SATProgress.Refresh(Classes.CLS_SATProcess.CurrentSettings.InitialDate, Classes.CLS_SATProcess.CurrentSettings.FinalDate, (int)Classes.CLS_SATProcess.CFDIType.Received);
                     
                 }
             }
@@ -399,13 +399,13 @@ namespace AuditaNET.Forms.SATProcess
         {
             if (Classes.CLS_SATProcess.CurrentSettings.SaveInvoice)
             {
-                CLS_SATProcess_DAL.SetStatusImport(0, Classes.CLS_SATProcess.CurrentSettings.Id, false);
+                CLS_SATProcess_DAL.SetStatusImport((int)Classes.CLS_SATProcess.CFDIType.Invoice, Classes.CLS_SATProcess.CurrentSettings.Id, false);
                 Classes.CLS_SATProcess.LaunchImport();
             }
 
             if (Classes.CLS_SATProcess.CurrentSettings.SaveReceived)
             {
-                CLS_SATProcess_DAL.SetStatusImport(1, Classes.CLS_SATProcess.CurrentSettings.Id, false);
+                CLS_SATProcess_DAL.SetStatusImport((int)Classes.CLS_SATProcess.CFDIType.Received, Classes.CLS_SATProcess.CurrentSettings.Id, false);
                 Classes.CLS_SATProcess.LaunchImportReceived();
             }
 
@@ -424,10 +424,10 @@ namespace AuditaNET.Forms.SATProcess
             this.ProgressPanelControl.Controls.Add(this.SATProgress);
 
             if (Classes.CLS_SATProcess.CurrentSettings.SaveInvoice)
-                this.SATProgress.Refresh(Classes.CLS_SATProcess.CurrentSettings.InitialDate, Classes.CLS_SATProcess.CurrentSettings.FinalDate, 0);
+                this.SATProgress.Refresh(Classes.CLS_SATProcess.CurrentSettings.InitialDate, Classes.CLS_SATProcess.CurrentSettings.FinalDate, (int)Classes.CLS_SATProcess.CFDIType.Invoice);
 
             if (Classes.CLS_SATProcess.CurrentSettings.SaveReceived)
-                this.SATProgress.Refresh(Classes.CLS_SATProcess.CurrentSettings.InitialDate, Classes.CLS_SATProcess.CurrentSettings.FinalDate, 1);
+                this.SATProgress.Refresh(Classes.CLS_SATProcess.CurrentSettings.InitialDate, Classes.CLS_SATProcess.CurrentSettings.FinalDate, (int)Classes.CLS_SATProcess.CFDIType.Received);
         }
 
         #region "Script- SATWebBrowser_DocumentCompleted2"

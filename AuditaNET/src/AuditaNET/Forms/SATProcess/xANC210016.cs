@@ -164,9 +164,9 @@ namespace AuditaNET.Forms.SATProcess
                 ProgressPanelControl.Controls.Add(SATProgress);
                 SATProgress.HideWaitPanel();
                 if (CLS_SATProcess.CurrentSettings.SaveInvoice)
-                    SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, 0);
+                    SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, (int)CLS_SATProcess.CFDIType.Invoice);
                 if (CLS_SATProcess.CurrentSettings.SaveReceived)
-                    SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, 1);
+                    SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, (int)CLS_SATProcess.CFDIType.Received);
             }
         }
 
@@ -279,12 +279,12 @@ namespace AuditaNET.Forms.SATProcess
             {
                 // The import status is reset for each type that was searched, 0 for issued and 1
                 // for received, before its import is started again.
-                CLS_SATProcess_DAL.SetStatusImport(0, CLS_SATProcess.CurrentSettings.Id, false);
+                CLS_SATProcess_DAL.SetStatusImport((int)CLS_SATProcess.CFDIType.Invoice, CLS_SATProcess.CurrentSettings.Id, false);
                 CLS_SATProcess.LaunchImport();
             }
             if (CLS_SATProcess.CurrentSettings.SaveReceived)
             {
-                CLS_SATProcess_DAL.SetStatusImport(1, CLS_SATProcess.CurrentSettings.Id, false);
+                CLS_SATProcess_DAL.SetStatusImport((int)CLS_SATProcess.CFDIType.Received, CLS_SATProcess.CurrentSettings.Id, false);
                 CLS_SATProcess.LaunchImportReceived();
             }
             RetryBarButtonItem.Enabled = false;
@@ -298,9 +298,9 @@ namespace AuditaNET.Forms.SATProcess
             SATProgress.Dock = DockStyle.Top;
             ProgressPanelControl.Controls.Add(SATProgress);
             if (CLS_SATProcess.CurrentSettings.SaveInvoice)
-                SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, 0);
+                SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, (int)CLS_SATProcess.CFDIType.Invoice);
             if (CLS_SATProcess.CurrentSettings.SaveReceived)
-                SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, 1);
+                SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, (int)CLS_SATProcess.CFDIType.Received);
         }
 
         private void SATWebBrowser_DocumentCompleted2(object sender, WebBrowserDocumentCompletedEventArgs e)
