@@ -162,7 +162,7 @@ namespace AuditaNET.Forms.FenreVik
 
 
             //Verificar el estado de cancelacion
-            string i;
+            string listaUUIDs;
 
             string sqlTableCancelacion = string.Empty;
             
@@ -196,7 +196,7 @@ namespace AuditaNET.Forms.FenreVik
                         foreach(CLS_Conf_Import_SPInfo obj_Conf in List_dbConf)
                         { 
 
-                            i = string.Empty;
+                            listaUUIDs = string.Empty;
                             sqlTableCancelacion = string.Empty;
                             dt_oracle_Aux = new DataTable();
                             dt_oracle_Aux = obj_gMaestraSAT_BAL_Config.GetStructureFenreVik();
@@ -231,7 +231,7 @@ namespace AuditaNET.Forms.FenreVik
                                 // end of drs.
                                 for (int j = 999; j <= countreg2 - 1; j = j + 1000)
                                 {
-                                    i = "";
+                                    listaUUIDs = "";
 
                                     for (int k = countreg; k <= j; k++)
                                     {
@@ -245,16 +245,16 @@ namespace AuditaNET.Forms.FenreVik
                                             // company's rows.
                                             dt_oracle_Aux.ImportRow(drs[k]);
 
-                                            if (string.IsNullOrEmpty(i))
+                                            if (string.IsNullOrEmpty(listaUUIDs))
                                             {
                                                 // Single quotes are doubled so that each UUID stays
                                                 // one string literal inside the IN list.
-                                                i = "'" + drs[k]["UUIDSAT"].ToString().Replace("'", "''") + "'";
+                                                listaUUIDs = "'" + drs[k]["UUIDSAT"].ToString().Replace("'", "''") + "'";
                                             }
                                             else
                                             {
 
-                                                i = i + ",'" + drs[k]["UUIDSAT"].ToString().Replace("'", "''") + "'";
+                                                listaUUIDs = listaUUIDs + ",'" + drs[k]["UUIDSAT"].ToString().Replace("'", "''") + "'";
                                             }
 
                                         }
@@ -268,14 +268,14 @@ namespace AuditaNET.Forms.FenreVik
 
                                     if (string.IsNullOrEmpty(sqlTableCancelacion))
                                     {
-                                        sqlTableCancelacion = $"select * from {obj_Conf.TablaCancelaciones} WHERE FACT_UUID IN ({ i }) { Environment.NewLine}";
+                                        sqlTableCancelacion = $"select * from {obj_Conf.TablaCancelaciones} WHERE FACT_UUID IN ({ listaUUIDs }) { Environment.NewLine}";
                                     }
                                     else
                                     {
                                         // Later batches are joined with UNION into a single
                                         // statement, so the whole company is queried in one call.
                                         // UNION also drops duplicate rows across batches.
-                                        sqlTableCancelacion = sqlTableCancelacion + $"UNION select * from {obj_Conf.TablaCancelaciones} WHERE FACT_UUID IN ({ i }) { Environment.NewLine}";
+                                        sqlTableCancelacion = sqlTableCancelacion + $"UNION select * from {obj_Conf.TablaCancelaciones} WHERE FACT_UUID IN ({ listaUUIDs }) { Environment.NewLine}";
                                     }
 
 
