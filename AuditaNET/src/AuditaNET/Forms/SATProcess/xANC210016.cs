@@ -518,13 +518,13 @@ namespace AuditaNET.Forms.SATProcess
 
         private void xANC210015_FormClosing(object sender, FormClosingEventArgs e)
         {
-            bool Flag = false;
+            bool CanClose = false;
             // Closing is allowed only while the process is idle, finished, failed, or just
             // refreshing the session. Any other step cancels the close.
             if (!(CLS_SATProcess.CurrentStep != CLS_SATProcess.SATStep.Quiet && CLS_SATProcess.CurrentStep != CLS_SATProcess.SATStep.SearchFinished && CLS_SATProcess.CurrentStep != CLS_SATProcess.SATStep.SearchFailed)
                 || CLS_SATProcess.CurrentStep == CLS_SATProcess.SATStep.OnlyRefresh)
-                Flag = true;
-            if (!Flag)
+                CanClose = true;
+            if (!CanClose)
             {
                 MessageBox.Show("No puede detener el proceso en este momento. [En ejecución]", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 e.Cancel = true;

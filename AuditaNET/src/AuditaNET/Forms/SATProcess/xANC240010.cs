@@ -685,16 +685,16 @@ namespace AuditaNET.Forms.SATProcess
 
         private void xANC210015_FormClosing(object sender, FormClosingEventArgs e)
         {
-            bool isActive = false;
+            bool canClose = false;
 
             // Closing is allowed only when the step is Quiet, SearchFinished or SearchFailed. In
             // any other step a navigation is still pending, and closing would leave the hidden
             // browser mid-process.
             if (!(CLS_SATProcess.CurrentStep != CLS_SATProcess.SATStep.Quiet && CLS_SATProcess.CurrentStep != CLS_SATProcess.SATStep.SearchFinished) ||
                 CLS_SATProcess.CurrentStep == CLS_SATProcess.SATStep.SearchFailed)
-                isActive = true;
+                canClose = true;
 
-            if (!isActive)
+            if (!canClose)
             {
                 MessageBox.Show("No puede detener el proceso en este momento. [En ejecución]", "Información", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 e.Cancel = true;
