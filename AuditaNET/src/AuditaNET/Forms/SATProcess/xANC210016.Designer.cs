@@ -1091,8 +1091,8 @@ namespace AuditaNET.Forms.SATProcess
             this.ClientSize = new System.Drawing.Size(790, 599);
             this.Name = "xANC210016";
             this.Text = "Descargar Comprobantes [Filtro RFC]";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.xANC210015_FormClosing);
-            this.Load += new System.EventHandler(this.xANC210015_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.xANC210016_FormClosing);
+            this.Load += new System.EventHandler(this.xANC210016_Load);
             ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ClientPanel)).EndInit();
             this.ClientPanel.ResumeLayout(false);

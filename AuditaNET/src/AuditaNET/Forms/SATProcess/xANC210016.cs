@@ -41,7 +41,7 @@ namespace AuditaNET.Forms.SATProcess
         #endregion
 
 
-        private void xANC210015_Load(object sender, EventArgs e)
+        private void xANC210016_Load(object sender, EventArgs e)
         {
             CLS_SATProcess_BAL SATProcessBAL = new CLS_SATProcess_BAL();
             if (!RetryProcess) SATProcessBAL.CreateTablesSATProcess();
@@ -516,7 +516,7 @@ namespace AuditaNET.Forms.SATProcess
             ResultTimer.Start();
         }
 
-        private void xANC210015_FormClosing(object sender, FormClosingEventArgs e)
+        private void xANC210016_FormClosing(object sender, FormClosingEventArgs e)
         {
             bool CanClose = false;
             // Closing is allowed only while the process is idle, finished, failed, or just

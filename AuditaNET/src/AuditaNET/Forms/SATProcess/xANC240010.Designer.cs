@@ -474,8 +474,8 @@ namespace AuditaNET.Forms.SATProcess
             this.ClientSize = new System.Drawing.Size(790, 599);
             this.Name = "xANC240010";
             this.Text = "Verificar Comprobantes Cancelados SAT";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.xANC210015_FormClosing);
-            this.Load += new System.EventHandler(this.xANC210015_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.xANC240010_FormClosing);
+            this.Load += new System.EventHandler(this.xANC240010_Load);
             ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ClientPanel)).EndInit();
             this.ClientPanel.ResumeLayout(false);

@@ -57,7 +57,7 @@ namespace AuditaNET.Forms.SATProcess
             showResult = true;
         }
 
-        private void xANC210015_Load(object sender, EventArgs e)
+        private void xANC240010_Load(object sender, EventArgs e)
         {
             try
             {
@@ -683,7 +683,7 @@ namespace AuditaNET.Forms.SATProcess
             }
         }
 
-        private void xANC210015_FormClosing(object sender, FormClosingEventArgs e)
+        private void xANC240010_FormClosing(object sender, FormClosingEventArgs e)
         {
             bool canClose = false;
 
