@@ -41,7 +41,7 @@ namespace AuditaNET.Forms.SATProcess
         #endregion
 
 
-        private void xANC210015_Load(object sender, EventArgs e)
+        private void xANC210016_Load(object sender, EventArgs e)
         {
             CLS_SATProcess_BAL SATProcessBAL = new CLS_SATProcess_BAL();
             if (!RetryProcess) SATProcessBAL.CreateTablesSATProcess();
@@ -164,9 +164,9 @@ namespace AuditaNET.Forms.SATProcess
                 ProgressPanelControl.Controls.Add(SATProgress);
                 SATProgress.HideWaitPanel();
                 if (CLS_SATProcess.CurrentSettings.SaveInvoice)
-                    SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, 0);
+                    SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, (int)CLS_SATProcess.CFDIType.Invoice);
                 if (CLS_SATProcess.CurrentSettings.SaveReceived)
-                    SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, 1);
+                    SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, (int)CLS_SATProcess.CFDIType.Received);
             }
         }
 
@@ -279,12 +279,12 @@ namespace AuditaNET.Forms.SATProcess
             {
                 // The import status is reset for each type that was searched, 0 for issued and 1
                 // for received, before its import is started again.
-                CLS_SATProcess_DAL.SetStatusImport(0, CLS_SATProcess.CurrentSettings.Id, false);
+                CLS_SATProcess_DAL.SetStatusImport((int)CLS_SATProcess.CFDIType.Invoice, CLS_SATProcess.CurrentSettings.Id, false);
                 CLS_SATProcess.LaunchImport();
             }
             if (CLS_SATProcess.CurrentSettings.SaveReceived)
             {
-                CLS_SATProcess_DAL.SetStatusImport(1, CLS_SATProcess.CurrentSettings.Id, false);
+                CLS_SATProcess_DAL.SetStatusImport((int)CLS_SATProcess.CFDIType.Received, CLS_SATProcess.CurrentSettings.Id, false);
                 CLS_SATProcess.LaunchImportReceived();
             }
             RetryBarButtonItem.Enabled = false;
@@ -298,9 +298,9 @@ namespace AuditaNET.Forms.SATProcess
             SATProgress.Dock = DockStyle.Top;
             ProgressPanelControl.Controls.Add(SATProgress);
             if (CLS_SATProcess.CurrentSettings.SaveInvoice)
-                SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, 0);
+                SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, (int)CLS_SATProcess.CFDIType.Invoice);
             if (CLS_SATProcess.CurrentSettings.SaveReceived)
-                SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, 1);
+                SATProgress.Refresh(CLS_SATProcess.CurrentSettings.InitialDate, CLS_SATProcess.CurrentSettings.FinalDate, (int)CLS_SATProcess.CFDIType.Received);
         }
 
         private void SATWebBrowser_DocumentCompleted2(object sender, WebBrowserDocumentCompletedEventArgs e)
@@ -516,15 +516,15 @@ namespace AuditaNET.Forms.SATProcess
             ResultTimer.Start();
         }
 
-        private void xANC210015_FormClosing(object sender, FormClosingEventArgs e)
+        private void xANC210016_FormClosing(object sender, FormClosingEventArgs e)
         {
-            bool Flag = false;
+            bool CanClose = false;
             // Closing is allowed only while the process is idle, finished, failed, or just
             // refreshing the session. Any other step cancels the close.
             if (!(CLS_SATProcess.CurrentStep != CLS_SATProcess.SATStep.Quiet && CLS_SATProcess.CurrentStep != CLS_SATProcess.SATStep.SearchFinished && CLS_SATProcess.CurrentStep != CLS_SATProcess.SATStep.SearchFailed)
                 || CLS_SATProcess.CurrentStep == CLS_SATProcess.SATStep.OnlyRefresh)
-                Flag = true;
-            if (!Flag)
+                CanClose = true;
+            if (!CanClose)
             {
                 MessageBox.Show("No puede detener el proceso en este momento. [En ejecución]", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 e.Cancel = true;
