@@ -51,8 +51,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNET.Core.Dorvitec.BusinessLayer
         /// </summary>
         public override List<CLS_BookStructure> GetDefaultBookStruct()
         {
-            var l_items = new List<CLS_BookStructure>();
-            return l_items;
+            return new List<CLS_BookStructure>();
         }
 
         public override int ExecuteAssemblyBookStructure()
