@@ -898,15 +898,15 @@ namespace AuditaNET.Classes
                             // days 0 h gives TotalSplit 5, so the first half ends at start+5d-1s
                             // and the second half starts at start+5d.
                             int TotalSplit = Difference.Days == 1 ? 1 : Difference.Days > 1 ? Difference.Days / 2 : 0;
-                            DateTime F1 = new DateTime();
-                            DateTime I2 = new DateTime();
+                            DateTime FirstHalfEnd = new DateTime();
+                            DateTime SecondHalfStart = new DateTime();
 
                             bool FlagAddToAllRanks = true;
                             //se dividieron los días
                             if (TotalSplit > 0)
                             {
-                                F1 = CurrentInitialDate.AddDays(TotalSplit).AddSeconds(-1);
-                                I2 = CurrentInitialDate.AddDays(TotalSplit);
+                                FirstHalfEnd = CurrentInitialDate.AddDays(TotalSplit).AddSeconds(-1);
+                                SecondHalfStart = CurrentInitialDate.AddDays(TotalSplit);
                             }
                             else
                             {
@@ -916,24 +916,24 @@ namespace AuditaNET.Classes
                                     // For splits above 1 an extra unit is added, so the first half
                                     // gets the larger share. Example: Hours 5 gives TotalSplit 2,
                                     // so the halves are start..start+3h-1s and start+3h..end.
-                                    F1 = CurrentInitialDate.AddHours(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
-                                    I2 = CurrentInitialDate.AddHours(TotalSplit + (TotalSplit > 1 ? 1 : 0));
+                                    FirstHalfEnd = CurrentInitialDate.AddHours(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
+                                    SecondHalfStart = CurrentInitialDate.AddHours(TotalSplit + (TotalSplit > 1 ? 1 : 0));
                                 }
                                 else
                                 {
                                     TotalSplit = Difference.Minutes == 1 ? 1 : Difference.Minutes > 1 ? Difference.Minutes / 2 : 0;
                                     if (TotalSplit > 0)
                                     {
-                                        F1 = CurrentInitialDate.AddMinutes(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
-                                        I2 = CurrentInitialDate.AddMinutes(TotalSplit + (TotalSplit > 1 ? 1 : 0));
+                                        FirstHalfEnd = CurrentInitialDate.AddMinutes(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
+                                        SecondHalfStart = CurrentInitialDate.AddMinutes(TotalSplit + (TotalSplit > 1 ? 1 : 0));
                                     }
                                     else
                                     {
                                         TotalSplit = Difference.Seconds == 1 ? 1 : Difference.Seconds > 1 ? Difference.Seconds / 2 : 0;
                                         if (TotalSplit > 0)
                                         {
-                                            F1 = CurrentInitialDate.AddSeconds(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
-                                            I2 = CurrentInitialDate.AddSeconds(TotalSplit + (TotalSplit > 1 ? 1 : 0));
+                                            FirstHalfEnd = CurrentInitialDate.AddSeconds(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
+                                            SecondHalfStart = CurrentInitialDate.AddSeconds(TotalSplit + (TotalSplit > 1 ? 1 : 0));
                                         }
                                         else
                                         {
@@ -953,8 +953,8 @@ namespace AuditaNET.Classes
                                 // GetLastRankToProcess takes the last unprocessed row, so the
                                 // earlier half is searched next. Both halves point to the range
                                 // that hit the limit through ParentId.
-                                AddRank(I2, CurrentFinalDate, CFDIType.Invoice, IdRank);
-                                AddRank(CurrentInitialDate, F1, CFDIType.Invoice, IdRank);
+                                AddRank(SecondHalfStart, CurrentFinalDate, CFDIType.Invoice, IdRank);
+                                AddRank(CurrentInitialDate, FirstHalfEnd, CFDIType.Invoice, IdRank);
                             }
                         }
                     }
@@ -1185,8 +1185,8 @@ namespace AuditaNET.Classes
                             }
                             else
                             {
-                                DateTime F1 = new DateTime();
-                                DateTime I2 = new DateTime();
+                                DateTime FirstHalfEnd = new DateTime();
+                                DateTime SecondHalfStart = new DateTime();
 
                                 bool FlagAddToAllRanks = true;
                                 // Received ranks are built at most one day long, so the split
@@ -1195,24 +1195,24 @@ namespace AuditaNET.Classes
                                 int TotalSplit = Difference.Hours == 1 ? 1 : Difference.Hours > 1 ? Difference.Hours / 2 : 0;
                                 if (TotalSplit > 0)
                                 {
-                                    F1 = CurrentInitialDate.AddHours(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
-                                    I2 = CurrentInitialDate.AddHours(TotalSplit + (TotalSplit > 1 ? 1 : 0));
+                                    FirstHalfEnd = CurrentInitialDate.AddHours(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
+                                    SecondHalfStart = CurrentInitialDate.AddHours(TotalSplit + (TotalSplit > 1 ? 1 : 0));
                                 }
                                 else
                                 {
                                     TotalSplit = Difference.Minutes == 1 ? 1 : Difference.Minutes > 1 ? Difference.Minutes / 2 : 0;
                                     if (TotalSplit > 0)
                                     {
-                                        F1 = CurrentInitialDate.AddMinutes(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
-                                        I2 = CurrentInitialDate.AddMinutes(TotalSplit + (TotalSplit > 1 ? 1 : 0));
+                                        FirstHalfEnd = CurrentInitialDate.AddMinutes(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
+                                        SecondHalfStart = CurrentInitialDate.AddMinutes(TotalSplit + (TotalSplit > 1 ? 1 : 0));
                                     }
                                     else
                                     {
                                         TotalSplit = Difference.Seconds == 1 ? 1 : Difference.Seconds > 1 ? Difference.Seconds / 2 : 0;
                                         if (TotalSplit > 0)
                                         {
-                                            F1 = CurrentInitialDate.AddSeconds(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
-                                            I2 = CurrentInitialDate.AddSeconds(TotalSplit + (TotalSplit > 1 ? 1 : 0));
+                                            FirstHalfEnd = CurrentInitialDate.AddSeconds(TotalSplit + (TotalSplit > 1 ? 1 : 0)).AddSeconds(-1);
+                                            SecondHalfStart = CurrentInitialDate.AddSeconds(TotalSplit + (TotalSplit > 1 ? 1 : 0));
                                         }
                                         else
                                         {
@@ -1224,8 +1224,8 @@ namespace AuditaNET.Classes
                                 //hay que agregar los rangos a la tabla
                                 if (FlagAddToAllRanks)
                                 {
-                                    AddRank(I2, CurrentFinalDate, CFDIType.Received, IdRank);
-                                    AddRank(CurrentInitialDate, F1, CFDIType.Received, IdRank);
+                                    AddRank(SecondHalfStart, CurrentFinalDate, CFDIType.Received, IdRank);
+                                    AddRank(CurrentInitialDate, FirstHalfEnd, CFDIType.Received, IdRank);
                                 }
                             }
                         }
