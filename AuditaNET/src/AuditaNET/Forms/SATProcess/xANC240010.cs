@@ -267,7 +267,7 @@ namespace AuditaNET.Forms.SATProcess
                         SATProgress.SearchCancelled = true; //No importa Facturas o Recibidos Solo Cancelados
                         // Validation above already refuses having neither type ticked, so this is
                         // true only when both are ticked.
-                        SATProgress.SearchBothCFDIType = ((InvoicesCheckEdit.Checked == ReceivedCheckEdit.Checked) ? true : false);
+                        SATProgress.SearchBothCFDIType = InvoicesCheckEdit.Checked == ReceivedCheckEdit.Checked;
                         SATProgress.SearchCancelledInProcess = SearchCancelledInProcess;
                         SATProgress.Dock = DockStyle.Top;
                         ProgressPanelControl.Controls.Add(SATProgress);
